@@ -1,0 +1,6 @@
+using System;
+
+namespace LANTEBEX.GManager.Components {
+    [Serializable()]
+    public delegate void SettingChangedHandler();
+}
