@@ -380,6 +380,14 @@ namespace LANTEBEX.Util
 			static public CMode[] Modes = {Off, Quick, PowerSaving, Work};
 
 			/// <summary>
+			/// Profile numbers as stored in CurrentUsed: the index into Modes.
+			/// </summary>
+			public enum Mode
+			{
+				Eco_OFF = 0,
+			}
+
+			/// <summary>
 			/// Any other CurrentUsed value makes this throw IndexOutOfRangeException.
 			/// </summary>
 			static public CMode UsedMode
