@@ -45,6 +45,9 @@ namespace LANTEBEX.Util.Mtclwcp
             // not succeed.
             _connectionTimer = new Timer(LantebexMsgConnectionTimerCallback, this, _timerStopPeriod, _timerStopPeriod);
             _autoReconnect = autoReconnect;
+            // The LANTEBEX_PROXYTYPE setting (NamePipe or Tcp) names the transport; unset means the
+            // named pipe.
+            Enum.TryParse(Environment.GetEnvironmentVariable("LANTEBEX_PROXYTYPE"), true, out _proxyType);
         }
 
 
@@ -97,9 +100,18 @@ namespace LANTEBEX.Util.Mtclwcp
 
         private void CreateConnection()
         {
-            NetNamedPipeBinding _PipeBinding = new NetNamedPipeBinding();
-            _PipeBinding.Name = _instanceName;
-            _pipeFactory = new DuplexChannelFactory<ILantebexMsgService>(new InstanceContext(this), _PipeBinding, new EndpointAddress("net.pipe://localhost/Privobex/PipeLantebexMsgMgmt/v1"));
+            if (ProxyType.Tcp == _proxyType)
+            {
+                NetTcpBinding _TcpBinding = new NetTcpBinding(SecurityMode.None);
+                _TcpBinding.Name = _instanceName;
+                _pipeFactory = new DuplexChannelFactory<ILantebexMsgService>(new InstanceContext(this), _TcpBinding, new EndpointAddress("net.tcp://localhost:30051/Privobex/TcpLantebexMsMgmt/v1"));
+            }
+            else
+            {
+                NetNamedPipeBinding _PipeBinding = new NetNamedPipeBinding();
+                _PipeBinding.Name = _instanceName;
+                _pipeFactory = new DuplexChannelFactory<ILantebexMsgService>(new InstanceContext(this), _PipeBinding, new EndpointAddress("net.pipe://localhost/Privobex/PipeLantebexMsgMgmt/v1"));
+            }
             _pipeProxy = _pipeFactory.CreateChannel();
             // The connected flag is the service's answer to registration. If the service answers
             // false, nothing throws and the caller sees no error.
