@@ -63,7 +63,7 @@ namespace LANTEBEX.Util.WiFi
 
                     // Zeroes the unmanaged buffer so bytes left by the previous property query
                     // cannot mix into this one.
-                    Marshal.Copy(buffer, 0, ptrPropertyBuffer, iBufferSize);
+                    Marshal.Copy(buffer, 0, ptrPropertyBuffer, PROPERTY_BUFFER_SIZE);
 
                     iDataType = 0;
                     iBufferSize = PROPERTY_BUFFER_SIZE;

@@ -10,8 +10,8 @@ namespace LANTEBEX.Util
         public enum GpsState
         {
             NotAvailable,
-            Ready,
-            NoData
+            Acquired,
+            Acquiring
         }
 
         public event EventHandler SensorStateChanged;
@@ -47,7 +47,7 @@ namespace LANTEBEX.Util
             }
             catch (SensorPlatformException ex)
             {
-                SensorPlatformError errCode = ex.ErrorCode;
+                Int32 errCode = ex.ErrorCode;
             }
 
             return bGps;
@@ -117,9 +117,9 @@ namespace LANTEBEX.Util
                 _state = _geoGps.State;
                 _gpsState = GpsState.NotAvailable;
                 if (_state == SensorState.NoData)
-                    _gpsState = GpsState.NoData;
+                    _gpsState = GpsState.Acquiring;
                 else if (_state == SensorState.Ready)
-                    _gpsState = GpsState.Ready;
+                    _gpsState = GpsState.Acquired;
             }
         }
 
@@ -181,13 +181,13 @@ namespace LANTEBEX.Util
                     _gpsState = GpsState.NotAvailable;
                     break;
                 case SensorState.NoData:
-                    _gpsState = GpsState.NoData;
+                    _gpsState = GpsState.Acquiring;
                     break;
                 case SensorState.NotAvailable:
                     _gpsState = GpsState.NotAvailable;
                     break;
                 case SensorState.Ready:
-                    _gpsState = GpsState.Ready;
+                    _gpsState = GpsState.Acquired;
                     break;
             }
             if (this.SensorStateChanged != null)

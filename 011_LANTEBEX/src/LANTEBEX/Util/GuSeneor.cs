@@ -389,7 +389,7 @@ namespace LANTEBEX.Util
             try
             {
                 // handle acc values.
-                Monitor.Enter(this._rotateMutex, ref lockTkn);
+                System.Threading.Monitor.Enter(this._rotateMutex, ref lockTkn);
                 // Written on the sensor callback under _rotateMutex. The rotation thread reads
                 // these three values.
                 this._acc3d_G[0] = report.AxisX_G;
@@ -398,7 +398,7 @@ namespace LANTEBEX.Util
             }
             finally
             {
-                if (lockTkn) Monitor.Exit(this._rotateMutex);
+                if (lockTkn) System.Threading.Monitor.Exit(this._rotateMutex);
             }
 
             // make the rotate thread do the job of evaluating acc data.
