@@ -14,6 +14,7 @@
  *     installer creates), with [INSTALLDIR] in a value standing for this library's folder;
  *   - every call reads the files again and a write replaces the file at once, so a value
  *     written by one process reads back in another.
+ * It also answers the token and process functions the service imports (see below).
  */
 #define _GNU_SOURCE
 #include <dirent.h>
@@ -27,6 +28,7 @@
 #include <strings.h>
 #include <sys/file.h>
 #include <sys/stat.h>
+#include <sys/wait.h>
 #include <unistd.h>
 
 #include "winstub.h"
@@ -54,7 +56,7 @@ struct regval {
 static pthread_mutex_t seed_lock = PTHREAD_MUTEX_INITIALIZER;
 static char seeded_root[PATH_MAX];
 
-static void store_root(char *out)
+void reg_store_root(char *out)
 {
 	const char *env = getenv("LANTEBEX_REGISTRY");
 
@@ -513,6 +515,47 @@ static void ensure_store(const char *root)
 	pthread_mutex_unlock(&seed_lock);
 }
 
+int reg_machine_key(const char *path, char *dir, int create)
+{
+	char root[PATH_MAX], full[PATH_MAX];
+
+	reg_store_root(root);
+	ensure_store(root);
+	snprintf(full, sizeof full, "HKEY_LOCAL_MACHINE\\%s", path);
+	return walk(root, full, dir, create);
+}
+
+int reg_get_value(const char *dir, const char *name, DWORD *type, unsigned char **data, size_t *len)
+{
+	size_t n, i;
+	struct regval *vals = load_values(dir, &n);
+	int found = 0;
+
+	for (i = 0; i < n && !found; i++) {
+		if (strcasecmp(vals[i].name, name) == 0) {
+			*type = vals[i].type;
+			*data = vals[i].data;
+			*len = vals[i].len;
+			vals[i].data = NULL;
+			found = 1;
+		}
+	}
+	free_vals(vals, n);
+	return found;
+}
+
+int reg_put_value(const char *dir, const char *name, DWORD type, const void *data, size_t len)
+{
+	struct regval v;
+
+	v.name = strdup(name);
+	v.type = type;
+	v.len = len;
+	v.data = malloc(len ? len : 1);
+	memcpy(v.data, data, len);
+	return set_value(dir, v) == ERROR_SUCCESS;
+}
+
 /* The folder of an open key, or NULL for a handle that is not one. */
 static const char *key_dir(HANDLE h, char *buf, DWORD *sam)
 {
@@ -521,7 +564,7 @@ static const char *key_dir(HANDLE h, char *buf, DWORD *sam)
 	char root[PATH_MAX];
 
 	if (hive) {
-		store_root(root);
+		reg_store_root(root);
 		ensure_store(root);
 		*sam = 0xF003F;
 		return walk(root, hive, buf, 0) ? buf : NULL;
@@ -638,4 +681,262 @@ EXPORT int32_t RegSetValueExW(HANDLE hKey, const WCHAR *lpValueName, DWORD Reser
 	if (cbData)
 		memcpy(v.data, lpData, cbData);
 	return set_value(dir, v);
+}
+
+/* ---- user tokens and processes in the user's session ----
+ * The logged-on user of the console session is the Unix user running the programs; its SID is
+ * S-1-22-1-<uid>, the usual SID of a Unix user. A process started "as the user" is started
+ * here: a .exe through Mono, as Mono's Process.Start does. */
+
+#define ERROR_INSUFFICIENT_BUFFER 122
+
+struct process {
+	struct obj o;
+	pid_t pid;
+};
+
+EXPORT BOOL DuplicateTokenEx(HANDLE hExistingToken, DWORD dwDesiredAccess, void *lpTokenAttributes,
+			     int ImpersonationLevel, int TokenType, HANDLE *phNewToken)
+{
+	struct token *t = obj_get(hExistingToken, OBJ_TOKEN), *dup;
+
+	(void)dwDesiredAccess, (void)lpTokenAttributes, (void)ImpersonationLevel, (void)TokenType;
+	if (!t || !phNewToken) {
+		set_last_error(ERROR_INVALID_HANDLE);
+		return FALSE;
+	}
+	dup = obj_new(OBJ_TOKEN, sizeof *dup);
+	dup->uid = t->uid;
+	*phNewToken = dup;
+	return TRUE;
+}
+
+EXPORT BOOL GetTokenInformation(HANDLE TokenHandle, int TokenInformationClass, void *TokenInformation,
+				DWORD TokenInformationLength, DWORD *ReturnLength)
+{
+	struct token *t = obj_get(TokenHandle, OBJ_TOKEN);
+	struct { void *sid; DWORD attributes; } *user = TokenInformation;
+	unsigned char *sid;
+	DWORD need = (DWORD)(sizeof *user + 16), sub[2];
+
+	if (!t) {
+		set_last_error(ERROR_INVALID_HANDLE);
+		return FALSE;
+	}
+	if (TokenInformationClass != 1) { /* TokenUser is the one class answered */
+		set_last_error(ERROR_INVALID_PARAMETER);
+		return FALSE;
+	}
+	if (ReturnLength)
+		*ReturnLength = need;
+	if (!user || TokenInformationLength < need) {
+		set_last_error(ERROR_INSUFFICIENT_BUFFER);
+		return FALSE;
+	}
+	sid = (unsigned char *)(user + 1);
+	sub[0] = 1;
+	sub[1] = (DWORD)t->uid;
+	sid[0] = 1;                                     /* revision */
+	sid[1] = 2;                                     /* sub-authority count */
+	memcpy(sid + 2, "\0\0\0\0\0\x16", 6);           /* authority 22 */
+	memcpy(sid + 8, sub, sizeof sub);
+	user->sid = sid;
+	user->attributes = 0;
+	return TRUE;
+}
+
+EXPORT BOOL ConvertSidToStringSidA(const unsigned char *Sid, char **StringSid)
+{
+	uint64_t authority = 0;
+	char *out, *p;
+	int i;
+
+	if (!Sid || !StringSid || Sid[0] != 1) {
+		set_last_error(ERROR_INVALID_PARAMETER);
+		return FALSE;
+	}
+	for (i = 2; i < 8; i++)
+		authority = authority << 8 | Sid[i];
+	p = out = malloc(32 + Sid[1] * 11);
+	p += sprintf(p, "S-1-%llu", (unsigned long long)authority);
+	for (i = 0; i < Sid[1]; i++) {
+		DWORD sub;
+
+		memcpy(&sub, Sid + 8 + 4 * i, 4);
+		p += sprintf(p, "-%u", sub);
+	}
+	*StringSid = out; /* freed by LocalFree */
+	return TRUE;
+}
+
+static void *reap(void *arg)
+{
+	waitpid((pid_t)(intptr_t)arg, NULL, 0);
+	return NULL;
+}
+
+/* Splits a Windows command line: a quoted or plain first word, then the rest as arguments. */
+static char **split_command_line(const char *cmd, int *argc)
+{
+	char **argv = calloc(strlen(cmd) / 2 + 3, sizeof *argv);
+	const char *p = cmd;
+	int n = 0;
+
+	while (*p) {
+		char *arg, *o;
+		int quoted = 0;
+
+		while (*p == ' ' || *p == '\t')
+			p++;
+		if (!*p)
+			break;
+		o = arg = malloc(strlen(p) + 1);
+		while (*p && (quoted || (*p != ' ' && *p != '\t'))) {
+			if (*p == '"')
+				quoted = !quoted;
+			else
+				*o++ = *p;
+			p++;
+		}
+		*o = 0;
+		argv[n++] = arg;
+	}
+	*argc = n;
+	return argv;
+}
+
+struct startupinfoa { DWORD cb; char *lpReserved, *lpDesktop, *lpTitle; /* the rest is not read */ };
+struct process_information { HANDLE hProcess, hThread; DWORD dwProcessId, dwThreadId; };
+
+EXPORT BOOL CreateProcessAsUserA(HANDLE hToken, const char *lpApplicationName, const char *lpCommandLine,
+				 void *lpProcessAttributes, void *lpThreadAttributes, BOOL bInheritHandles,
+				 DWORD dwCreationFlags, void *lpEnvironment, const char *lpCurrentDirectory,
+				 struct startupinfoa *lpStartupInfo, struct process_information *lpProcessInformation)
+{
+	char **argv, **envp = NULL, *exe, **args;
+	int argc, i, n = 0;
+	size_t len;
+	pid_t pid;
+	pthread_t reaper;
+	struct process *proc, *thread;
+
+	(void)lpProcessAttributes, (void)lpThreadAttributes, (void)bInheritHandles, (void)lpStartupInfo;
+	if (!obj_get(hToken, OBJ_TOKEN) || !lpProcessInformation) {
+		set_last_error(ERROR_INVALID_HANDLE);
+		return FALSE;
+	}
+	argv = split_command_line(lpApplicationName ? lpApplicationName : lpCommandLine ? lpCommandLine : "", &argc);
+	if (argc == 0) {
+		free(argv);
+		set_last_error(ERROR_FILE_NOT_FOUND);
+		return FALSE;
+	}
+	if (lpApplicationName && lpCommandLine) { /* the command line then holds all arguments */
+		char **all = split_command_line(lpCommandLine, &n);
+
+		for (i = 1; i < n; i++)
+			argv[argc++] = all[i];
+		free(all[0]);
+		free(all);
+	}
+	for (exe = argv[0]; *exe; exe++)
+		if (*exe == '\\')
+			*exe = '/';
+	exe = argv[0];
+	if (strchr(exe, '/')) { /* Windows file names are case-insensitive */
+		char *slash = strrchr(exe, '/'), *dir = strndup(exe, slash - exe), found[PATH_MAX];
+		DIR *d = opendir(*dir ? dir : "/");
+		struct dirent *e;
+		int ok = 0;
+
+		while (d && !ok && (e = readdir(d)))
+			if (strcasecmp(e->d_name, slash + 1) == 0)
+				ok = snprintf(found, sizeof found, "%s/%s", dir, e->d_name) > 0;
+		if (d)
+			closedir(d);
+		free(dir);
+		if (!ok) {
+			for (i = 0; i < argc; i++)
+				free(argv[i]);
+			free(argv);
+			set_last_error(ERROR_FILE_NOT_FOUND);
+			return FALSE;
+		}
+		free(argv[0]);
+		exe = argv[0] = strdup(found);
+	}
+	len = strlen(exe);
+	args = calloc(argc + 2, sizeof *args);
+	n = 0;
+	if (len > 4 && strcasecmp(exe + len - 4, ".exe") == 0)
+		args[n++] = "mono";
+	for (i = 0; i < argc; i++)
+		args[n++] = argv[i];
+	if (lpEnvironment) { /* the user's environment block: UTF-16 with CREATE_UNICODE_ENVIRONMENT */
+		int count = 0;
+
+		if (dwCreationFlags & 0x400) {
+			const WCHAR *w = lpEnvironment;
+
+			envp = calloc(1, sizeof *envp);
+			while (*w) {
+				size_t l = 0;
+
+				while (w[l])
+					l++;
+				envp = realloc(envp, (count + 2) * sizeof *envp);
+				envp[count++] = wsn_to_utf8(w, l);
+				w += l + 1;
+			}
+			envp[count] = NULL;
+		} else {
+			const char *a = lpEnvironment;
+
+			envp = calloc(1, sizeof *envp);
+			for (; *a; a += strlen(a) + 1) {
+				envp = realloc(envp, (count + 2) * sizeof *envp);
+				envp[count++] = strdup(a);
+			}
+			envp[count] = NULL;
+		}
+	}
+	pid = fork();
+	if (pid == 0) {
+		if (lpCurrentDirectory) {
+			char *dir = strdup(lpCurrentDirectory), *c;
+
+			for (c = dir; *c; c++)
+				if (*c == '\\')
+					*c = '/';
+			if (chdir(dir) != 0)
+				_exit(127);
+		}
+		if (envp)
+			environ = envp;
+		execvp(args[0], args);
+		_exit(127);
+	}
+	for (i = 0; i < argc; i++)
+		free(argv[i]);
+	free(argv);
+	free(args);
+	if (envp) {
+		for (i = 0; envp[i]; i++)
+			free(envp[i]);
+		free(envp);
+	}
+	if (pid < 0) {
+		set_last_error(ERROR_NOT_ENOUGH_MEMORY);
+		return FALSE;
+	}
+	if (pthread_create(&reaper, NULL, reap, (void *)(intptr_t)pid) == 0)
+		pthread_detach(reaper);
+	proc = obj_new(OBJ_PROCESS, sizeof *proc);
+	thread = obj_new(OBJ_THREAD, sizeof *thread);
+	proc->pid = thread->pid = pid;
+	lpProcessInformation->hProcess = proc;
+	lpProcessInformation->hThread = thread;
+	lpProcessInformation->dwProcessId = (DWORD)pid;
+	lpProcessInformation->dwThreadId = (DWORD)pid;
+	return TRUE;
 }

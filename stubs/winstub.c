@@ -1,12 +1,17 @@
 /*
  * winstub.c: helpers shared by the native stand-ins for the Windows DLLs (see winstub.h):
- * UTF-16 <-> UTF-8 and the folder the library lies in. Nothing here is exported.
+ * kernel objects behind handles, the last error, UTF-16 <-> UTF-8 and the folder the library
+ * lies in. Nothing here is exported.
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
+#include <errno.h>
 #include <limits.h>
+#include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <sys/stat.h>
+#include <unistd.h>
 
 #include "winstub.h"
 
@@ -94,4 +99,77 @@ const char *lib_dir(void)
 	slash = strrchr(dir, '/');
 	*slash = 0;
 	return dir;
+}
+
+void *obj_new(int type, size_t size)
+{
+	struct obj *o = calloc(1, size);
+
+	if (o) {
+		o->magic = OBJ_MAGIC;
+		o->type = type;
+	}
+	return o;
+}
+
+void *obj_get(HANDLE h, int type)
+{
+	struct obj *o = h;
+
+	if ((uintptr_t)o < 0x10000 || (uintptr_t)o == (uintptr_t)-1 || ((uintptr_t)o & 7) || o->magic != OBJ_MAGIC)
+		return NULL;
+	return (!type || o->type == type) ? o : NULL;
+}
+
+BOOL obj_close(HANDLE h)
+{
+	struct obj *o = obj_get(h, 0);
+
+	if (!o) {
+		set_last_error(ERROR_INVALID_HANDLE);
+		return FALSE;
+	}
+	if (o->close)
+		o->close(o);
+	o->magic = 0;
+	free(o);
+	return TRUE;
+}
+
+void set_last_error(DWORD code)
+{
+	errno = (int)code;
+}
+
+int state_read(const char *name, char *buf, size_t size)
+{
+	char root[PATH_MAX], path[PATH_MAX + 64];
+	FILE *f;
+	int ok;
+
+	reg_store_root(root);
+	snprintf(path, sizeof path, "%s/.%s", root, name);
+	f = fopen(path, "r");
+	if (!f)
+		return 0;
+	ok = fgets(buf, (int)size, f) != NULL;
+	fclose(f);
+	return ok;
+}
+
+void state_write(const char *name, const char *text)
+{
+	char root[PATH_MAX], path[PATH_MAX + 64], tmp[PATH_MAX + 80];
+	FILE *f;
+
+	reg_store_root(root);
+	mkdir(root, 0777);
+	snprintf(path, sizeof path, "%s/.%s", root, name);
+	snprintf(tmp, sizeof tmp, "%s.%d", path, (int)getpid());
+	f = fopen(tmp, "w");
+	if (!f)
+		return;
+	fputs(text, f);
+	if (fclose(f) == 0)
+		rename(tmp, path);
 }

@@ -30,6 +30,53 @@ typedef void *HANDLE;
 #define ERROR_MORE_DATA 234
 #define ERROR_NO_MORE_ITEMS 259
 
+#define ERROR_MOD_NOT_FOUND 126
+#define ERROR_PROC_NOT_FOUND 127
+#define ERROR_ENVVAR_NOT_FOUND 203
+#define ERROR_PIPE_BUSY 231
+#define ERROR_IO_PENDING 997
+#define ERROR_NOT_FOUND 1168
+#define ERROR_INVALID_WINDOW_HANDLE 1400
+#define ERROR_NO_SUCH_DEVINST 0xE000020B
+
+/* A kernel object (event, token, process, device information set, ...): the handle is a pointer
+   to it. The same library is loaded once under each DLL name, so every copy knows the layout. */
+#define OBJ_MAGIC 0x4F424A31U
+enum obj_type { OBJ_EVENT = 1, OBJ_TOKEN, OBJ_PROCESS, OBJ_THREAD, OBJ_DEVINFO, OBJ_FILE, OBJ_WLAN };
+
+struct obj {
+	uint32_t magic;
+	int type;
+	void (*close)(struct obj *o);
+};
+
+/* A user token: the user is the Unix user running the programs. */
+struct token {
+	struct obj o;
+	uint32_t uid;
+};
+
+/* A new zeroed object of size bytes (at least sizeof(struct obj)); NULL if out of memory. */
+void *obj_new(int type, size_t size);
+/* The object behind a handle if it is one of that type (0: any type), else NULL. */
+void *obj_get(HANDLE h, int type);
+/* Closes and frees; FALSE for a handle that is not an object. */
+BOOL obj_close(HANDLE h);
+/* Sets the Windows error code that Marshal.GetLastWin32Error reads (Mono keeps errno). */
+void set_last_error(DWORD code);
+
+/* The registry store (advapi32.c): the folder of a key path below HKEY_LOCAL_MACHINE, made if
+   create is set; reading and writing one value of a key folder. */
+int reg_machine_key(const char *path, char *dir, int create);
+int reg_get_value(const char *dir, const char *name, DWORD *type, unsigned char **data, size_t *len);
+int reg_put_value(const char *dir, const char *name, DWORD type, const void *data, size_t len);
+/* The store's folder. */
+void reg_store_root(char *out);
+/* A device's state kept across processes, as a line of text in a hidden file of the store's
+   folder: read gives 0 when it was never written. */
+int state_read(const char *name, char *buf, size_t size);
+void state_write(const char *name, const char *text);
+
 /* UTF-16 (null-terminated; NULL gives "") to a new UTF-8 string; free() it. */
 char *ws_to_utf8(const WCHAR *ws);
 /* n units of UTF-16 (stops at a null unit) to a new UTF-8 string; free() it. */
