@@ -359,6 +359,7 @@ namespace LANTEBEX.Util
       GENRIC,
       LED,
       TMD,
+      ECO0,
       NONE,
     }
 

@@ -5,6 +5,13 @@ using LANTEBEX.WinAPI;
 
 namespace LANTEBEX.Util
 {
+    public delegate void LogHandler(string msg);
+    /// <summary>
+    /// idx is the pipe instance; the handler's answer is the receiver's status text.
+    /// </summary>
+    public delegate string MsgReceivedHandler(uint idx, string msg);
+    public delegate void PipeDisconnectedHandler(uint idx);
+
     public abstract class PipeBase : IDisposable
     {
         protected enum LogLevel

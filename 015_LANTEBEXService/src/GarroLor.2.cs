@@ -118,90 +118,90 @@ namespace LANTEBEX.Service
 
                 switch (MessageMgr.GetSimCommand(tokens[1]))
                 {
-                    case MessageMgr.SimCommandSet.LANTEBEX_FNF1:                        
+                    case MessageMgr.SimCommandSet.WLAN:                        
                         Handle_Lantebex_FnF1_Event();
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_RFSWITCH:
+                    case MessageMgr.SimCommandSet.RFSW:
                         Handle_Lantebex_RFSwitch_Event();
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_TSRAOOC:
+                    case MessageMgr.SimCommandSet.TSRAOOC:
                         Handle_Lantebex_TSRAOOC_Event();
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_DISPLAYOUTPUT:
+                    case MessageMgr.SimCommandSet.DISP:
                         Handle_Lantebex_DisplayOutput_Event();
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_SUNLIGHTCHANGE:
+                    case MessageMgr.SimCommandSet.SLR:
                         isTablet = true;
                         if (tokens.Length == 3 && tokens[2].Trim().Equals("0"))
                             isTablet = false;
                         Handle_Lantebex_SunlightChange_Event(isTablet);
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_LIGHTSENSOR:
+                    case MessageMgr.SimCommandSet.LSEN:
                         isWifi = true;
                         if (tokens.Length == 3 && tokens[2].Trim().Equals("0"))
                             isWifi = false;
                         Handle_Lantebex_LightSensor_Event(isWifi);
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_BRIGHTNESSUP:
+                    case MessageMgr.SimCommandSet.BLUP:
                         if (System.Environment.OSVersion.Version.Major < 6)
                             Handle_Lantebex_BrightnessUp_Event();
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_BRIGHTNESSDOWN:
+                    case MessageMgr.SimCommandSet.BLDN:
                         if (System.Environment.OSVersion.Version.Major < 6)
                             Handle_Lantebex_BrightnessDown_Event();
                         break;
 
-                    case MessageMgr.SimCommandSet.SD1ROTATE:
-                        PostMessageToClients(MsgMgrEvent.EventID.SD1ROTATE_EVENT,
+                    case MessageMgr.SimCommandSet.ROTSCR:
+                        PostMessageToClients(MsgMgrEvent.EventID.CustomKey,
                             4,
                             -1);
                         LogInfo("Issue Rotate event because of Simulate command, direction = -1");
                         break;
 
-                    case MessageMgr.SimCommandSet.TOUCHSCREEN:
+                    case MessageMgr.SimCommandSet.THSCR:
                         Handle_TouchScreen_Event();
                         break;
 
-                    case MessageMgr.SimCommandSet.TOUCHPAD:
+                    case MessageMgr.SimCommandSet.THPD:
                         Handle_TouchPad_Event();
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_ECO:
+                    case MessageMgr.SimCommandSet.ECO:
                         Handle_Lantebex_ECO_Event();
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_PROGBUTTON1:
+                    case MessageMgr.SimCommandSet.P1:
                         Handle_Lantebex_ProgButton_Event(1);
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_PROGBUTTON2:
+                    case MessageMgr.SimCommandSet.P2:
                         Handle_Lantebex_ProgButton_Event(2);
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_PROGBUTTON3:
+                    case MessageMgr.SimCommandSet.P3:
                         Handle_Lantebex_ProgButton_Event(3);
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_PROGBUTTON4:
+                    case MessageMgr.SimCommandSet.P4:
                         Handle_Lantebex_ProgButton_Event(4);
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_PROGBUTTON5:
+                    case MessageMgr.SimCommandSet.P5:
                         Handle_Lantebex_ProgButton_Event(5);
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_BATTERYSHUTDOWN:
+                    case MessageMgr.SimCommandSet.SHUTDOWN:
                         Handle_Lantebex_BatteryLowShutdown_Event();
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_MENU:
+                    case MessageMgr.SimCommandSet.MENU:
                         launchCommand = new string[3];
                         launchCommand[0] = "RUNAS";
                         launchCommand[1] = "";
@@ -214,54 +214,54 @@ namespace LANTEBEX.Service
                         }
                         else
                         {
-                            PostMessageToClients(MsgMgrEvent.EventID.SD1ROTATE_EVENT,
+                            PostMessageToClients(MsgMgrEvent.EventID.CustomKey,
                                 1, 0);
                         }
                         ret.flag = 0x0001;
                         ret.msg = "Simulate Menu key.";
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_FNF12:  
+                    case MessageMgr.SimCommandSet.GPS:  
                         Handle_Lantebex_FnF12_Event();
                         break;
 
-                    case MessageMgr.SimCommandSet.AUDIOJACK_ON:
+                    case MessageMgr.SimCommandSet.DOCKIN:
                         PostMessageToClients(
-                                 MsgMgrEvent.EventID.AUDIOJACK_EVENT,
+                                 MsgMgrEvent.EventID.Docking,
                                  MessageMgr.DeviceState.ON,
                                  null);
                         break;
 
-                    case MessageMgr.SimCommandSet.AUDIOJACK_OFF:	
+                    case MessageMgr.SimCommandSet.DOCKOUT:	
                         PostMessageToClients(
-                                 MsgMgrEvent.EventID.AUDIOJACK_EVENT,
+                                 MsgMgrEvent.EventID.Docking,
                                  MessageMgr.DeviceState.OFF,
                                  null);
                         break;
 
-                    case MessageMgr.SimCommandSet.DOCK_INSERTED:
+                    case MessageMgr.SimCommandSet.CARLOWVOL:
                         PostMessageToClients(
-                                 MsgMgrEvent.EventID.DOCK_INSERT_EVENT,
+                                 MsgMgrEvent.EventID.CarLowVoltage,
                                  MessageMgr.DeviceState.ON,
                                  MessageMgr.DeviceState.OFF);
                         break;
 
-                    case MessageMgr.SimCommandSet.DOCK_REMOVED:
+                    case MessageMgr.SimCommandSet.CARNORVOL:
                         PostMessageToClients(
-                                 MsgMgrEvent.EventID.DOCK_INSERT_EVENT,
+                                 MsgMgrEvent.EventID.CarLowVoltage,
                                  MessageMgr.DeviceState.OFF,
                                  MessageMgr.DeviceState.ON);
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_BatteryLIDOpen:
+                    case MessageMgr.SimCommandSet.BATTLIDON:
                         Handle_Lantebex_BatteryLidOpen_Event();
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_BatteryLIDClose:
+                    case MessageMgr.SimCommandSet.BATTLIDOFF:
                         Handle_Lantebex_BatteryLidClose_Event();
                         break;
 
-                    case MessageMgr.SimCommandSet.LANTEBEX_TEST:
+                    case MessageMgr.SimCommandSet.TEST:
                         Handle_Lantebex_Test_Event();
                         break;                        
 
@@ -383,7 +383,7 @@ namespace LANTEBEX.Service
             if (hasSunlightReadable)
                 ret.ds1 = (IsSunLightReadableOn()) ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
             else
-                ret.ds1 = MessageMgr.DeviceState.No;
+                ret.ds1 = MessageMgr.DeviceState.NONE;
 
             return MessageMgr.GenReturnStr(ret);
         }      
@@ -403,7 +403,7 @@ namespace LANTEBEX.Service
             }
             else
             {
-                ret.opt = MessageMgr.OptSet.None;
+                ret.opt = MessageMgr.OptSet.NONE;
                 if (hasSunlightReadable)
                 {
                     if (tokens[1] != null && tokens[1].Trim() == "ON")
@@ -436,7 +436,7 @@ namespace LANTEBEX.Service
                     ret.ds1 = (IsSunLightReadableOn()) ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
                 }
                 else
-                    ret.ds1 = MessageMgr.DeviceState.No; 
+                    ret.ds1 = MessageMgr.DeviceState.NONE; 
             }
 
             return MessageMgr.GenReturnStr(ret);
@@ -452,7 +452,7 @@ namespace LANTEBEX.Service
             if (hasLightSensor)
                 ret.ds1 = (LantebexDriver.Bios.IsLightSensorOn()) ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
             else
-                ret.ds1 = MessageMgr.DeviceState.No;
+                ret.ds1 = MessageMgr.DeviceState.NONE;
             return MessageMgr.GenReturnStr(ret);
         }
         #endregion //#region GLSRSTATE service command
@@ -471,7 +471,7 @@ namespace LANTEBEX.Service
             }
             else
             {                
-                ret.opt =  MessageMgr.OptSet.None;
+                ret.opt =  MessageMgr.OptSet.NONE;
                 if (hasLightSensor)
                 {
                     if (tokens[1] != null && tokens[1].Trim() == "ON")
@@ -501,7 +501,7 @@ namespace LANTEBEX.Service
                     ret.ds1 = (LantebexDriver.Bios.IsLightSensorOn()) ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
                 }
                 else
-                    ret.ds1 = MessageMgr.DeviceState.No;
+                    ret.ds1 = MessageMgr.DeviceState.NONE;
             }
 
             return MessageMgr.GenReturnStr(ret);
@@ -535,17 +535,17 @@ namespace LANTEBEX.Service
                     {
                         case "NORMAL":
                             LS_Config = (byte)((LS_Config & 0xF0) | 0x08 | 0x02);
-                            ret.opt = MessageMgr.OptSet.Normal;
+                            ret.opt = MessageMgr.OptSet.NORMAL;
                             break;
 
                         case "BRIGHT":
                             LS_Config = (byte)((LS_Config & 0xF0) | 0x08 | 0x04);
-                            ret.opt = MessageMgr.OptSet.Bright;
+                            ret.opt = MessageMgr.OptSet.BRIGHT;
                             break;
 
                         case "DARK":
                             LS_Config = (byte)((LS_Config & 0xF0) | 0x08);
-                            ret.opt = MessageMgr.OptSet.Dark;
+                            ret.opt = MessageMgr.OptSet.DARK;
                             break;
 
                         default:
@@ -572,13 +572,13 @@ namespace LANTEBEX.Service
 
             switch (LantebexDriver.Ec.GetLS_PanelBrightnessMode())
             {
-                case 0: ret.opt = MessageMgr.OptSet.Dark; break;
+                case 0: ret.opt = MessageMgr.OptSet.DARK; break;
 
-                case 2: ret.opt = MessageMgr.OptSet.Normal; break;
+                case 2: ret.opt = MessageMgr.OptSet.NORMAL; break;
 
-                case 4: ret.opt = MessageMgr.OptSet.Bright; break;
+                case 4: ret.opt = MessageMgr.OptSet.BRIGHT; break;
 
-                default: ret.opt = MessageMgr.OptSet.None; break;
+                default: ret.opt = MessageMgr.OptSet.NONE; break;
             }
 
             return MessageMgr.GenReturnStr(ret);
@@ -714,11 +714,11 @@ namespace LANTEBEX.Service
             if (ModelName == "B300")
             {
                 if (Panel_Config == 0x20)
-                    ret.opt = MessageMgr.OptSet.AUO65K;
+                    ret.opt = MessageMgr.OptSet.TMD;
                 else if (Panel_Config == 0x10)
-                    ret.opt = MessageMgr.OptSet.AUO262K;
+                    ret.opt = MessageMgr.OptSet.LED;
                 else
-                    ret.opt = MessageMgr.OptSet.Samsung65K;
+                    ret.opt = MessageMgr.OptSet.GENRIC;
             }
             else if (string.Compare(ModelName, 0, "E100", 0, 4) == 0 ||
                      string.Compare(ModelName, 0, "E110", 0, 4) == 0 ||
@@ -727,13 +727,13 @@ namespace LANTEBEX.Service
                      String.Compare(ModelName, 0, "A140", 0, 4) == 0)
             {
                 if (Panel_Config == 0x10)
-                    ret.opt = MessageMgr.OptSet.AUO65K;
+                    ret.opt = MessageMgr.OptSet.TMD;
                 else
-                    ret.opt = MessageMgr.OptSet.Samsung65K;
+                    ret.opt = MessageMgr.OptSet.GENRIC;
             }
             else
             {
-                ret.opt = MessageMgr.OptSet.Samsung65K;
+                ret.opt = MessageMgr.OptSet.GENRIC;
             }
 
             if (LantebexDriver.Bios.IsDualModePanel())
@@ -758,13 +758,13 @@ namespace LANTEBEX.Service
             if (LantebexDriver.Bios.IsDualModePanel())
             {                
                 if (LantebexDriver.Bios.GetBacklightOpMode() == 1)
-                    ret.opt = MessageMgr.OptSet.Bright;
+                    ret.opt = MessageMgr.OptSet.BRIGHT;
                 else
-                    ret.opt = MessageMgr.OptSet.Normal;
+                    ret.opt = MessageMgr.OptSet.NORMAL;
             }
             else
             {                
-                ret.opt = MessageMgr.OptSet.Normal;
+                ret.opt = MessageMgr.OptSet.NORMAL;
             }
             return MessageMgr.GenReturnStr(ret);
         }   
@@ -787,12 +787,12 @@ namespace LANTEBEX.Service
                 {
                     case "NORMAL":
                         LantebexDriver.Bios.SetBacklightOpMode(0);
-                        ret.opt = MessageMgr.OptSet.Normal; 
+                        ret.opt = MessageMgr.OptSet.NORMAL; 
                         break;
 
                     case "BRIGHT":
                         LantebexDriver.Bios.SetBacklightOpMode(1);
-                        ret.opt = MessageMgr.OptSet.Bright;
+                        ret.opt = MessageMgr.OptSet.BRIGHT;
                         break;
 
                     default:
@@ -863,7 +863,7 @@ namespace LANTEBEX.Service
             if (hasWLAN)
                 ret.ds1 = (LantebexDriver.Bios.IsWlanOn()) ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
             else
-                ret.ds1 = MessageMgr.DeviceState.No;
+                ret.ds1 = MessageMgr.DeviceState.NONE;
 
             return MessageMgr.GenReturnStr(ret);
         }   
@@ -878,7 +878,7 @@ namespace LANTEBEX.Service
             if (hasWWAN)
                 ret.ds1 = (LantebexDriver.Bios.IsWwanOn()) ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
             else
-                ret.ds1 = MessageMgr.DeviceState.No;
+                ret.ds1 = MessageMgr.DeviceState.NONE;
 
             return MessageMgr.GenReturnStr(ret);
         }      
@@ -893,7 +893,7 @@ namespace LANTEBEX.Service
             if (hasGPS)
                 ret.ds1 = (LantebexDriver.Bios.IsGpsOn()) ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
             else
-                ret.ds1 = MessageMgr.DeviceState.No; 
+                ret.ds1 = MessageMgr.DeviceState.NONE; 
 
             return MessageMgr.GenReturnStr(ret);
         }      
@@ -908,7 +908,7 @@ namespace LANTEBEX.Service
             if (hasNfc)
                 ret.ds1 = (LantebexDriver.Bios.IsNfcOn()) ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
             else
-                ret.ds1 = MessageMgr.DeviceState.No;
+                ret.ds1 = MessageMgr.DeviceState.NONE;
 
             return MessageMgr.GenReturnStr(ret);
         }

@@ -2,11 +2,9 @@ using System;
 using System.ServiceProcess;
 using System.Management;
 using LANTEBEX.Util;
-using LANTEBEX.Reg;
 using Microsoft.Win32;
 using System.Security.AccessControl;
 using System.Security.Principal;
-using LANTEBEX.Util.PowerManagement;
 
 namespace LANTEBEX.Service
 {
@@ -31,31 +29,31 @@ namespace LANTEBEX.Service
                         switch (MiscAPI.GetDeviceStatus(ref MiscAPI.TOSHIBA_BLUETOOTH_CLASS, M230BTHWID))
                         {
                             case 1:
-                                msgStruct.ds3 = MessageMgr.DeviceState.DEV_ON;
+                                msgStruct.ds3 = MessageMgr.DeviceState.ON;
                                 break;
                             case 0:
-                                msgStruct.ds3 = MessageMgr.DeviceState.DEV_OFF;
+                                msgStruct.ds3 = MessageMgr.DeviceState.OFF;
                                 break;
                             default:
-                                msgStruct.ds3 = MessageMgr.DeviceState.DEV_ERROR;
+                                msgStruct.ds3 = MessageMgr.DeviceState.ERR;
                                 break;
                         }
                     }
                     else
                     {
                         // It's always on.
-                        msgStruct.ds3 = MessageMgr.DeviceState.DEV_ON;
+                        msgStruct.ds3 = MessageMgr.DeviceState.ON;
                     }
                 }
                 else
                 {
-                    msgStruct.ds1 = LantebexDriver.Bios.IsBtOn() ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_OFF;
+                    msgStruct.ds1 = LantebexDriver.Bios.IsBtOn() ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
                 }
 
             }
             else
             {
-                msgStruct.ds1 = MessageMgr.DeviceState.DEV_NA;
+                msgStruct.ds1 = MessageMgr.DeviceState.NONE;
             }
 
             return MessageMgr.GenReturnStr(msgStruct);
@@ -71,12 +69,12 @@ namespace LANTEBEX.Service
             {
                 // The airplane flag is inverted here: airplane on is reported as the RF switch
                 // being off, so ds1 follows the switch's meaning, not the airplane flag's.
-                msgStruct.ds1 = _radioLogic.IsAirplaneOn ? MessageMgr.DeviceState.DEV_OFF : MessageMgr.DeviceState.DEV_ON;
+                msgStruct.ds1 = _radioLogic.IsAirplaneOn ? MessageMgr.DeviceState.OFF : MessageMgr.DeviceState.ON;
             }
             else if (hasRFSwitch)
-                msgStruct.ds1 = LantebexDriver.Bios.IsRfSwitchOn() ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_OFF;
+                msgStruct.ds1 = LantebexDriver.Bios.IsRfSwitchOn() ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
             else
-                msgStruct.ds1 = MessageMgr.DeviceState.DEV_NA;
+                msgStruct.ds1 = MessageMgr.DeviceState.NONE;
 
             // The RF status is read once and the same value is passed to each per-radio check, so
             // all three states come from a single snapshot.
@@ -84,23 +82,23 @@ namespace LANTEBEX.Service
             msgStruct.int1 = deviceStatus;
 
             if (hasWLAN)
-                msgStruct.ds2 = LantebexDriver.Bios.IsWlanOn(deviceStatus) ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_OFF;
+                msgStruct.ds2 = LantebexDriver.Bios.IsWlanOn(deviceStatus) ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
             else
-                msgStruct.ds2 = MessageMgr.DeviceState.DEV_NA;
+                msgStruct.ds2 = MessageMgr.DeviceState.NONE;
 
             if (hasBT)
             {
-                msgStruct.ds3 = LantebexDriver.Bios.IsBtOn(deviceStatus) ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_OFF;
+                msgStruct.ds3 = LantebexDriver.Bios.IsBtOn(deviceStatus) ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
             }
             else
             {
-                msgStruct.ds3 = MessageMgr.DeviceState.DEV_NA;
+                msgStruct.ds3 = MessageMgr.DeviceState.NONE;
             }
 
             if (hasWWAN)
-                msgStruct.ds4 = LantebexDriver.Bios.IsWwanOn(deviceStatus) ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_OFF;
+                msgStruct.ds4 = LantebexDriver.Bios.IsWwanOn(deviceStatus) ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
             else
-                msgStruct.ds4 = MessageMgr.DeviceState.DEV_NA;
+                msgStruct.ds4 = MessageMgr.DeviceState.NONE;
 
             return MessageMgr.GenReturnStr(msgStruct);
         }
@@ -114,12 +112,12 @@ namespace LANTEBEX.Service
             if (functionOverwriteRfSwitchToNone)
             {
                 // Same inversion as the combined query: airplane on means the switch reads as off.
-                msgStruct.ds1 = _radioLogic.IsAirplaneOn ? MessageMgr.DeviceState.DEV_OFF : MessageMgr.DeviceState.DEV_ON;
+                msgStruct.ds1 = _radioLogic.IsAirplaneOn ? MessageMgr.DeviceState.OFF : MessageMgr.DeviceState.ON;
             }
             else if (hasRFSwitch)
-                msgStruct.ds1 = LantebexDriver.Bios.IsRfSwitchOn() ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_OFF;
+                msgStruct.ds1 = LantebexDriver.Bios.IsRfSwitchOn() ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
             else
-                msgStruct.ds1 = MessageMgr.DeviceState.DEV_NA;
+                msgStruct.ds1 = MessageMgr.DeviceState.NONE;
 
             return MessageMgr.GenReturnStr(msgStruct);
         }
@@ -174,7 +172,7 @@ namespace LANTEBEX.Service
 
             // The state sent back is read again after the request, so an unknown parameter still
             // returns the current state alongside the error.
-            msgStruct.ds1 = LantebexDriver.Bios.IsWlanOn() ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_OFF;
+            msgStruct.ds1 = LantebexDriver.Bios.IsWlanOn() ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
 
             return MessageMgr.GenReturnStr(msgStruct);
         }
@@ -225,7 +223,7 @@ namespace LANTEBEX.Service
                     break;
             }
 
-            msgStruct.ds1 = LantebexDriver.Bios.IsBtOn() ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_OFF;
+            msgStruct.ds1 = LantebexDriver.Bios.IsBtOn() ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
 
             return MessageMgr.GenReturnStr(msgStruct);
         }
@@ -276,7 +274,7 @@ namespace LANTEBEX.Service
                     break;
             }
 
-            msgStruct.ds1 = LantebexDriver.Bios.IsWwanOn() ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_OFF;
+            msgStruct.ds1 = LantebexDriver.Bios.IsWwanOn() ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
 
             return MessageMgr.GenReturnStr(msgStruct);
         }
@@ -327,7 +325,7 @@ namespace LANTEBEX.Service
                     break;
             }
 
-            msgStruct.ds1 = LantebexDriver.Bios.IsGpsOn() ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_OFF;
+            msgStruct.ds1 = LantebexDriver.Bios.IsGpsOn() ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
 
             return MessageMgr.GenReturnStr(msgStruct);
         }
@@ -378,7 +376,7 @@ namespace LANTEBEX.Service
                     break;
             }
 
-            msgStruct.ds1 = LantebexDriver.Bios.IsNfcOn() ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_OFF;
+            msgStruct.ds1 = LantebexDriver.Bios.IsNfcOn() ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
 
             return MessageMgr.GenReturnStr(msgStruct);
         }
@@ -420,7 +418,7 @@ namespace LANTEBEX.Service
                             bool realState = LantebexDriver.Bios.IsRfSwitchOn();
                             if (realState == true)
                             {
-                                msgStruct.ds1 = MessageMgr.DeviceState.DEV_ON;
+                                msgStruct.ds1 = MessageMgr.DeviceState.ON;
                             }
                             else
                             {
@@ -447,7 +445,7 @@ namespace LANTEBEX.Service
                             }
                             else
                             {
-                                msgStruct.ds1 = MessageMgr.DeviceState.DEV_OFF;
+                                msgStruct.ds1 = MessageMgr.DeviceState.OFF;
                             }
                         }
                         else
@@ -501,11 +499,11 @@ namespace LANTEBEX.Service
                     LogInfo("SRFSTATE: Set WLan off.");
                     _radioLogic.SwitchWlanState(false);
                 }
-                msgStruct.ds2 = LantebexDriver.Bios.IsWlanOn() ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_OFF;
+                msgStruct.ds2 = LantebexDriver.Bios.IsWlanOn() ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
             }
             else
             {
-                msgStruct.ds2 = MessageMgr.DeviceState.DEV_NA;
+                msgStruct.ds2 = MessageMgr.DeviceState.NONE;
             }
 
             if (tokens[3] != null && hasBT)
@@ -520,11 +518,11 @@ namespace LANTEBEX.Service
                     LogInfo("SRFSTATE: Set BT off.");
                     _radioLogic.SwitchBtState(false);
                 }
-                msgStruct.ds3 = LantebexDriver.Bios.IsBtOn() ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_OFF;
+                msgStruct.ds3 = LantebexDriver.Bios.IsBtOn() ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
             }
             else
             {
-                msgStruct.ds3 = MessageMgr.DeviceState.DEV_NA;
+                msgStruct.ds3 = MessageMgr.DeviceState.NONE;
             }
 
             if (tokens[4] != null && hasWWAN)
@@ -539,11 +537,11 @@ namespace LANTEBEX.Service
                     LogInfo("SRFSTATE: Set WWan off.");
                     _radioLogic.SwitchWwanState(false);
                 }
-                msgStruct.ds4 = LantebexDriver.Bios.IsWwanOn() ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_OFF;
+                msgStruct.ds4 = LantebexDriver.Bios.IsWwanOn() ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
             }
             else
             {
-                msgStruct.ds4 = MessageMgr.DeviceState.DEV_NA;
+                msgStruct.ds4 = MessageMgr.DeviceState.NONE;
             }
 
             // Due to firmware's default behavior is indeterminated, we need to use our way to set RFSwitch state
@@ -560,11 +558,11 @@ namespace LANTEBEX.Service
                     flipRFSwitch = ToggleRFSwitch(false);
                 }
                 // Get customized radio's state
-                msgStruct.ds1 = _radioLogic.IsAirplaneOn == true ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_OFF;
+                msgStruct.ds1 = _radioLogic.IsAirplaneOn == true ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
             }
             else
             {
-                msgStruct.ds1 = MessageMgr.DeviceState.DEV_NA;
+                msgStruct.ds1 = MessageMgr.DeviceState.NONE;
             }
 
             return MessageMgr.GenReturnStr(msgStruct);
@@ -748,7 +746,7 @@ namespace LANTEBEX.Service
 
             // Any mode value other than 0 is reported as economy.
             msgStruct.opt = LantebexDriver.Ec.GetBatteryChargeMode() == 0 ?
-                MessageMgr.OptSet.OPT_CHARGER_NORMAL : MessageMgr.OptSet.OPT_CHARGER_ECONOMY;
+                MessageMgr.OptSet.NORMAL : MessageMgr.OptSet.ECONOMY;
 
             return MessageMgr.GenReturnStr(msgStruct);
         }
@@ -794,9 +792,9 @@ namespace LANTEBEX.Service
             msgStruct.flag = MessageMgr.GetCommandFlag(MessageMgr.CommandSet.GBATTEXISTS);
 
             // Absent batteries are reported as not available rather than off.
-            msgStruct.ds1 = LantebexDriver.Ec.GetBatt_IsConnect((byte)BatteryIndex.QMainBattery) == true ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_NA;
-            msgStruct.ds2 = LantebexDriver.Ec.GetBatt_IsConnect((byte)BatteryIndex.QSecondaryBattery) == true ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_NA;
-            msgStruct.ds3 = LantebexDriver.Ec.GetBatt_IsConnect((byte)BatteryIndex.QDockingBattery) == true ? MessageMgr.DeviceState.DEV_ON : MessageMgr.DeviceState.DEV_NA;
+            msgStruct.ds1 = LantebexDriver.Ec.GetBatt_IsConnect((byte)BatteryIndex.QMainBattery) == true ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.NONE;
+            msgStruct.ds2 = LantebexDriver.Ec.GetBatt_IsConnect((byte)BatteryIndex.QSecondaryBattery) == true ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.NONE;
+            msgStruct.ds3 = LantebexDriver.Ec.GetBatt_IsConnect((byte)BatteryIndex.QDockingBattery) == true ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.NONE;
 
             return MessageMgr.GenReturnStr(msgStruct);
         }

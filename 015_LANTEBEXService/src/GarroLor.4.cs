@@ -526,7 +526,7 @@ namespace LANTEBEX.Service
                 DisableECO();
                 // This send must follow DisableECO so that clients see the state after ECO is
                 // turned off.
-                PostMessageToClients(MsgMgrEvent.EventID.EcoLedStateChanged, 0, MessageMgr.OptSet.BARCODE_RTCREW);
+                PostMessageToClients(MsgMgrEvent.EventID.ECO, 0, MessageMgr.OptSet.ACP);
             }
         }
 

@@ -351,7 +351,7 @@ namespace LANTEBEX.Service
                     {
                         // Bit 0x100 of the LCD rotate state means tent mode; every other value
                         // means normal.
-                        _platformState.SystemMode = ((msg & 0x100) != 0) ? PlatformState.SYSTEM_MODE.TENT : PlatformState.SYSTEM_MODE.NORMAL;
+                        _platformState.SystemMode = ((msg & 0x100) != 0) ? PlatformState.SYSTEM_MODE.SLATE : PlatformState.SYSTEM_MODE.LAPTOP;
                         LogInfo("OnStart_Lantebex0303() -- LcdRotateState = " + msg);
                     }
                 }
@@ -362,7 +362,7 @@ namespace LANTEBEX.Service
                         ThreadPool.QueueUserWorkItem(new WaitCallback(AuxAutoRotateDelayInitial), this);
                     }
 
-                    string autoRotateMode = LantebexReg.Osd.AutoRotateEn ? MessageMgr.DeviceState.On.ToString() : MessageMgr.DeviceState.Off.ToString();
+                    string autoRotateMode = LantebexReg.Osd.AutoRotateEn ? MessageMgr.DeviceState.ON.ToString() : MessageMgr.DeviceState.OFF.ToString();
                     // Models with aux auto-rotation apply the auto-rotate setting at start only in
                     // slate mode; the empty first element matches the command's argument layout.
                     if (_auxAutoRotated)
@@ -395,7 +395,7 @@ namespace LANTEBEX.Service
                     if (_platformState != null)
                     {
                         _platformState.DockingState = _docStat ?
-                            PlatformState.DOCK_MODE.DOCK : PlatformState.DOCK_MODE.UNDOCK;
+                            PlatformState.DOCK_MODE.DOCKING : PlatformState.DOCK_MODE.UNDOCKED;
                     }
                 }
 
@@ -690,7 +690,7 @@ namespace LANTEBEX.Service
                             Handle_Lantebex_ProgButton_Event(5);
                             break;
                         case MTCEVENT.DA_ROTATIONLOCK_BUTTON:
-                            PostMessageToClients(MsgMgrEvent.EventID.ProgButtonID, 5, null);
+                            PostMessageToClients(MsgMgrEvent.EventID.ProgButton, 5, null);
                             break;
                         case MTCEVENT.DOCK_BUTTON:
                             Handle_Lantebex_DOCKING_Event();
@@ -732,7 +732,7 @@ namespace LANTEBEX.Service
                             Handle_Lantebex_ExtraPowerButton_Event();
                             break;
                         case MTCEVENT.HDD_OVERTEMP:
-                            PostMessageToClients(MsgMgrEvent.EventID.PsErrorNotify, "HDD over heating",null);
+                            PostMessageToClients(MsgMgrEvent.EventID.HddOverHeating, "HDD over heating",null);
                             break;
                         case MTCEVENT.BATTERY_TEMP_CRITICAL:
                             Handle_Lantebex_BatteryWarm_Event();
@@ -748,7 +748,7 @@ namespace LANTEBEX.Service
                             {
                                 int TouchPadState = 0;
                                 if (LantebexDriver.Bios.GetTouchPadState(ref TouchPadState) == true)
-                                    PostMessageToClients(MsgMgrEvent.EventID.TouchPadSwitch, ((TouchPadState & 0xff) == 0) ? MessageMgr.DeviceState.Off : MessageMgr.DeviceState.On, null);
+                                    PostMessageToClients(MsgMgrEvent.EventID.TouchPad, ((TouchPadState & 0xff) == 0) ? MessageMgr.DeviceState.OFF : MessageMgr.DeviceState.ON, null);
                             }
                             else
                             {
@@ -783,7 +783,7 @@ namespace LANTEBEX.Service
                 if (IsWinVer6_2Above() == false)
                 {
                     int currentLevel = GetBrightnessLevel();
-                    PostMessageToClients(MsgMgrEvent.EventID.Brightness, currentLevel, null);
+                    PostMessageToClients(MsgMgrEvent.EventID.BrightnessUP, currentLevel, null);
                 }
                 return;
             }
@@ -800,7 +800,7 @@ namespace LANTEBEX.Service
             if (hasSunlightReadable && IsSunLightReadableOn())
             {
                 SetSunLightReadState(false);
-                PostMessageToClients(MsgMgrEvent.EventID.SunlightReadableStatus, LANTEBEX.Util.MessageMgr.DeviceState.Off, null);
+                PostMessageToClients(MsgMgrEvent.EventID.SunlightReadable, LANTEBEX.Util.MessageMgr.DeviceState.OFF, null);
             }
 
             if (hasLightSensor && LantebexDriver.Bios.IsLightSensorOn() && (!_isAmbinetLightSensorSupport))
@@ -810,10 +810,10 @@ namespace LANTEBEX.Service
                 // when the sensor is turned off.
                 int currentLS = LantebexDriver.Bios.GetLcdBacklightLevel();
                 SetBrightnessLevel(currentLS);
-                PostMessageToClients(MsgMgrEvent.EventID.LightSensorStatus, MessageMgr.DeviceState.Off, null);
+                PostMessageToClients(MsgMgrEvent.EventID.LightSensor, MessageMgr.DeviceState.OFF, null);
             }
 
-            PostMessageToClients(MsgMgrEvent.EventID.Brightness, GetBrightnessLevel(), null);
+            PostMessageToClients(MsgMgrEvent.EventID.BrightnessUP, GetBrightnessLevel(), null);
         }
 
         private void Handle_Lantebex_BrightnessDown_Event()
@@ -839,7 +839,7 @@ namespace LANTEBEX.Service
             if (hasSunlightReadable && IsSunLightReadableOn())
             {
                 SetSunLightReadState(false);
-                PostMessageToClients(MsgMgrEvent.EventID.SunlightReadableStatus, LANTEBEX.Util.MessageMgr.DeviceState.Off, null);
+                PostMessageToClients(MsgMgrEvent.EventID.SunlightReadable, LANTEBEX.Util.MessageMgr.DeviceState.OFF, null);
             }
 
             // ignore ec event in we support c/l event
@@ -848,7 +848,7 @@ namespace LANTEBEX.Service
                 LantebexDriver.Bios.SetLightSensorState(0);
                 int currentLS = LantebexDriver.Bios.GetLcdBacklightLevel();
                 SetBrightnessLevel(currentLS);
-                PostMessageToClients(MsgMgrEvent.EventID.LightSensorStatus, MessageMgr.DeviceState.Off, null);
+                PostMessageToClients(MsgMgrEvent.EventID.LightSensor, MessageMgr.DeviceState.OFF, null);
             }
 
             PostMessageToClients(MsgMgrEvent.EventID.BrightnessDown, GetBrightnessLevel(), null);
@@ -857,7 +857,7 @@ namespace LANTEBEX.Service
         {
             if (hasSunlightReadable == false)
             {
-                PostMessageToClients(MsgMgrEvent.EventID.SunlightReadableStatus, MessageMgr.DeviceState.Disable, null);
+                PostMessageToClients(MsgMgrEvent.EventID.SunlightReadable, MessageMgr.DeviceState.NONE, null);
                 return;
             }
 
@@ -870,7 +870,7 @@ namespace LANTEBEX.Service
                 if (brRestore) // restore to previous value when exit sunlight readable.
                     SetBrightnessLevel(LantebexReg.Eco.Off.Brightness.Setting);
 
-                PostMessageToClients(MsgMgrEvent.EventID.SunlightReadableStatus, LANTEBEX.Util.MessageMgr.DeviceState.Off, null);
+                PostMessageToClients(MsgMgrEvent.EventID.SunlightReadable, LANTEBEX.Util.MessageMgr.DeviceState.OFF, null);
             }
             else // Sunlight Readable mode off
             {
@@ -894,7 +894,7 @@ namespace LANTEBEX.Service
                     Thread.Sleep(500);
                     SetSunLightReadState(true);
 
-                    PostMessageToClients(MsgMgrEvent.EventID.SunlightReadableStatus, LANTEBEX.Util.MessageMgr.DeviceState.On, MessageMgr.OptSet.SRFError);
+                    PostMessageToClients(MsgMgrEvent.EventID.SunlightReadable, LANTEBEX.Util.MessageMgr.DeviceState.ON, MessageMgr.OptSet.ECO0);
                 }
                 else
                 {
@@ -904,7 +904,7 @@ namespace LANTEBEX.Service
                     SetBrightnessLevel(GetBrightnessSteps() - 1);
                     SetSunLightReadState(true);
 
-                    PostMessageToClients(MsgMgrEvent.EventID.SunlightReadableStatus, LANTEBEX.Util.MessageMgr.DeviceState.On, null);
+                    PostMessageToClients(MsgMgrEvent.EventID.SunlightReadable, LANTEBEX.Util.MessageMgr.DeviceState.ON, null);
                 }
             }
         }

@@ -7,6 +7,7 @@ using System.Management;
 using System.Diagnostics;
 
 using LANTEBEX.Util;
+using Mtclwch = LANTEBEX.Util.Mtclwch;
 using Port = System.IO.Ports;
 
 using LANTEBEX.LantebexDriverAPI;
@@ -370,7 +371,7 @@ namespace LANTEBEX.Service
                 if (isLcdPosTransSupport && _platformState != null)
                 {
                     LogInfo("OnPowerEvent.ResumeSuspend -- PS.SystemMode = " + _platformState.SystemMode.ToString());
-                    _platformState.SystemMode = tIsSlateMode ? PlatformState.SYSTEM_MODE.Slate : PlatformState.SYSTEM_MODE.Notebook;
+                    _platformState.SystemMode = tIsSlateMode ? PlatformState.SYSTEM_MODE.SLATE : PlatformState.SYSTEM_MODE.LAPTOP;
                 }
 
                 if (ConvertableAutoRotateCheck)
@@ -381,7 +382,7 @@ namespace LANTEBEX.Service
                 bool tIsDockingIn = LantebexDriver.Bios.IsDockingIn();
                 if (isDockPosTransSupport && _platformState != null)
                 {
-                    _platformState.DockingState = tIsDockingIn ? PlatformState.DOCK_MODE.Docked : PlatformState.DOCK_MODE.Undocked;
+                    _platformState.DockingState = tIsDockingIn ? PlatformState.DOCK_MODE.DOCKING : PlatformState.DOCK_MODE.UNDOCKED;
                     LogInfo("OnPowerEvent.ResumeSuspend -- Docking = " + tIsDockingIn.ToString());
                 }
 
@@ -454,7 +455,7 @@ namespace LANTEBEX.Service
 
                 if (_guSensor != null && IsWinVer6_1())
                 {
-                    String[] t_CommandStrings = new String[3] { MessageMgr.CommandSet.ExecProc_AsUser.ToString(), "SensCov.exe", "" };
+                    String[] t_CommandStrings = new String[3] { MessageMgr.CommandSet.RUNAS.ToString(), "SensCov.exe", "" };
                     Handle_RUNAS_Command(t_CommandStrings);
                 }
 
@@ -531,7 +532,7 @@ namespace LANTEBEX.Service
                     {
                         LogInfo("OnPowerEvent() -- Disable ECO mode");
                         SetECO(0);
-                        PostMessageToClients(MsgMgrEvent.EventID.EcoModeChange, 0, MessageMgr.OptSet.Set);
+                        PostMessageToClients(MsgMgrEvent.EventID.ECO, 0, MessageMgr.OptSet.ACP);
                     }
                     else
                     {
@@ -1094,13 +1095,13 @@ namespace LANTEBEX.Service
                 if (IsLogon)
                 {
                     //User
-                    String[] t_CommandStrings = new String[3] { MessageMgr.CommandSet.ExecProc_AsUser.ToString(), "cmdproxy.exe", "/RESETAB" };
+                    String[] t_CommandStrings = new String[3] { MessageMgr.CommandSet.RUNAS.ToString(), "cmdproxy.exe", "/RESETAB" };
                     Handle_RUNAS_Command(t_CommandStrings);
                 }
                 else
                 {
                     //System
-                    String[] t_CommandStrings = new String[3] { MessageMgr.CommandSet.ExecProc_AsSystem.ToString(), "cmdproxy.exe", "/RESETAB" };
+                    String[] t_CommandStrings = new String[3] { MessageMgr.CommandSet.RUNAS2.ToString(), "cmdproxy.exe", "/RESETAB" };
 
                     Handle_RUNAS_Command2(t_CommandStrings);
                 }

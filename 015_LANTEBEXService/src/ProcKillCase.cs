@@ -6,7 +6,6 @@ using System.Diagnostics;
 using Common;
 using LANTEBEX.Util;
 using LANTEBEX.WinAPI;
-using LANTEBEX.LSAPIs;
 
 namespace LANTEBEX.Service
 {

@@ -4,7 +4,6 @@ using System.ServiceProcess;
 
 using Common;
 using LANTEBEX.Util;
-using LANTEBEX.LSAPIs;
 
 namespace LANTEBEX.Service
 {

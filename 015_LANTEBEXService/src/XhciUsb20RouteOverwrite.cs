@@ -5,16 +5,6 @@ using System.Threading;
 using Microsoft.Win32.SafeHandles;
 using Microsoft.Win32;
 
-using LANTEBEX.System;
-using LANTEBEX.Service.Device;
-using LANTEBEX.Service.Runtime;
-using LANTEBEX.WinAPI.Device;
-using LANTEBEX.WinAPI.ErrorCode;
-using LANTEBEX.WinAPI.KernelEx;
-using LANTEBEX.WinAPI.Process;
-using LANTEBEX.WinAPI.UserEx;
-using LANTEBEX.WinAPI.WMI;
-using LANTEBEX.WinAPI.Wrapper;
 
 namespace LANTEBEX.Service
 {
