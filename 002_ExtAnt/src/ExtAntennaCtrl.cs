@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 using LANTEBEX.Util.Mtclwcp;
-using LANTEBEX.Util.MessageMgr;
+using static LANTEBEX.Util.MessageMgr;
 
 namespace ExtAnt
 {
@@ -67,17 +67,17 @@ namespace ExtAnt
 					switch(iFuncParam)
 					{
 					    case FuncOptions.Toggle:  //-- Toggle External between internal and custom.
-							rsp = g_msgSender.SendCommandEX(CommandSet.CMD_EXT_ANT_SETTING);
+							rsp = g_msgSender.SendCommandEX(CommandSet.APPANTCONFPT);
 						break;
 						
 						case FuncOptions.Internal: //-- Force to internal.
-							// Internal is sent as DS_Active and Custom as DS_Paused; with no
+							// Internal is sent as ON and Custom as OFF; with no
 							// argument the service decides the toggle.
-							rsp = g_msgSender.SendCommandEX(CommandSet.CMD_EXT_ANT_SETTING, DeviceState.DS_Active.ToString());
+							rsp = g_msgSender.SendCommandEX(CommandSet.APPANTCONFPT, DeviceState.ON.ToString());
 						break;
 						
 						case FuncOptions.Custom:  //--Force to Custom.
-							rsp = g_msgSender.SendCommandEX(CommandSet.CMD_EXT_ANT_SETTING, DeviceState.DS_Paused.ToString());
+							rsp = g_msgSender.SendCommandEX(CommandSet.APPANTCONFPT, DeviceState.OFF.ToString());
 						break;
 						
 						default:
@@ -89,7 +89,7 @@ namespace ExtAnt
 					// response, is retried.
 					if (rsp.flag > 0)
 					{
-						if (rsp.ds1 == DeviceState.DS_Paused) 
+						if (rsp.ds1 == DeviceState.OFF) 
 							System.Console.WriteLine("Switch Antenna to Custom pass-through.");	
 							
 						iFunLevel = ERRORLEVEL_0;

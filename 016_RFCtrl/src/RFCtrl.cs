@@ -1,6 +1,7 @@
 using System;
 using LANTEBEX.Util.Mtclwcp;
-using LANTEBEX.Util.MessageMgr;
+using LANTEBEX.Util;
+using static LANTEBEX.Util.MessageMgr;
 using System.Diagnostics;
 
 namespace RFCtrl
@@ -99,10 +100,10 @@ namespace RFCtrl
                 proxy = new LantebexMsgProxy("RFCtrl");
                 proxy.Connect(false);
 
-                // QUERY_MISC_INFO doubles as a readiness probe and its reply already carries the
+                // GRFSTATE doubles as a readiness probe and its reply already carries the
                 // switch, WLAN, BT and WWAN states in ds1 to ds4, so cases 0 to 3 below reuse it
                 // without another call.
-                msg = proxy.SendCommandEX(CommandSet.QUERY_MISC_INFO);
+                msg = proxy.SendCommandEX(CommandSet.GRFSTATE);
                 // A flag of zero or less means the service has not answered yet. With a 500 ms
                 // pause and the check on retry > 10, the query is sent up to 12 times in total,
                 // about 5.5 seconds before giving up.
@@ -115,7 +116,7 @@ namespace RFCtrl
                         return (int)ERROR_LEVEL.ServiceNotResponse;
                     }
                     System.Threading.Thread.Sleep(500);
-                    msg = proxy.SendCommandEX(CommandSet.QUERY_MISC_INFO);
+                    msg = proxy.SendCommandEX(CommandSet.GRFSTATE);
                     retry++;
                 }
             }
@@ -193,7 +194,7 @@ namespace RFCtrl
                     // GPS and NFC are not part of the misc info reply, so they need their own
                     // read, and the result comes back in ds1 rather than in a slot of its own.
                     case 4:
-                        msg = proxy.SendCommandEX(CommandSet.READ_GPS);
+                        msg = proxy.SendCommandEX(CommandSet.GGPSSTATE);
                         if (msg.ds1 == DeviceState.ON)
                         {
                             state_val = 1;
@@ -208,7 +209,7 @@ namespace RFCtrl
                         }
                         break;
                     case 5:
-                        msg = proxy.SendCommandEX(CommandSet.READ_NFC);
+                        msg = proxy.SendCommandEX(CommandSet.GNFCSTATE);
                         if (msg.ds1 == DeviceState.ON)
                         {
                             state_val = 1;
@@ -229,19 +230,19 @@ namespace RFCtrl
                 switch (type_val)
                 {
                     case 1:
-                        msg = proxy.SendCommandEX(CommandSet.SET_WLAN, state_val == 1 ? "ON" : "OFF");
+                        msg = proxy.SendCommandEX(CommandSet.SWLANSTATE, state_val == 1 ? "ON" : "OFF");
                         break;
                     case 2:
-                        msg = proxy.SendCommandEX(CommandSet.SET_BLUETOOTH, state_val == 1 ? "ON" : "OFF");
+                        msg = proxy.SendCommandEX(CommandSet.SBTSTATE, state_val == 1 ? "ON" : "OFF");
                         break;
                     case 3:
-                        msg = proxy.SendCommandEX(CommandSet.SET_WWAN, state_val == 1 ? "ON" : "OFF");
+                        msg = proxy.SendCommandEX(CommandSet.SWWANSTATE, state_val == 1 ? "ON" : "OFF");
                         break;
                     case 4:
-                        msg = proxy.SendCommandEX(CommandSet.SET_GPS, state_val == 1 ? "ON" : "OFF");
+                        msg = proxy.SendCommandEX(CommandSet.SGPSSTATE, state_val == 1 ? "ON" : "OFF");
                         break;
                     case 5:
-                        msg = proxy.SendCommandEX(CommandSet.SET_NFC, state_val == 1 ? "ON" : "OFF");
+                        msg = proxy.SendCommandEX(CommandSet.SNFCSTATE, state_val == 1 ? "ON" : "OFF");
                         break;
                 }
 

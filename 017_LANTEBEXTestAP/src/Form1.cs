@@ -108,15 +108,15 @@ namespace LANTEBEX.TestAP
             MessageMgrEventHandler += new MessageMgrEventDelegate(MessageMgrEventDispatcher);
             try
             {
-                MessageStruct ms = MsgMgr.SendCommand2(CommandSet.GetBLSteps.ToString());
-                if ((ms.flag & (int)MSGFLAG.INT1) == (int)MSGFLAG.INT1)
+                MessageStruct ms = MsgMgr.SendCommand2(CommandSet.GBLSTEPS.ToString());
+                if ((ms.flag & (int)StructFlag.INT1) == (int)StructFlag.INT1)
                 {
                     // The service reports a count of steps, and levels run from 0 to count minus
                     // 1, so 10 steps give a bar maximum of 9.
                     BrightnessBar.Maximum = ms.int1 - 1;
                 }
-                ms = MsgMgr.SendCommand2(CommandSet.GetBLLevel.ToString());
-                if ((ms.flag & (int)MSGFLAG.INT1) == (int)MSGFLAG.INT1)
+                ms = MsgMgr.SendCommand2(CommandSet.GBLLEVEL.ToString());
+                if ((ms.flag & (int)StructFlag.INT1) == (int)StructFlag.INT1)
                 {
                     // Maximum must be set before Value. A level above the current Maximum makes
                     // the TrackBar throw, and the empty catch then leaves ReturnBox unset.
@@ -166,21 +166,21 @@ namespace LANTEBEX.TestAP
                 // msg and int1 follow " - " with no separator, and later fields get "; ". An event
                 // with only INT1 = 5 and INT2 = 3 shows as "EID - 5; 3".
                 tempStr = tempStr + eid.ToString() + " - ";
-                if ((ms.flag & (int)MSGFLAG.MSG)==(int)MSGFLAG.MSG)
+                if ((ms.flag & (int)StructFlag.MSG)==(int)StructFlag.MSG)
                     tempStr = tempStr + ms.msg;
-                if ((ms.flag & (int)MSGFLAG.INT1) == (int)MSGFLAG.INT1)
+                if ((ms.flag & (int)StructFlag.INT1) == (int)StructFlag.INT1)
                     tempStr = tempStr + ms.int1;
-                if ((ms.flag & (int)MSGFLAG.INT2) == (int)MSGFLAG.INT2)
+                if ((ms.flag & (int)StructFlag.INT2) == (int)StructFlag.INT2)
                     tempStr = tempStr + "; " + ms.int2;
-                if ((ms.flag & (int)MSGFLAG.ENUM1) == (int)MSGFLAG.ENUM1)
+                if ((ms.flag & (int)StructFlag.DEV1) == (int)StructFlag.DEV1)
                     tempStr = tempStr + "; " + ms.ds1.ToString();
-                if ((ms.flag & (int)MSGFLAG.ENUM2) == (int)MSGFLAG.ENUM2)
+                if ((ms.flag & (int)StructFlag.DEV2) == (int)StructFlag.DEV2)
                     tempStr = tempStr + "; " + ms.ds2.ToString();
-                if ((ms.flag & (int)MSGFLAG.ENUM3) == (int)MSGFLAG.ENUM3)
+                if ((ms.flag & (int)StructFlag.DEV3) == (int)StructFlag.DEV3)
                     tempStr = tempStr + "; " + ms.ds3.ToString();
-                if ((ms.flag & (int)MSGFLAG.ENUM4) == (int)MSGFLAG.ENUM4)
+                if ((ms.flag & (int)StructFlag.DEV4) == (int)StructFlag.DEV4)
                     tempStr = tempStr + "; " + ms.ds4.ToString();
-                if ((ms.flag & (int)MSGFLAG.OPT) == (int)MSGFLAG.OPT)
+                if ((ms.flag & (int)StructFlag.OPT) == (int)StructFlag.OPT)
                     tempStr = tempStr + "; " + ms.opt.ToString();
 
             }
@@ -216,7 +216,7 @@ namespace LANTEBEX.TestAP
 
         private void HelloButton_Click(object sender, EventArgs e)
         {
-            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.Test_Command.ToString());
+            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.HELLO.ToString());
             // A flag of 0 marks a command error; ms.msg then holds the error text.
             if (ms.flag == 0)
             {
@@ -231,11 +231,11 @@ namespace LANTEBEX.TestAP
 
         private void BLUPButton_Click(object sender, EventArgs e)
         {
-            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.BrightnessUp.ToString());
+            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.SBLUP.ToString());
             // This is an exact match against the full flag set expected for the command, unlike
             // the bit tests in Form1_Load. If any bit is extra or missing, the bar is left alone,
             // but the message is still shown.
-            if (ms.flag == GetCommandFlag(CommandSet.BrightnessUp))
+            if (ms.flag == GetCommandFlag(CommandSet.SBLUP))
             {
                 //change trackbar
                 BrightnessBar.Value = ms.int1;
@@ -245,8 +245,8 @@ namespace LANTEBEX.TestAP
 
         private void BLDNButton_Click(object sender, EventArgs e)
         {
-            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.BrightnessDown.ToString());
-            if (ms.flag == GetCommandFlag(CommandSet.BrightnessDown))
+            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.SBLDN.ToString());
+            if (ms.flag == GetCommandFlag(CommandSet.SBLDN))
             {
                 //change trackbar
                 BrightnessBar.Value = ms.int1;
@@ -257,7 +257,7 @@ namespace LANTEBEX.TestAP
         {
             // Scroll fires for every step the bar moves, so dragging sends one SBLLEVEL command
             // per step.
-            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.SetBLLevel.ToString() + "," + BrightnessBar.Value);
+            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.SBLLEVEL.ToString() + "," + BrightnessBar.Value);
             if (ms.flag == 0)
                 this.UpdateResult("SBLLEVEL: " + ms.msg);
             else
@@ -267,12 +267,12 @@ namespace LANTEBEX.TestAP
 
         private void ExecButton_Click(object sender, EventArgs e)
         {
-            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.RunExe.ToString() + ",notepad.exe");
+            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.RUNEXE.ToString() + ",notepad.exe");
             this.UpdateResult("RUNEXE: " + ms.msg);
         }
         private void LSButton_Click(object sender, EventArgs e)
         {
-            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.Simulate.ToString() + "," + SimCommandSet.LightStateEnableSIM.ToString());
+            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.SIMULATE.ToString() + "," + SimCommandSet.LSEN.ToString());
             if (ms.flag == 0)
                 this.UpdateResult("SIMULATE LSEN: fail");
             else
@@ -281,7 +281,7 @@ namespace LANTEBEX.TestAP
         private void SLRButton_Click(object sender, EventArgs e)
         {
             
-            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.Simulate.ToString() + "," + SimCommandSet.SunlightReadableSIM.ToString());
+            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.SIMULATE.ToString() + "," + SimCommandSet.SLR.ToString());
             if (ms.flag == 0)
                 this.UpdateResult("SIMULATE SLR: fail");
             else
@@ -290,7 +290,7 @@ namespace LANTEBEX.TestAP
 
         private void RFSWButton_Click(object sender, EventArgs e)
         {
-            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.Simulate.ToString() + "," + SimCommandSet.RFSWSIM.ToString());
+            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.SIMULATE.ToString() + "," + SimCommandSet.RFSW.ToString());
             if (ms.flag == 0)
                 this.UpdateResult("SIMULATE RFSW: fail");
             else
@@ -299,26 +299,26 @@ namespace LANTEBEX.TestAP
 
         private void WLANButton_Click(object sender, EventArgs e)
         {
-            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.GetWLANState.ToString());
+            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.GWLANSTATE.ToString());
             if (ms.flag == 0)
             {
                 UpdateResult("GWLANSTATE: " + ms.msg);
                 return;
             }
-            // This is a toggle: read the state, stop if the module is absent (N_A), otherwise send
+            // This is a toggle: read the state, stop if the module is absent (NONE), otherwise send
             // the opposite state. The ds1 of the second reply reports the state that resulted.
-            if (ms.ds1 == DeviceState.N_A)
+            if (ms.ds1 == DeviceState.NONE)
             {
                 UpdateResult("GWLANSTATE: No WiFi module");
                 return;
             }
             if (ms.ds1 == DeviceState.ON)
             {
-                ms = MsgMgr.SendCommand2(CommandSet.SetWLANState.ToString() + ",OFF");
+                ms = MsgMgr.SendCommand2(CommandSet.SWLANSTATE.ToString() + ",OFF");
             }
             else
             {
-                ms = MsgMgr.SendCommand2(CommandSet.SetWLANState.ToString() + ",ON");
+                ms = MsgMgr.SendCommand2(CommandSet.SWLANSTATE.ToString() + ",ON");
             }
 
             // From here ms is the reply to the set command, not the get.
@@ -333,24 +333,24 @@ namespace LANTEBEX.TestAP
         }
         private void BTButton_Click(object sender, EventArgs e)
         {
-            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.GetBTState.ToString());
+            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.GBTSTATE.ToString());
             if (ms.flag == 0)
             {
                 UpdateResult("GBTSTATE: " + ms.msg);
                 return;
             }
-            if (ms.ds1 == DeviceState.N_A)
+            if (ms.ds1 == DeviceState.NONE)
             {
                 UpdateResult("GBTSTATE: No Bluetooth module");
                 return;
             }
             if (ms.ds1 == DeviceState.ON)
             {
-                ms = MsgMgr.SendCommand2(CommandSet.SetBTState.ToString() + ",OFF");
+                ms = MsgMgr.SendCommand2(CommandSet.SBTSTATE.ToString() + ",OFF");
             }
             else
             {
-                ms = MsgMgr.SendCommand2(CommandSet.SetBTState.ToString() + ",ON");
+                ms = MsgMgr.SendCommand2(CommandSet.SBTSTATE.ToString() + ",ON");
             }
 
             if (ms.flag == 0)
@@ -363,24 +363,24 @@ namespace LANTEBEX.TestAP
         }
         private void WWANButton_Click(object sender, EventArgs e)
         {
-            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.GetWWANState.ToString());
+            MessageStruct ms = MsgMgr.SendCommand2(CommandSet.GWWANSTATE.ToString());
             if (ms.flag == 0)
             {
                 UpdateResult("GWWANSTATE: " + ms.msg);
                 return;
             }
-            if (ms.ds1 == DeviceState.N_A)
+            if (ms.ds1 == DeviceState.NONE)
             {
                 UpdateResult("GWWANSTATE: No WWAN module");
                 return;
             }
             if (ms.ds1 == DeviceState.ON)
             {
-                ms = MsgMgr.SendCommand2(CommandSet.SetWWANState.ToString() + ",OFF");
+                ms = MsgMgr.SendCommand2(CommandSet.SWWANSTATE.ToString() + ",OFF");
             }
             else
             {
-                ms = MsgMgr.SendCommand2(CommandSet.SetWWANState.ToString() + ",ON");
+                ms = MsgMgr.SendCommand2(CommandSet.SWWANSTATE.ToString() + ",ON");
             }
 
             if (ms.flag == 0)
