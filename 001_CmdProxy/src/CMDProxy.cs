@@ -10,8 +10,8 @@ using System.IO;
 using System.Drawing;
 using LANTEBEX.WinAPI;
 using LANTEBEX.Util;
-using LANTEBEX.Util.MessageMgr;
-using LANTEBEX.Util.LantebexReg;
+using static LANTEBEX.Util.MessageMgr;
+using static LANTEBEX.Util.LantebexReg;
 using LANTEBEX.Util.Mtclwcp;
 
 namespace CmdProxy
@@ -225,7 +225,7 @@ namespace CmdProxy
                         ServiceController sc = new ServiceController("LANTEBEX Service");
                         LantebexMsgProxy mmp = new LantebexMsgProxy("OSD-" + LANTEBEX.WinAPI.WinAPIs.WTSGetActiveConsoleSessionId().ToString());
                         mmp.Connect(false);
-                        LANTEBEX.Util.MessageMgr.MessageStruct ret = mmp.SendCommand2(LANTEBEX.Util.MessageMgr.CommandSet.NOP.ToString());
+                        LANTEBEX.Util.MessageMgr.MessageStruct ret = mmp.SendCommand2(LANTEBEX.Util.MessageMgr.CommandSet.HELLO.ToString());
                         while ((ret == null) || (ret.flag == 0))
                         {
                             if ((sc.Status == ServiceControllerStatus.Running)
@@ -244,10 +244,10 @@ namespace CmdProxy
                                 sc.Start();
                                 Thread.Sleep(3000);
                             }
-                            ret = mmp.SendCommand2(LANTEBEX.Util.MessageMgr.CommandSet.NOP.ToString());
+                            ret = mmp.SendCommand2(LANTEBEX.Util.MessageMgr.CommandSet.HELLO.ToString());
                         }
-                        ret = mmp.SendCommandEX(LANTEBEX.Util.MessageMgr.CommandSet.UpdateState);
-                        if (ret.ds1 == DeviceState.Disable)
+                        ret = mmp.SendCommandEX(LANTEBEX.Util.MessageMgr.CommandSet.GTSSTATE);
+                        if (ret.ds1 == DeviceState.NONE)
                         {
                             for (int i = 0; i < 4; i++)
                             {
@@ -421,7 +421,7 @@ namespace CmdProxy
             {
                 try
                 {
-                    ret = mmp.SendCommandEX(LANTEBEX.Util.MessageMgr.CommandSet.LaunchOSD, Path.GetDirectoryName(Application.ExecutablePath) + @"\OSD.exe");
+                    ret = mmp.SendCommandEX(LANTEBEX.Util.MessageMgr.CommandSet.RUNEXE, Path.GetDirectoryName(Application.ExecutablePath) + @"\OSD.exe");
                 }
                 catch { }
 
