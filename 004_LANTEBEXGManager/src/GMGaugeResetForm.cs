@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using LANTEBEX.WinAPI;
 using LANTEBEX.Util.Mtclwcp;
 using LANTEBEX.Util;
-using LANTEBEX.Util.MessageMgr;
+using static LANTEBEX.Util.MessageMgr;
 
 using LANTEBEX.GManager.Lang;
 
@@ -197,7 +197,7 @@ namespace LANTEBEX.GManager
             try
             {
                 // Remember battery status.
-                MessageStruct cRet = GarroLorMgr.SendCommandEX(CommandSet.Send_GetBattPercentage);
+                MessageStruct cRet = GarroLorMgr.SendCommandEX(CommandSet.GBATTPER);
                 // Read before the run command so first-discharge progress measures the drop from
                 // this value. If the call throws, it keeps its default of 100.
                 BatteryPercentageBeforeGaugeReset = cRet.int1;
@@ -206,7 +206,7 @@ namespace LANTEBEX.GManager
                 DisableBattCriticalAction();
 
                 // Run service to start execution
-                GarroLorMgr.SendCommandEX(CommandSet.Send_RunGaugeReset);
+                GarroLorMgr.SendCommandEX(CommandSet.STARTBATTLEARN);
                 // The forms timer ticks on this UI thread, so no tick can append before the header
                 // below is written. The first tick comes 2 s later.
                 UpdateTimer.Start();
@@ -266,7 +266,7 @@ namespace LANTEBEX.GManager
             {  // Clear previous gauge reset mode
                 // Reached on every close that is not cancelled, including after a finished run.
                 // The power actions are restored only if the clear command does not throw.
-                GarroLorMgr.SendCommandEX(CommandSet.Send_ClearGaugeResetMode);
+                GarroLorMgr.SendCommandEX(CommandSet.STOPBATTLEARN);
                 EnableBattCriticalAction();
             }
             catch (Exception) { }
@@ -288,9 +288,9 @@ namespace LANTEBEX.GManager
                 if (TickCount % 5 == 0)
                 {
                     // Battery status
-                    cRet1 = GarroLorMgr.SendCommandEX(CommandSet.Send_GetBattPercentage);
+                    cRet1 = GarroLorMgr.SendCommandEX(CommandSet.GBATTPER);
                     // Gauge reset mode
-                    cRet2 = GarroLorMgr.SendCommandEX(CommandSet.Send_GetGaugeResetMode);
+                    cRet2 = GarroLorMgr.SendCommandEX(CommandSet.GBATTLEARNSTATE);
 
                     try
                     {

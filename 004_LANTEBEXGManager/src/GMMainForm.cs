@@ -8,10 +8,9 @@ using System.Diagnostics;
 using Microsoft.Win32;
 
 using LANTEBEX.Util;
-using LANTEBEX.Util.MessageMgr;
+using static LANTEBEX.Util.MessageMgr;
 using LANTEBEX.Util.Mtclwcp;
-using LANTEBEX.Util.Resources;
-using LANTEBEX.Util.LantebexReg;
+using static LANTEBEX.Util.LantebexReg;
 
 using LANTEBEX.WinAPI;
 
@@ -383,8 +382,8 @@ namespace LANTEBEX.GManager
             {
                 // Any failure while probing is ignored and the LifeSupport page is simply not
                 // shown.
-                MessageStruct stutLS = GarroLorMgr.SendCommandEX(CommandSet.E_RUNTIME_SET_LIFE_SUPPORT_CONFIG, new object[0]);
-                if ((stutLS.flag > 0) && (stutLS.ds1 == DeviceState.DEVICE_ACTIVATED))
+                MessageStruct stutLS = GarroLorMgr.SendCommandEX(CommandSet.GBATTLSUPP, new object[0]);
+                if ((stutLS.flag > 0) && (stutLS.ds1 == DeviceState.ON))
                 {
                     AddNewPage(new TabPanels.GMLifeSupportPanel(), "LifeSupport", LANTEBEX.GManager.Lang.Strings.Tab_LifeSupp);
                 }
@@ -617,7 +616,7 @@ namespace LANTEBEX.GManager
             {
                 if (GarroLorMgr != null)
                 {
-                    GarroLorMgr.SendCommandEX(CommandSet.E_SERVICE_RUNPROCESS_WITH_SESSIONID, new object[] { "CmdProxy.exe", "/GMHF" });
+                    GarroLorMgr.SendCommandEX(CommandSet.RUNEXE, new object[] { "CmdProxy.exe", "/GMHF" });
                 }
             }
             catch { }

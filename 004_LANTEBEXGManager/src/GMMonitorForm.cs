@@ -7,7 +7,7 @@ using System.Management;
 
 using LANTEBEX.Util;
 using LANTEBEX.Util.Mtclwcp;
-using LANTEBEX.Util.MessageMgr;
+using static LANTEBEX.Util.MessageMgr;
 
 using LANTEBEX.GManager.Components;
 
@@ -284,11 +284,11 @@ namespace LANTEBEX.GManager
             // wireless graph is shown.
             if (LantebexReg.GManager.Monitor.WLAN)
             {
-                this.GarroLorMgr.SendCommand2(CommandSet.HOST_MTCUTLGETWLANATTRINFO.ToString());
+                this.GarroLorMgr.SendCommand2(CommandSet.STARTWLANMON.ToString());
             }
             else
             {
-                this.GarroLorMgr.SendCommand2(CommandSet.HOST_MTCUTLONCLOSEMONITORFORM.ToString());
+                this.GarroLorMgr.SendCommand2(CommandSet.STOPWLANMON.ToString());
             }
         }
         private void AddItemIntoLayout(bool enable, MonitorGraph graph, ref int idx)
@@ -427,7 +427,7 @@ namespace LANTEBEX.GManager
             }
             try
             {
-                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.HOST_MTCUTLGETCPULOADVALUE);
+                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.GCPULOAD);
 
                 double load = 0;
                 // Bit 256 of flag says whether double1 holds a load. Without it, the load pushed
@@ -459,7 +459,7 @@ namespace LANTEBEX.GManager
             }
             try
             {
-                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.HOST_MTCUTLGETCPUTEMPPROPERTY);
+                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.GCPUTEMP);
 
                 GraphCPUT.PushLastValue(s.int1);
                 GraphCPUT.GenerateNormalFormatText(true);
@@ -484,7 +484,7 @@ namespace LANTEBEX.GManager
             }
             try
             {
-                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.HOST_MTCUTLGETCPUVOLTPROPERTY);
+                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.GCPUVOL);
 
                 // int1 is treated as thousandths of a volt; for example, 1150 plots as 1.15
                 // against the 1.5 V scale.
@@ -511,7 +511,7 @@ namespace LANTEBEX.GManager
             }
             try
             {
-                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.HOST_MTCUTLGETBATTPERINFO);
+                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.GBATTPER);
 
                 GraphBATP.PushLastValue(s.double1);
                 GraphBATP.GenerateNormalFormatText(true);
@@ -538,7 +538,7 @@ namespace LANTEBEX.GManager
             }
             try
             {
-                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.HOST_MTCUTLGETBATTLEFTTIME);
+                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.GBATTRCCR);
 
                 // When int2 is zero or positive, the graph is pinned at Max (12 hrs) and the text
                 // is built with false.
@@ -576,7 +576,7 @@ namespace LANTEBEX.GManager
             }
             try
             {
-                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.HOST_MTCUTLGETGPUTEMPPROPERTY);
+                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.GGPUTEMP);
 
                 GraphGPUT.PushLastValue(s.int1);
                 GraphGPUT.GenerateNormalFormatText(true);
@@ -603,7 +603,7 @@ namespace LANTEBEX.GManager
             }
             try
             {
-                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.HOST_MTCUTLGETFANSPEEDINFO);
+                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.GFANINFO);
 
                 GraphFANS.PushLastValue(s.int2);
                 GraphFANS.GenerateNormalFormatText(true);
@@ -628,7 +628,7 @@ namespace LANTEBEX.GManager
             }
             try
             {
-                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.HOST_MTCUTLGETHDDTEMPPROPERTY);
+                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.GHDTEMP);
 
                 GraphHDDT.PushLastValue(s.int1);
                 GraphHDDT.GenerateNormalFormatText(true);
@@ -826,12 +826,12 @@ namespace LANTEBEX.GManager
             }
             try
             {
-                MessageStruct ds = this.GarroLorMgr.SendCommandEX(CommandSet.HOST_MTCUTLONGETELLSTATE.ToString());
+                MessageStruct ds = this.GarroLorMgr.SendCommandEX(CommandSet.GLSRSTATE.ToString());
 
-                // The light reading is fetched only while the device reports Enabled.
-                if (ds.ds1 == DeviceState.Enabled)
+                // The light reading is fetched only while the device reports ON.
+                if (ds.ds1 == DeviceState.ON)
                 {
-                    MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.HOST_MTCUTLELLFETCH);
+                    MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.GLSRLUX);
 
                     GraphEILL.PushLastValue(s.int1);
                     GraphEILL.GenerateNormalFormatText(true);
@@ -864,7 +864,7 @@ namespace LANTEBEX.GManager
 
             try
             {
-                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.HOST_MTCUTLGETWLANSIGNALSTRENGTH);
+                MessageStruct s = this.GarroLorMgr.SendCommandEX(CommandSet.GWLANSS);
 
                 GraphWLAN.PushLastValue(s.int1);
                 GraphWLAN.GenerateNormalFormatText(true);

@@ -258,6 +258,16 @@ namespace LANTEBEX.GManager.Properties {
         }
         
         /// <summary>
+        ///   查詢類似 icon_ECO_plus 的 System.Drawing.Bitmap。
+        /// </summary>
+        internal static System.Drawing.Bitmap icon_ECO_plus {
+            get {
+                object obj = ResourceManager.GetObject("icon_ECO_plus", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
         ///   查詢類似 icon_GM 的 System.Drawing.Bitmap。
         /// </summary>
         internal static System.Drawing.Bitmap icon_GM {
@@ -343,6 +353,26 @@ namespace LANTEBEX.GManager.Properties {
         internal static System.Drawing.Bitmap icon_system {
             get {
                 object obj = ResourceManager.GetObject("icon_system", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   查詢類似 icon_ts_01 的 System.Drawing.Bitmap。
+        /// </summary>
+        internal static System.Drawing.Bitmap icon_ts_01 {
+            get {
+                object obj = ResourceManager.GetObject("icon_ts_01", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   查詢類似 icon_uc001 的 System.Drawing.Bitmap。
+        /// </summary>
+        internal static System.Drawing.Bitmap icon_uc001 {
+            get {
+                object obj = ResourceManager.GetObject("icon_uc001", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -503,6 +533,36 @@ namespace LANTEBEX.GManager.Properties {
         internal static System.Drawing.Bitmap tab_right {
             get {
                 object obj = ResourceManager.GetObject("tab_right", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   查詢類似 ts_mode_02 的 System.Drawing.Bitmap。
+        /// </summary>
+        internal static System.Drawing.Bitmap ts_mode_02 {
+            get {
+                object obj = ResourceManager.GetObject("ts_mode_02", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   查詢類似 ts_mode_03 的 System.Drawing.Bitmap。
+        /// </summary>
+        internal static System.Drawing.Bitmap ts_mode_03 {
+            get {
+                object obj = ResourceManager.GetObject("ts_mode_03", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   查詢類似 ts_mode_04 的 System.Drawing.Bitmap。
+        /// </summary>
+        internal static System.Drawing.Bitmap ts_mode_04 {
+            get {
+                object obj = ResourceManager.GetObject("ts_mode_04", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }

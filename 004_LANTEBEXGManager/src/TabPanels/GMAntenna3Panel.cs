@@ -101,7 +101,7 @@ namespace LANTEBEX.GManager.TabPanels
 
             try
             {
-                GarroLorMgr.SendCommandEX(LANTEBEX.Util.MessageMgr.CommandSet.SetExternalAntenna);
+                GarroLorMgr.SendCommandEX(LANTEBEX.Util.MessageMgr.CommandSet.APPANTCONF);
             }
             catch { }
             

@@ -5,7 +5,7 @@ using LANTEBEX.Util;
 using LANTEBEX.GManager.Lang;
 
 using LANTEBEX.GManager.Components;
-using LANTEBEX.Util.MessageMgr;
+using static LANTEBEX.Util.MessageMgr;
 using System.Drawing;
 
 namespace LANTEBEX.GManager.TabPanels
@@ -177,7 +177,7 @@ namespace LANTEBEX.GManager.TabPanels
                 // base apply still runs.
                 try
                 {
-                    GarroLorMgr.SendCommandEX(CommandSet.GM_ChangeExtAntenna);
+                    GarroLorMgr.SendCommandEX(CommandSet.APPANTCONF);
                 }
                 catch
                 {
@@ -193,7 +193,9 @@ namespace LANTEBEX.GManager.TabPanels
 
                 try
                 {
-                    GarroLorMgr.SendCommandEX(CommandSet.GM_ChangePtAntenna, DeviceState.RSUME.ToString());
+                    // NONE carries no state of its own: the service applies the pass-through setup
+                    // stored above, as it does on resume.
+                    GarroLorMgr.SendCommandEX(CommandSet.APPANTCONFPT, DeviceState.NONE.ToString());
                 }
                 catch
                 {

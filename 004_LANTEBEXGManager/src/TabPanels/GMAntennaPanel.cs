@@ -104,7 +104,7 @@ namespace LANTEBEX.GManager.TabPanels
             {
                 // A failure to reach the service is ignored; the registry values are already
                 // saved.
-                GarroLorMgr.SendCommandEX((MessageMgr.CommandSet)((byte)MessageMgr.CommandSet.ANTENNA_STATUS), new object[] { });
+                GarroLorMgr.SendCommandEX((MessageMgr.CommandSet)((byte)MessageMgr.CommandSet.APPANTCONF), new object[] { });
             }
             catch { }
 

@@ -3,7 +3,7 @@ using System.Management;
 using System.Windows.Forms;
 
 using LANTEBEX.Util;
-using LANTEBEX.Util.MessageMgr;
+using static LANTEBEX.Util.MessageMgr;
 using LANTEBEX.WinAPI;
 
 namespace LANTEBEX.GManager.TabPanels
@@ -205,10 +205,10 @@ namespace LANTEBEX.GManager.TabPanels
             {
                 // On any failure all three batteries count as absent, which disables both battery
                 // buttons and hides the backup button.
-                MessageStruct returnMsg = GarroLorMgr.SendCommandEX(CommandSet.Get_BatteryStatus);
-                Battery1Exists = (returnMsg.ds1 == DeviceState.Enabled) ? true : false;
-                Battery2Exists = (returnMsg.ds2 == DeviceState.Enabled) ? true : false;
-                BackupBatteryExists = (returnMsg.ds3 == DeviceState.Enabled) ? true : false;
+                MessageStruct returnMsg = GarroLorMgr.SendCommandEX(CommandSet.GBATTEXISTS);
+                Battery1Exists = (returnMsg.ds1 == DeviceState.ON) ? true : false;
+                Battery2Exists = (returnMsg.ds2 == DeviceState.ON) ? true : false;
+                BackupBatteryExists = (returnMsg.ds3 == DeviceState.ON) ? true : false;
                 //special case
                 BatterySpecialCasePatch();
             }
@@ -226,16 +226,16 @@ namespace LANTEBEX.GManager.TabPanels
             GroupBox_ChargeMode.Enabled = true;
             try
             {
-                MessageStruct returnMsg = GarroLorMgr.SendCommandEX(CommandSet.Get_BatteryChargeMode);
+                MessageStruct returnMsg = GarroLorMgr.SendCommandEX(CommandSet.GCHARGEMODE);
                 // An unknown mode is thrown into the catch, which disables the group and shows
                 // Normal. Setting Checked raises CheckedChanged, which calls InvokeSettingChanged.
                 switch (returnMsg.opt)
                 {
-                    case OptSet.Normal:
+                    case OptSet.NORMAL:
                         RButton_ChargeMode1.Checked = true;
                         _battGaugeResetLimitByChargeMode = false;
                         break;
-                    case OptSet.Economy:
+                    case OptSet.ECONOMY:
                         RButton_ChargeMode2.Checked = true;
                         _battGaugeResetLimitByChargeMode = true;
                         break;
@@ -310,7 +310,7 @@ namespace LANTEBEX.GManager.TabPanels
                 if (FocusBattery < 0)
                     throw new Exception("No battery selected");
 
-                MessageStruct returnMsg = GarroLorMgr.SendCommandEX(CommandSet.Get_BatteryInfo, FocusBattery);
+                MessageStruct returnMsg = GarroLorMgr.SendCommandEX(CommandSet.GBATTINFO, FocusBattery);
                 // The reply is semicolon-separated: design, full-charge and remaining capacity,
                 // charge rate, voltage, working status and battery status. Fewer than seven
                 // fields, or a non-numeric field, throws and ends in the error display.
@@ -504,12 +504,12 @@ namespace LANTEBEX.GManager.TabPanels
                 // previous state, and the base apply still runs.
                 if (RButton_ChargeMode1.Checked)
                 {
-                    GarroLorMgr.SendCommandEX(CommandSet.Set_BatteryChargeMode, "NORMAL");
+                    GarroLorMgr.SendCommandEX(CommandSet.SCHARGEMODE, "NORMAL");
                     _battGaugeResetLimitByChargeMode = false;
                 }
                 else
                 {
-                    GarroLorMgr.SendCommandEX(CommandSet.Set_BatteryChargeMode, "ECONOMY");
+                    GarroLorMgr.SendCommandEX(CommandSet.SCHARGEMODE, "ECONOMY");
                     _battGaugeResetLimitByChargeMode = true;
                 }
                 UpdateGaugeResetButtonControl();

@@ -4,7 +4,6 @@ using LANTEBEX.GManager.Components;
 using LANTEBEX.GManager.Lang;
 using Microsoft.Win32;
 using LANTEBEX.Util;
-using LANTEBEX.Win32;
 
 namespace LANTEBEX.GManager.TabPanels
 {

@@ -106,7 +106,7 @@ namespace LANTEBEX.GManager.TabPanels
             EEcoLogic.SaveSettings(_eeco);
             try
             {
-                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.EEco_Setting);
+                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.EECOUPDATE);
             }
             catch (Exception)
             {

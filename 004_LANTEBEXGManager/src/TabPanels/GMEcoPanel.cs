@@ -4,7 +4,7 @@ using LANTEBEX.GManager.Lang;
 using LANTEBEX.GManager.Components;
 using LANTEBEX.Util;
 using LANTEBEX.WinAPI;
-using LANTEBEX.Util.LantebexReg;
+using static LANTEBEX.Util.LantebexReg;
 using PowerSchemeClass;
 using CMode = LANTEBEX.Util.LantebexReg.Eco.CMode;
 
@@ -202,17 +202,17 @@ namespace LANTEBEX.GManager.TabPanels
             try
             {
                 MessageMgr.MessageStruct ret =
-                    GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GetLcdBrightnessMaximum);
+                    GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GBLSTEPS);
                 // The service reports a level count, and the top value is one less: 64 levels
                 // gives a maximum of 63.
                 this.Panel_Brightness.Maximum = ret.int1 - 1;
 
                 // Make sure that WLAN functions is present
-                ret = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.DevWLanSupport);
+                ret = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.HASWLAN);
                 this.Panel_WLAN.Enable(ret.int1 == 1);
-                ret = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.DevBluetoothSupport);
+                ret = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.HASBT);
                 this.Panel_BT.Enable(ret.int1 == 1);
-                ret = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.DevWWanSupport);
+                ret = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.HASWWAN);
                 this.Panel_WWAN.Enable(ret.int1 == 1);
             }
             catch

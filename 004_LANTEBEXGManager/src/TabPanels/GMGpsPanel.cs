@@ -424,7 +424,7 @@ namespace LANTEBEX.GManager.TabPanels
                     {
                         WinAPIs.TaskDialog(
                             Handle, IntPtr.Zero, Strings.Gps_Desc_Timeout_1, Strings.Gps_Desc_Timeout_1,
-                            Strings.Gps_Desc_Timeout_2, TaskDialogButtons.Ok, TaskDialogIcon.Warning);
+                            Strings.Gps_Desc_Timeout_2, TaskDialogButtons.OK, TaskDialogIcon.Warning);
                     }
                     else
                     {

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using System.Drawing;
-using LANTEBEX.GManager.Lib;
-using LANTEBEX.GManager.Api;
 
 namespace LANTEBEX.GManager.TabPanels
 {
@@ -55,7 +53,7 @@ namespace LANTEBEX.GManager.TabPanels
 
 			PointF pp = GetDpiFactor();
 
-			if (SeparatorOrientation == InColor.Php.Classes.ArrayOrientation.VERTICAL)
+			if (SeparatorOrientation == SeparatorOrientationMgr.Vertical)
 			{
 				// Vertical lines start below the caption. A point-sized font is converted to
 				// pixels, e.g. 9 pt at 96 DPI gives 9 * 96 / 72 = 12 px. Any other unit is taken

@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using LANTEBEX.Util;
-using LANTEBEX.Util.CustomControl;
-using LANTEBEX.GManager.Common;
 using LANTEBEX.GManager.Components;
 using LANTEBEX.GManager.Lang;
 

@@ -110,7 +110,7 @@ namespace LANTEBEX.GManager.TabPanels
                 // Load normal table.
                 try
                 {
-                    msg = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GET_LSR_TB_MAX, "NORMAL");
+                    msg = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GLSRTABLE, "NORMAL");
                     string[] values = msg.msg.Split(';');
                     // A reply with fewer than 21 fields stops at the first missing or unparsable
                     // field. For example, "10;20;30" updates entries 0 to 2 and keeps the old
@@ -129,7 +129,7 @@ namespace LANTEBEX.GManager.TabPanels
                 // Load dark table.
                 try
                 {
-                    msg = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GET_LSR_TB_MAX, "DARK");
+                    msg = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GLSRTABLE, "DARK");
                     string[] values = msg.msg.Split(';');
                     for (int i = 0; i < _tableMax; i++)
                     {
@@ -141,7 +141,7 @@ namespace LANTEBEX.GManager.TabPanels
                 // Load bright table.
                 try
                 {
-                    msg = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GET_LSR_TB_MAX, "BRIGHT");
+                    msg = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GLSRTABLE, "BRIGHT");
                     string[] values = msg.msg.Split(';');
                     for (int i = 0; i < _tableMax; i++)
                     {
@@ -166,7 +166,7 @@ namespace LANTEBEX.GManager.TabPanels
                 // Get sensor type: GENERIC or LED.
                 try
                 {
-                    msg = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GET_LSR_TYPE);
+                    msg = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GPANELTYPE);
                     PanelType = msg.opt.ToString();
                 }
                 catch { }
@@ -178,18 +178,18 @@ namespace LANTEBEX.GManager.TabPanels
                     // throws on purpose, so the catch enables all three buttons.
                     if (ModelName == "B300" && PanelType == "LED")
                     {
-                        msg = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GET_LSR_MODE);
+                        msg = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GPANELOPMODE);
                         switch (msg.opt)
                         {
                             // Below [Dark] boundary
-                            case MessageMgr.OptSet.LSR_Dark:
+                            case MessageMgr.OptSet.DARK:
                                 RButton_Mode1.Enabled = false;
                                 RButton_Mode2.Enabled = false;
                                 RButton_Mode3.Enabled = true;
                                 break;
 
                             // Above [Bright] boundary
-                            case MessageMgr.OptSet.LSR_Bright:
+                            case MessageMgr.OptSet.BRIGHT:
                                 RButton_Mode1.Enabled = true;
                                 RButton_Mode2.Enabled = true;
                                 RButton_Mode3.Enabled = false;
@@ -214,21 +214,21 @@ namespace LANTEBEX.GManager.TabPanels
                 // Get current mode: normal, dark or bright.
                 try
                 {
-                    msg = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GET_LSR_STAGE);
+                    msg = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GLSRMODE);
                     // An unrecognised stage throws on purpose, so the catch falls back to Mode1.
                     switch (msg.opt)
                     {
-                        case MessageMgr.OptSet.LSR_Dark:
+                        case MessageMgr.OptSet.DARK:
                             // Setting Checked from code fires RButton_Mode_CheckedChanged, so a
                             // refresh also redraws the graph and raises InvokeSettingChanged.
                             RButton_Mode1.Checked = true;
                             break;
 
-                        case MessageMgr.OptSet.LSR_Bright:
+                        case MessageMgr.OptSet.BRIGHT:
                             RButton_Mode2.Checked = true;
                             break;
 
-                        case MessageMgr.OptSet.LSR_Normal:
+                        case MessageMgr.OptSet.NORMAL:
                             RButton_Mode3.Checked = true;
                             break;
 
@@ -247,7 +247,7 @@ namespace LANTEBEX.GManager.TabPanels
             {
                 try
                 {
-                    msg = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.HANDLE_AUTO_ILLUM);
+                    msg = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GAUTOKEYBLIT);
 
                     if (msg.ds1 == MessageMgr.DeviceState.ON)
                         CheckBox_AKB.Checked = true;
@@ -283,14 +283,14 @@ namespace LANTEBEX.GManager.TabPanels
             try
             {
                 // Check if ALS turn on or not.
-                MessageMgr.MessageStruct msg1 = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SHOW_LSR_STATE.ToString());
+                MessageMgr.MessageStruct msg1 = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GLSRSTATE.ToString());
 
                 // A sensor that is off throws into the catch, which shows the inactive text and an
                 // empty bar.
                 if (msg1.ds1 == MessageMgr.DeviceState.ON)
                 {
                     // Get RAW value 0~ max
-                    MessageMgr.MessageStruct msg = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SHOW_LSR_VAL);
+                    MessageMgr.MessageStruct msg = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GLSRLUX);
                     // ProgressBar.Value throws above Maximum, so the bar is clamped while the
                     // label keeps the raw number. A reading of 1500 against 1024 gives a full bar
                     // and the text "1500".
@@ -355,24 +355,24 @@ namespace LANTEBEX.GManager.TabPanels
             {
                 // These sends have no try, so a failing call skips everything after it, including
                 // base.Process_ApplyButton.
-                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SET_LSR_MODE, "NORMAL");
+                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SLSRMODE, "NORMAL");
             }
             else if (RButton_Mode2.Checked)
             {
-                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SET_LSR_MODE, "BRIGHT");
+                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SLSRMODE, "BRIGHT");
             }
             else if (RButton_Mode3.Checked)
             {
-                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SET_LSR_MODE, "DARK");
+                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SLSRMODE, "DARK");
             }
             // Set AKB auto
             if (CheckBox_AKB.Checked)
             {
-                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SET_AUTO_ILLUM, "ON");
+                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SAUTOKEYBLIT, "ON");
             }
             else
             {
-                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SET_AUTO_ILLUM, "OFF");
+                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SAUTOKEYBLIT, "OFF");
             }
 
             // Call base process.

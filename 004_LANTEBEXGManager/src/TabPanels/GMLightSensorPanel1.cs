@@ -128,16 +128,16 @@ namespace LANTEBEX.GManager.TabPanels
 
             try
             {
-                MessageMgr.MessageStruct mc = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GETLIGHTSENSORMODE, new object[0]);
+                MessageMgr.MessageStruct mc = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GLSRMODE, new object[0]);
                 switch (mc.opt)
                 {
-                    case MessageMgr.OptSet.LIGHTSENSOR_NORMAL:
+                    case MessageMgr.OptSet.NORMAL:
                         RButton_Mode1.Checked = true;
                         break;
-                    case MessageMgr.OptSet.LIGHTSENSOR_BRIGHT:
+                    case MessageMgr.OptSet.BRIGHT:
                         RButton_Mode2.Checked = true;
                         break;
-                    case MessageMgr.OptSet.LIGHTSENSOR_DARK:
+                    case MessageMgr.OptSet.DARK:
                         RButton_Mode3.Checked = true;
                         break;
                     default:
@@ -154,9 +154,9 @@ namespace LANTEBEX.GManager.TabPanels
             // AKB status
             try
             {
-                MessageMgr.MessageStruct mc = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GKLS, new object[0]);
-                // Anything other than KLS_ON, including a failed call, leaves the box unchecked.
-                CheckBox_AKB.Checked = (mc.ds1 == MessageMgr.DeviceState.KLS_ON) ? true : false;
+                MessageMgr.MessageStruct mc = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GAUTOKEYBLIT, new object[0]);
+                // Anything other than ON, including a failed call, leaves the box unchecked.
+                CheckBox_AKB.Checked = (mc.ds1 == MessageMgr.DeviceState.ON) ? true : false;
             }
             catch
             {
@@ -175,11 +175,11 @@ namespace LANTEBEX.GManager.TabPanels
             try
             {
                 MessageMgr.MessageStruct mc = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GLSRSTATE.ToString());
-                // The lux value is read only when the sensor reports KLS_ON. Any other state
+                // The lux value is read only when the sensor reports ON. Any other state
                 // throws so the catch shows the inactive text.
-                if (mc.ds1 == MessageMgr.DeviceState.KLS_ON)
+                if (mc.ds1 == MessageMgr.DeviceState.ON)
                 {
-                    mc = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GLIGHTSENSOR, new object[0]);
+                    mc = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GLSRLUX, new object[0]);
                     // ProgressBar.Value throws if set above Maximum, so the bar is clamped. The
                     // label still shows the raw reading, for example 1500 on a bar with a maximum
                     // of 958.
@@ -233,11 +233,11 @@ namespace LANTEBEX.GManager.TabPanels
         {
             if (CheckBox_AKB.Checked)
             {
-                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SKLS, new object[] { "ON" });
+                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SAUTOKEYBLIT, new object[] { "ON" });
             }
             else
             {
-                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SKLS, new object[] { "OFF" });
+                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SAUTOKEYBLIT, new object[] { "OFF" });
             }
             base.Process_ApplyButton(sender, e);
         }

@@ -3,7 +3,7 @@ namespace LANTEBEX.GManager.TabPanels
     using LANTEBEX.GManager.Components;
     using LANTEBEX.GManager.Lang;
     using LANTEBEX.Util;
-    using LANTEBEX.Util.MessageMgr;
+    using static LANTEBEX.Util.MessageMgr;
     using System;
     using System.ComponentModel;
     using System.Drawing;
@@ -126,20 +126,20 @@ namespace LANTEBEX.GManager.TabPanels
         }
         public override void Process_FormLoad(EventArgs e)
         {
-            if (GarroLorMgr.SendCommand2(CommandSet.GetGpuTemperature.ToString()).flag != FailCause.NoError)
+            if (GarroLorMgr.SendCommand2(CommandSet.GGPUTEMP.ToString()).flag != FailCause.NoError)
             {
                 this.CheckBox_GPUT.Enabled = true;
             }
-            if (GarroLorMgr.SendCommand2(CommandSet.GetDevicesSpeed.ToString()).flag != FailCause.NoError)
+            if (GarroLorMgr.SendCommand2(CommandSet.GFANINFO.ToString()).flag != FailCause.NoError)
             {
                 this.CheckBox_FanSpeed.Enabled = true;
             }
-            if (GarroLorMgr.SendCommand2(CommandSet.GetHddTemperature.ToString()).flag == FailCause.NoError)
+            if (GarroLorMgr.SendCommand2(CommandSet.GHDTEMP.ToString()).flag == FailCause.NoError)
             {
                 this.CheckBox_HDDTemp.Enabled = false;
             }
             CheckBox box = this.CheckBox_CPUV;
-            bool flag2 = GarroLorMgr.SendCommand2(CommandSet.GetCpuVoltage.ToString()).flag != FailCause.NoError;
+            bool flag2 = GarroLorMgr.SendCommand2(CommandSet.GCPUVOL.ToString()).flag != FailCause.NoError;
             box.Enabled = flag2;
             // ELL starts hidden and disabled in the designer. It appears only when the light
             // sensor flag is true.

@@ -152,7 +152,7 @@ namespace LANTEBEX.GManager.TabPanels
             // remove fan speed node when fan speed is not supported
             try
             {
-                MessageMgr.MessageStruct retMsg = GarroLorMgr.SendCommand2(MessageMgr.CommandSet.GF_SystemInfo_GetFanSpeed.ToString());
+                MessageMgr.MessageStruct retMsg = GarroLorMgr.SendCommand2(MessageMgr.CommandSet.GFANINFO.ToString());
                 // A zero flag at load means no fan reading, so the FAN Speed node is removed and
                 // its rows are never built or polled.
                 if (retMsg.flag == 0)
@@ -203,7 +203,7 @@ namespace LANTEBEX.GManager.TabPanels
         private void Update_Static_System_Info()
         {
             //force motor to update system data
-            GarroLorMgr.SendCommand2(MessageMgr.CommandSet.GF_SystemInfo_Update.ToString());
+            GarroLorMgr.SendCommand2(MessageMgr.CommandSet.HELLO.ToString());
 
             //update Label_Header
             Label_Header.Text = TreeView_SysInfo.SelectedNode.Text;
@@ -214,7 +214,7 @@ namespace LANTEBEX.GManager.TabPanels
             {
                 case "Node_Summary":
                     //wakeup wlan monitor thread in the service
-                    GarroLorMgr.SendCommand2(MessageMgr.CommandSet.GF_SystemInfo_WakeWLANMonitor.ToString());
+                    GarroLorMgr.SendCommand2(MessageMgr.CommandSet.STARTWLANMON.ToString());
                     break;
                 case "Node_CPU":
                     DisplayWMIInfoList("Win32_Processor", "Name");
@@ -278,7 +278,7 @@ namespace LANTEBEX.GManager.TabPanels
                 case "Node_Signal":
                     DisplaySignalStrengthInfoList();
                     // wakeup wlan monitor thread in the service
-                    GarroLorMgr.SendCommand2(MessageMgr.CommandSet.GF_SystemInfo_WakeWLANMonitor.ToString());
+                    GarroLorMgr.SendCommand2(MessageMgr.CommandSet.STARTWLANMON.ToString());
                     break;
                 default:
                     break;
@@ -595,7 +595,7 @@ namespace LANTEBEX.GManager.TabPanels
             try
             {
                 MessageMgr.MessageStruct retMsg = GarroLorMgr.SendCommandEX(
-                    MessageMgr.CommandSet.GF_SystemInfo_GetFanSpeed);
+                    MessageMgr.CommandSet.GFANINFO);
                 // A zero flag means no fan data. Otherwise int1 is the duty in percent and int2
                 // the speed in rpm, written to rows 0 and 1.
                 if (retMsg.flag == 0)
@@ -621,7 +621,7 @@ namespace LANTEBEX.GManager.TabPanels
             try
             {
                 MessageMgr.MessageStruct retMsg = GarroLorMgr.SendCommandEX(
-                    MessageMgr.CommandSet.GF_SystemInfo_GetVoltage);
+                    MessageMgr.CommandSet.GCPUVOL);
                 // Here any nonzero flag means a valid reading, unlike the bit tests used for
                 // temperature and CPU load.
                 if (retMsg.flag != 0)
@@ -656,7 +656,7 @@ namespace LANTEBEX.GManager.TabPanels
                 // Only the battery temperature command honours _battLimitShown. For the other
                 // three sensors both readings are always shown.
                 int showbattlimit = 0;
-                if (_battLimitShown != 0 && cmd == MessageMgr.CommandSet.GF_SystemInfo_GetBatteryTemperature)
+                if (_battLimitShown != 0 && cmd == MessageMgr.CommandSet.GBATTTEMP)
                 {
                     showbattlimit = _battLimitShown;
                 }
@@ -743,10 +743,10 @@ namespace LANTEBEX.GManager.TabPanels
         {
             int i = 0;
             // Each index must match the row built by DisplayTemperatureInfoList for that sensor.
-            UpdateTemperatureInfoItem(MessageMgr.CommandSet.GF_SystemInfo_GetDeviceTemperature, i); i++;
-            UpdateTemperatureInfoItem(MessageMgr.CommandSet.GF_SystemInfo_GetVideoTemperature, i); i++;
-            UpdateTemperatureInfoItem(MessageMgr.CommandSet.GF_SystemInfo_GetBatteryTemperature, i); i++;
-            UpdateTemperatureInfoItem(MessageMgr.CommandSet.GF_SystemInfo_GetHardDiskTemperature, i); i++;
+            UpdateTemperatureInfoItem(MessageMgr.CommandSet.GCPUTEMP, i); i++;
+            UpdateTemperatureInfoItem(MessageMgr.CommandSet.GGPUTEMP, i); i++;
+            UpdateTemperatureInfoItem(MessageMgr.CommandSet.GBATTTEMP, i); i++;
+            UpdateTemperatureInfoItem(MessageMgr.CommandSet.GHDTEMP, i); i++;
         }
 
         private void UpdateSignalStrengthInfoList()
@@ -754,7 +754,7 @@ namespace LANTEBEX.GManager.TabPanels
             try
             {
                 MessageMgr.MessageStruct retMsg = GarroLorMgr.SendCommandEX(
-                    MessageMgr.CommandSet.GF_SystemInfo_GetWirelessLANSQ);
+                    MessageMgr.CommandSet.GWLANSS);
                 // No flag check here. int1 is shown as a percentage as received.
                 ListView_SysInfo.Items[0].SubItems[1].Text = retMsg.int1 + "%";
             }
@@ -794,7 +794,7 @@ namespace LANTEBEX.GManager.TabPanels
             try
             {
                 MessageMgr.MessageStruct retMsg = GarroLorMgr.SendCommandEX(
-                    MessageMgr.CommandSet.GF_SystemInfo_GetCPULoading);
+                    MessageMgr.CommandSet.GCPULOAD);
 
                 // The label is rebuilt from empty. Bit 0x100 adds the first load and bit 0x200 the
                 // second, giving "12.50 % | 8.00 %". With neither bit set the label stays empty.
@@ -820,7 +820,7 @@ namespace LANTEBEX.GManager.TabPanels
             try
             {
                 MessageMgr.MessageStruct retMsg = GarroLorMgr.SendCommandEX(
-                    MessageMgr.CommandSet.GF_SystemInfo_GetWirelessLANSQ);
+                    MessageMgr.CommandSet.GWLANSS);
                 // ProgressBar.Value throws outside Minimum to Maximum (0 to 100 by default). The
                 // catch then shows no signal and disables the bar.
                 ProBar_WLAN.Value = retMsg.int1;
@@ -866,7 +866,7 @@ namespace LANTEBEX.GManager.TabPanels
             try
             {
                 MessageMgr.MessageStruct retMsg = GarroLorMgr.SendCommandEX(
-                    MessageMgr.CommandSet.GF_SystemInfo_GetBatteryPercentage);
+                    MessageMgr.CommandSet.GBATTPER);
                 // A percentage outside the bar's range throws, so the label falls back to "----"
                 // and the bar is disabled.
                 ProBar_Batt.Value = retMsg.int1;

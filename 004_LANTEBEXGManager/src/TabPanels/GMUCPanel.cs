@@ -4,7 +4,6 @@ using LANTEBEX.GManager.Components;
 using LANTEBEX.GManager.Lang;
 using Microsoft.Win32;
 using LANTEBEX.Util;
-using LANTEBEX.Win32;
 
 namespace LANTEBEX.GManager.TabPanels
 {
@@ -100,7 +99,7 @@ namespace LANTEBEX.GManager.TabPanels
         public override void Process_PageSelected(object sender, EventArgs e)
         {
             // A nonzero flag means the service answered, and int1 carries the feature mask.
-            MessageMgr.MessageStruct serRet = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.QueryUCFeatureMask);
+            MessageMgr.MessageStruct serRet = GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GETUCCFG);
             if(serRet.flag !=0)
             {
                 _ucSettings = serRet.int1;
@@ -136,7 +135,7 @@ namespace LANTEBEX.GManager.TabPanels
             {
                 // The whole mask goes as a decimal string, not just the bit, so the other bits go
                 // back as queried. 0xC0 is sent as "192".
-                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SetPowerOffCharging, _ucSettings.ToString());
+                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SETUCCFG, _ucSettings.ToString());
             }
             catch
             { }

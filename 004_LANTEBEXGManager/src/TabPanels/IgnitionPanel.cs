@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using LANTEBEX.Util;
-using LANTEBEX.Util.CustomControl;
 
-using LANTEBEX.GManager.Common;
 using LANTEBEX.GManager.Components;
 using LANTEBEX.GManager.Lang;
 
@@ -198,7 +196,7 @@ namespace LANTEBEX.GManager.TabPanels
                 // and the empty catch skips both the delay and the service command.
                 LantebexReg.GManager.Ignition.Enabled = ComboBox_Delay.Enabled = CheckBox_Control.Checked;
                 LantebexReg.GManager.Ignition.DelayTime = ((MyTimeSpan)ComboBox_Delay.SelectedItem).TotalSeconds;
-                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.GMAN_IGNITION_CONFIG);
+                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.APPIGNCONF);
             }
             catch { }
 
