@@ -16,7 +16,7 @@ namespace LANTEBEX.GManager
 
         static string ProgramFolder
         {
-            get { return Path.GetDirectoryName(typeof(EEcoLogic).Assembly.Location); }
+            get { return AppDomain.CurrentDomain.BaseDirectory; }
         }
 
         /// <summary>
