@@ -403,6 +403,9 @@ namespace LANTEBEX.Service
             PostMessageToClients(MsgMgrEvent.EventID.WLAN, LantebexDriver.Bios.IsWlanOn() ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF, null);
         }
 
+        /// <summary>
+        /// The always-on-connect key (TSR); the client answers it.
+        /// </summary>
         private void Handle_Lantebex_TSRAOOC_Event()
         {
             PostMessageToClients(MsgMgrEvent.EventID.TSRAOOCEcho, 1, null);
