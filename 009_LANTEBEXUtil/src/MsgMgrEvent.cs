@@ -474,8 +474,8 @@ namespace LANTEBEX.Util
                     if (++iArrayOffset < msg.Length)
                     {
                         ds = Convert.ToInt32(msg[iArrayOffset]);
-                        // OptSet values are accepted only in the range 0 to 10.
-                        if (0 > ds || ds > 10)
+                        // OptSet values are accepted only in the range 0 to NONE.
+                        if (0 > ds || ds > (int)MessageMgr.OptSet.NONE)
                             return EventID.UNKNOWN;
 
                         evData.opt = (MessageMgr.OptSet)ds;
