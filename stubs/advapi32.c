@@ -711,6 +711,22 @@ EXPORT BOOL DuplicateTokenEx(HANDLE hExistingToken, DWORD dwDesiredAccess, void 
 	return TRUE;
 }
 
+/* The token of a process: every process here runs as the same Unix user. */
+EXPORT BOOL OpenProcessToken(HANDLE ProcessHandle, DWORD DesiredAccess, HANDLE *TokenHandle)
+{
+	struct token *t;
+
+	(void)DesiredAccess;
+	if (!ProcessHandle || !TokenHandle) {
+		set_last_error(ERROR_INVALID_HANDLE);
+		return FALSE;
+	}
+	t = obj_new(OBJ_TOKEN, sizeof *t);
+	t->uid = getuid();
+	*TokenHandle = t;
+	return TRUE;
+}
+
 EXPORT BOOL GetTokenInformation(HANDLE TokenHandle, int TokenInformationClass, void *TokenInformation,
 				DWORD TokenInformationLength, DWORD *ReturnLength)
 {

@@ -289,3 +289,31 @@ EXPORT uint8_t SetActivePwrScheme(DWORD uiID, void *lpGlobalPowerPolicy, void *l
 	}
 	return set_active((int)uiID) == ERROR_SUCCESS;
 }
+
+/* The legacy enumeration: each scheme's number, name (UTF-16, its size in bytes with the null),
+   an empty description and a zeroed POWER_POLICY; it stops when the callback answers FALSE. */
+typedef int32_t (*pwr_schemes_enum_proc)(DWORD uiIndex, DWORD dwName, const WCHAR *sName, DWORD dwDesc,
+					 const WCHAR *sDesc, void *pp, intptr_t lParam);
+
+EXPORT BOOL EnumPwrSchemes(pwr_schemes_enum_proc lpfnPwrSchemesEnumProc, intptr_t lParam)
+{
+	static const WCHAR empty[1];
+	unsigned char policy[512];
+
+	if (!lpfnPwrSchemesEnumProc) {
+		set_last_error(ERROR_INVALID_PARAMETER);
+		return FALSE;
+	}
+	for (int i = 0; i < NSCHEMES; i++) {
+		size_t units;
+		WCHAR *name = utf8_to_ws(schemes[i].name, &units);
+		int32_t more;
+
+		memset(policy, 0, sizeof policy);
+		more = lpfnPwrSchemesEnumProc((DWORD)i, (DWORD)((units + 1) * 2), name, 2, empty, policy, lParam);
+		free(name);
+		if (!more)
+			break;
+	}
+	return TRUE;
+}
