@@ -1,3 +1,5 @@
+using System.IO;
+using System.Threading;
 using LANTEBEX.Util;
 using LANTEBEX.Util.Mtclwcp;
 using Xunit;
@@ -52,6 +54,100 @@ namespace LANTEBEX.Tests
 
             Assert.Equal(1, Request("SRFBRPWRM,1").int1);
             Assert.Equal(1, Request("GRFBRPWRM").int1);
+        }
+
+        [Fact]
+        public void BacklightLevelIsSetAndReadBack()
+        {
+            int steps = Request("GBLSTEPS").int1;
+            Assert.True(steps > 3);
+
+            Request("SBLLEVEL,2");
+            Assert.Equal(2, Request("GBLLEVEL").int1);
+            Request("SBLLEVEL," + steps);
+            Assert.Equal(steps - 1, Request("GBLLEVEL").int1);
+            Request("SBLUP");
+            Request("SBLDN");
+        }
+
+        [Fact]
+        public void LightSensorAndPanelModesAreSetAndReadBack()
+        {
+            Assert.Equal(DeviceState.ON, Request("SLSRSTATE,ON").ds1);
+            Assert.Equal(DeviceState.ON, Request("GLSRSTATE").ds1);
+            Assert.Equal(DeviceState.OFF, Request("SLSRSTATE,OFF").ds1);
+            Assert.Equal(DeviceState.OFF, Request("GLSRSTATE").ds1);
+            Assert.Equal(DeviceState.ON, Request("SSLRSTATE,ON").ds1);
+            Assert.Equal(DeviceState.ON, Request("GSLRSTATE").ds1);
+            Request("SSLRSTATE,OFF");
+            Assert.Equal(DeviceState.OFF, Request("GSLRSTATE").ds1);
+
+            Assert.Equal(OptSet.DARK, Request("SLSRMODE,DARK").opt);
+            Assert.Equal(OptSet.DARK, Request("GLSRMODE").opt);
+            Assert.Equal(21, Request("GLSRTABLE,BRIGHT").msg.Split(';').Length);
+            Assert.Equal(OptSet.DARK, Request("GLSRMODE").opt);
+            Assert.True(Request("GLSRLUX").int1 > 0);
+
+            MessageStruct panel = Request("GPANELTYPE");
+            Assert.Equal("DualMode", panel.msg);
+            Assert.Equal(OptSet.BRIGHT, Request("SPANELOPMODE,BRIGHT").opt);
+            Assert.Equal(OptSet.BRIGHT, Request("GPANELOPMODE").opt);
+            Request("SPANELOPMODE,NORMAL");
+            Assert.Equal(OptSet.NORMAL, Request("GPANELOPMODE").opt);
+        }
+
+        [Fact]
+        public void BatteryIsReadAndChargeModeReadsBack()
+        {
+            MessageStruct exists = Request("GBATTEXISTS");
+            Assert.Equal(new[] { DeviceState.ON, DeviceState.NONE, DeviceState.NONE }, new[] { exists.ds1, exists.ds2, exists.ds3 });
+            string[] info = Request("GBATTINFO,0").msg.Split(';');
+            Assert.Equal(7, info.Length);
+            MessageStruct capacity = Request("GBATTRCCR");
+            Assert.Equal(info[2], capacity.int1.ToString());
+            Assert.Equal(info[3], capacity.int2.ToString());
+            Assert.Equal(100 * int.Parse(info[2]) / int.Parse(info[1]), Request("GBATTPER").int1);
+            Assert.True(Request("GBATTTEMP").int1 > 0);
+            Assert.Equal(0, _client.SendCommand2("GBATTINFO,1").flag);
+
+            Request("SCHARGEMODE,ECONOMY");
+            Assert.Equal(OptSet.ECONOMY, Request("GCHARGEMODE").opt);
+            Request("SCHARGEMODE,NORMAL");
+            Assert.Equal(OptSet.NORMAL, Request("GCHARGEMODE").opt);
+        }
+
+        [Fact]
+        public void ThermalValuesAreRead()
+        {
+            Assert.True(Request("GCPUTEMP").int1 > 0);
+            Assert.True(Request("GGPUTEMP").int1 > 0);
+            MessageStruct gmch = Request("GGMCHTEMP");
+            Assert.True(gmch.int1 > 0 && gmch.int2 > 0);
+            MessageStruct fan = Request("GFANINFO");
+            Assert.True(fan.int1 > 0 && fan.int2 > 0);
+            Assert.True(Request("GCPUVOL").int1 > 0);
+            Request("GCPULOAD");
+            // No S.M.A.R.T. data on this machine: an error reply.
+            Assert.Equal(0, _client.SendCommand2("GHDTEMP").flag);
+        }
+
+        [Fact]
+        public void RunexeAndRunasStartTheProgram()
+        {
+            string first = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string second = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+            Request("RUNEXE,/usr/bin/touch," + first);
+            // RUNAS looks a name without a folder up in the programs' folder.
+            Request("RUNAS," + "/usr/bin/touch".Replace('/', '\\') + "," + second);
+
+            for (int i = 0; i < 50 && !(File.Exists(first) && File.Exists(second)); i++)
+            {
+                Thread.Sleep(100);
+            }
+            Assert.True(File.Exists(first) && File.Exists(second));
+            File.Delete(first);
+            File.Delete(second);
         }
     }
 }

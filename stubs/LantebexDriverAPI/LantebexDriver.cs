@@ -3,7 +3,7 @@
 // device's state in memory, shared by every LantebexDriver object as one machine would be, so
 // that what the service sets reads back. Only the members the service calls exist.
 //
-// Starting state: backlight 10 steps at level 7, single panel mode; light sensor present and
+// Starting state: backlight 10 steps at level 7, a dual-mode panel in normal mode; light sensor present and
 // off, config 0x0A (enabled, normal); sunlight-readable mode present and off; WLAN, Bluetooth
 // and GPS present and on, no WWAN, no NFC; RF switch present and on; ECO off; device power
 // 0x00010001 (LAN may be switched, LAN on, no camera or scanner); touch screen present, no
@@ -198,7 +198,7 @@ namespace LANTEBEX.LantebexDriverAPI
 
         public bool IsDualModePanel()
         {
-            return false;
+            return true;
         }
 
         public int GetBacklightOpMode()

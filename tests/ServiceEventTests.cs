@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Concurrent;
+using LANTEBEX.LantebexDriverAPI;
+using LANTEBEX.Util;
+using LANTEBEX.Util.Mtclwcp;
+using Xunit;
+
+namespace LANTEBEX.Tests
+{
+    /// <summary>
+    /// Events reach a registered client as #EVENT,...# and are read with MsgMgrEvent.EventPaser,
+    /// as the programs read them.
+    /// </summary>
+    [Collection("Service")]
+    public class ServiceEventTests
+    {
+        private readonly LantebexMsgProxy _client;
+        private readonly BlockingCollection<string[]> _events = new BlockingCollection<string[]>();
+
+        public ServiceEventTests(ServiceFixture service)
+        {
+            _client = service.Connect("EventTests");
+            _client.ReceivedMessage += (sender, e) => _events.Add((string[])sender);
+        }
+
+        /// <summary>
+        /// The next event of the given kind, read as a client reads it.
+        /// </summary>
+        private MessageMgr.MessageStruct Next(MsgMgrEvent.EventID id)
+        {
+            string[] tEvent;
+            while (_events.TryTake(out tEvent, TimeSpan.FromSeconds(20)))
+            {
+                MessageMgr.MessageStruct tData = new MessageMgr.MessageStruct();
+                if (MsgMgrEvent.EventPaser(tEvent, ref tData) == id)
+                {
+                    return tData;
+                }
+            }
+            throw new TimeoutException("No " + id + " event");
+        }
+
+        [Fact]
+        public void SimulatedEventReachesTheClient()
+        {
+            ServiceFixture.Request(_client, "SIMULATE,DOCKIN");
+            Assert.Equal(MessageMgr.DeviceState.ON, Next(MsgMgrEvent.EventID.Docking).ds1);
+            ServiceFixture.Request(_client, "SIMULATE,P3");
+            Assert.Equal(3, Next(MsgMgrEvent.EventID.ProgButton).int1);
+        }
+
+        [Fact]
+        public void DeviceEventReachesTheClient()
+        {
+            LantebexDriver.RaiseEvent(MTCEVENT.DA_PROG2_BUTTON);
+            Assert.Equal(2, Next(MsgMgrEvent.EventID.ProgButton).int1);
+        }
+    }
+}
