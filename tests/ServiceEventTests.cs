@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Concurrent;
+using System.Reflection;
+using System.ServiceModel;
 using LANTEBEX.LantebexDriverAPI;
 using LANTEBEX.Util;
 using LANTEBEX.Util.Mtclwcp;
@@ -14,11 +16,13 @@ namespace LANTEBEX.Tests
     [Collection("Service")]
     public class ServiceEventTests
     {
+        private readonly ServiceFixture _service;
         private readonly LantebexMsgProxy _client;
         private readonly BlockingCollection<string[]> _events = new BlockingCollection<string[]>();
 
         public ServiceEventTests(ServiceFixture service)
         {
+            _service = service;
             _client = service.Connect("EventTests");
             _client.ReceivedMessage += (sender, e) => _events.Add((string[])sender);
         }
@@ -54,6 +58,23 @@ namespace LANTEBEX.Tests
         {
             LantebexDriver.RaiseEvent(MTCEVENT.DA_PROG2_BUTTON);
             Assert.Equal(2, Next(MsgMgrEvent.EventID.ProgButton).int1);
+        }
+
+        [Fact]
+        public void ClientGoneWithoutUnregisteringDoesNotStopEventsToTheOthers()
+        {
+            LantebexMsgProxy gone = _service.Connect("Gone");
+            LantebexMsgProxy live = _service.Connect("Live");
+            BlockingCollection<string[]> liveEvents = new BlockingCollection<string[]>();
+            live.ReceivedMessage += (sender, e) => liveEvents.Add((string[])sender);
+            // The connection of a process that ended drops, as here.
+            object core = typeof(LantebexMsgProxy).GetField("_proxy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gone);
+            ((ICommunicationObject)core.GetType().GetField("_pipeFactory", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(core)).Abort();
+
+            ServiceFixture.Request(live, "SIMULATE,P4");
+            string[] tEvent;
+            Assert.True(liveEvents.TryTake(out tEvent, TimeSpan.FromSeconds(20)));
+            Assert.Equal("EVENT,8,2,4", string.Join(",", tEvent));
         }
     }
 }

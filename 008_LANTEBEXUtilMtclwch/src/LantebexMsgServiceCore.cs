@@ -253,7 +253,19 @@ namespace LANTEBEX.Util.Mtclwch
                         var cb = clients[p];
                         if (((ICommunicationObject)cb).State == CommunicationState.Opened)
                         {
-                            cb.OnMessageEvents(string.Format("#{0}#", message));
+                            // A client gone without unregistering fails here; the clients after
+                            // it still get the message.
+                            try
+                            {
+                                cb.OnMessageEvents(string.Format("#{0}#", message));
+                            }
+                            catch (Exception exp)
+                            {
+                                if (OnErrorLog != null)
+                                {
+                                    OnErrorLog(this, new DataEventArgs<string>(exp.Message));
+                                }
+                            }
                         }
                     }
                 }
