@@ -53,7 +53,9 @@ namespace LANTEBEX.Util.Mtclwcp
 
         ~LantebexMsgClientCore()
         {
-            Dispose();
+            // Only Dispose() closes the connection: at finalization the timer and the channel may
+            // be gone already (Mono cannot start the timer's thread while the process exits).
+            Dispose(false);
         }
 
         public bool IsReady
