@@ -880,6 +880,21 @@ EXPORT BOOL CreateProcessAsUserA(HANDLE hToken, const char *lpApplicationName, c
 		}
 		free(argv[0]);
 		exe = argv[0] = strdup(found);
+	} else { /* a bare name is looked for first in the programs' folder, as Windows does */
+		DIR *d = opendir(lib_dir());
+		struct dirent *e;
+		char found[PATH_MAX];
+		int ok = 0;
+
+		while (d && !ok && (e = readdir(d)))
+			if (strcasecmp(e->d_name, exe) == 0)
+				ok = snprintf(found, sizeof found, "%s/%s", lib_dir(), e->d_name) > 0;
+		if (d)
+			closedir(d);
+		if (ok) {
+			free(argv[0]);
+			exe = argv[0] = strdup(found);
+		}
 	}
 	len = strlen(exe);
 	args = calloc(argc + 2, sizeof *args);

@@ -167,6 +167,8 @@ namespace CmdProxy
                             EventLog.WriteEntry(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, e.Message);
                         }
                         break;
+                    case "GCAMUAPEXEMPT": //done in Main
+                        break;
                     case "PENTOUCH": //HOTKEY_PENTOUCH Tableit PC Settings
                         if (Native.GetSystemMetrics(Native.SM_MAXIMUMTOUCHES) >= 0) //TabletPC.cpl
                         {

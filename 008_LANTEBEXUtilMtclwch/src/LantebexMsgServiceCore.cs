@@ -243,12 +243,13 @@ namespace LANTEBEX.Util.Mtclwch
                 return;
             }
 
-            try
+            lock (locker)
             {
-                lock (locker)
+                var tmpclts = clients.Keys.ToList();
+                foreach (string p in tmpclts)
                 {
-                    var tmpclts = clients.Keys.ToList();
-                    foreach (string p in tmpclts)
+                    // A client that fails is reported and the message still goes to the others.
+                    try
                     {
                         var cb = clients[p];
                         if (((ICommunicationObject)cb).State == CommunicationState.Opened)
@@ -256,13 +257,13 @@ namespace LANTEBEX.Util.Mtclwch
                             cb.OnMessageEvents(string.Format("#{0}#", message));
                         }
                     }
-                }
-            }
-            catch (Exception exp)
-            {
-                if (OnErrorLog != null)
-                {
-                    OnErrorLog(this, new DataEventArgs<string>(exp.Message));
+                    catch (Exception exp)
+                    {
+                        if (OnErrorLog != null)
+                        {
+                            OnErrorLog(this, new DataEventArgs<string>(exp.Message));
+                        }
+                    }
                 }
             }
         }

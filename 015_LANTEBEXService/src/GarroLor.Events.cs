@@ -769,9 +769,11 @@ namespace LANTEBEX.Service
         }
 
         /// <summary>
-        /// Pass-through antenna: ON puts the radios on the chosen external antennas, OFF back on
-        /// the internal ones, no argument switches over; called by the service (tokens null), it
-        /// applies the state saved in GManager\ExternalAntenna\Enabled. ds1 answers the state.
+        /// Pass-through antenna (ExtAnt, GManager): ON puts every radio on its internal antenna,
+        /// OFF on the custom pass-through antennas chosen in GManager\ExternalAntenna, no argument
+        /// switches between the two. NONE (GManager's apply) and a call by the service itself
+        /// (tokens null) apply the state saved in GManager\ExternalAntenna\Enabled. ds1 answers
+        /// OFF while the custom pass-through is in use, else ON.
         /// </summary>
         string Handle_APPANTCONFPT_Command(string[] tokens)
         {
@@ -792,10 +794,13 @@ namespace LANTEBEX.Service
                 switch (MessageMgr.GetDevicState(tokens[1]))
                 {
                     case MessageMgr.DeviceState.ON:
-                        tExternal = true;
+                        tExternal = false;
                         break;
                     case MessageMgr.DeviceState.OFF:
-                        tExternal = false;
+                        tExternal = true;
+                        break;
+                    case MessageMgr.DeviceState.NONE:
+                        tExternal = LantebexReg.GManager.ExternalAntenna.Enabled;
                         break;
                     default:
                         ret.flag = 0x0000;
@@ -805,7 +810,7 @@ namespace LANTEBEX.Service
             }
 
             _antennaLogic.Apply(tExternal);
-            ret.ds1 = _antennaLogic.ExternalPath ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
+            ret.ds1 = _antennaLogic.ExternalPath ? MessageMgr.DeviceState.OFF : MessageMgr.DeviceState.ON;
 
             return MessageMgr.GenReturnStr(ret);
         }

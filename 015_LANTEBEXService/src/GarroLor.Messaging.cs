@@ -184,6 +184,26 @@ namespace LANTEBEX.Service
                         return Handle_APPMICCONF_Command();
                     case MessageMgr.CommandSet.APPIGNCONF:
                         return Handle_APPIGNCONF_Command();
+                    case MessageMgr.CommandSet.HELLO:
+                        return Handle_HELLO_Command();
+                    case MessageMgr.CommandSet.GTSSTATE:
+                        return Handle_GTSSTATE_Command();
+                    case MessageMgr.CommandSet.STSSTATE:
+                        return Handle_STSSTATE_Command(tokens);
+                    case MessageMgr.CommandSet.GDISPDEV:
+                        return Handle_GDISPDEV_Command();
+                    case MessageMgr.CommandSet.SDISPDEV:
+                        return Handle_SDISPDEV_Command(tokens);
+                    case MessageMgr.CommandSet.GECOSTATE:
+                        return Handle_GECOSTATE_Command();
+                    case MessageMgr.CommandSet.SECOSTATE:
+                        return Handle_SECOSTATE_Command(tokens);
+                    case MessageMgr.CommandSet.ISTABLET:
+                        return Handle_ISTABLET_Command();
+                    case MessageMgr.CommandSet.GAUTOROTATE:
+                        return Handle_GAUTOROTATE_Command();
+                    case MessageMgr.CommandSet.GODDPOWER:
+                        return Handle_GODDPOWER_Command();
                     default:
                         break;
                 }

@@ -250,6 +250,7 @@ namespace LANTEBEX.TestAP
             this.Name = "Form1";
             this.Text = "TestClientAP";
             this.Load += new System.EventHandler(this.Form1_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form1_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.BrightnessBar)).EndInit();
             this.ResumeLayout(false);

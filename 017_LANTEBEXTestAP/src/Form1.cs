@@ -188,13 +188,13 @@ namespace LANTEBEX.TestAP
             EventBox.Text = now.ToString("[HH:mm:ss.ff] ") + tempStr + "\r\n" + EventBox.Text;
             Log(tempStr, now);
 
-            // Only brightness-changed events move the bar, and their second field is read as the
-            // new level.
-            if (MsgArray[0] == "BLUPED" || MsgArray[0] == "BLDNED")
+            // Only brightness-changed events move the bar, and their int1 is read as the new
+            // level.
+            if (eid == EventID.BrightnessUP || eid == EventID.BrightnessDown)
             {
                 try
                 {
-                    BrightnessBar.Value = Convert.ToInt32(MsgArray[1]);
+                    BrightnessBar.Value = ms.int1;
                 }
                 catch (ArgumentOutOfRangeException ae)
                 {

@@ -53,7 +53,7 @@ namespace LANTEBEX.Util.Mtclwcp
 
         ~LantebexMsgClientCore()
         {
-            Dispose();
+            Dispose(false);
         }
 
         public bool IsReady
@@ -368,7 +368,7 @@ namespace LANTEBEX.Util.Mtclwcp
         #region IDisposable
         ~LantebexMsgProxy()
         {
-            Dispose();
+            Dispose(false);
         }
         public void Dispose()
         {
@@ -380,6 +380,10 @@ namespace LANTEBEX.Util.Mtclwcp
         {
             if (false == _disposed)
             {
+                if (disposing && (null != _proxy))
+                {
+                    _proxy.Dispose();
+                }
                 _disposed = true;
             }
         }
