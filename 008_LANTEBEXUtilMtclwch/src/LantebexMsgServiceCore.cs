@@ -155,6 +155,9 @@ namespace LANTEBEX.Util.Mtclwch
                 ReceiveTimeout = TimeSpan.MaxValue
             };
             _svchost.AddServiceEndpoint(typeof(ILantebexMsgService), tcpendp, "TcpLantebexMsMgmt/v1");
+            // Every client keeps its session for its life. Mono's default admits only 10 sessions;
+            // this is the .NET Framework 4 default, 100 per processor.
+            _svchost.Description.Behaviors.Add(new System.ServiceModel.Description.ServiceThrottlingBehavior() { MaxConcurrentSessions = 100 * Environment.ProcessorCount });
             _periodMonitor = new System.Threading.Timer(TimerClientsCheck, this, _periodStop, _periodStop);
         }
 
@@ -243,38 +246,28 @@ namespace LANTEBEX.Util.Mtclwch
                 return;
             }
 
-            try
+            lock (locker)
             {
-                lock (locker)
+                var tmpclts = clients.Keys.ToList();
+                foreach (string p in tmpclts)
                 {
-                    var tmpclts = clients.Keys.ToList();
-                    foreach (string p in tmpclts)
+                    // A client that fails (e.g. one gone without unregistering) is reported and
+                    // the message still goes to the others.
+                    try
                     {
                         var cb = clients[p];
                         if (((ICommunicationObject)cb).State == CommunicationState.Opened)
                         {
-                            // A client gone without unregistering fails here; the clients after
-                            // it still get the message.
-                            try
-                            {
-                                cb.OnMessageEvents(string.Format("#{0}#", message));
-                            }
-                            catch (Exception exp)
-                            {
-                                if (OnErrorLog != null)
-                                {
-                                    OnErrorLog(this, new DataEventArgs<string>(exp.Message));
-                                }
-                            }
+                            cb.OnMessageEvents(string.Format("#{0}#", message));
                         }
                     }
-                }
-            }
-            catch (Exception exp)
-            {
-                if (OnErrorLog != null)
-                {
-                    OnErrorLog(this, new DataEventArgs<string>(exp.Message));
+                    catch (Exception exp)
+                    {
+                        if (OnErrorLog != null)
+                        {
+                            OnErrorLog(this, new DataEventArgs<string>(exp.Message));
+                        }
+                    }
                 }
             }
         }

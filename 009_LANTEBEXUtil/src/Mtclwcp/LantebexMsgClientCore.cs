@@ -370,7 +370,7 @@ namespace LANTEBEX.Util.Mtclwcp
         #region IDisposable
         ~LantebexMsgProxy()
         {
-            Dispose();
+            Dispose(false);
         }
         public void Dispose()
         {
@@ -382,6 +382,10 @@ namespace LANTEBEX.Util.Mtclwcp
         {
             if (false == _disposed)
             {
+                if (disposing && (null != _proxy))
+                {
+                    _proxy.Dispose();
+                }
                 _disposed = true;
             }
         }
