@@ -131,7 +131,7 @@ namespace LANTEBEX.GManager
                     break;
                 case 1:
                 case 2:
-                    AddNewPage(new TabPanels.GMTouchScreenPanel(), "TouchScreen", LANTEBEX.GManager.Lang.Strings.Tab_TouchScreen);
+                    AddTouchScreenPage();
                     break;
             }
             switch (LANTEBEX.Util.LantebexReg.GManager.PageConfig.UsbChargerConfig)
@@ -308,6 +308,15 @@ namespace LANTEBEX.GManager
             // These two events drive whether Apply is enabled.
             panel.SettingChanged += new LANTEBEX.GManager.Components.SettingChangedHandler(TabPanels_SettingChanged);
             panel.SettingCleared += new LANTEBEX.GManager.Components.SettingClearedHandler(TabPanels_SettingCleared);
+        }
+
+        /// <summary>
+        /// The touch-screen panel hosts a WPF control. Mono cannot load that host, and its JIT
+        /// refuses a whole method that names the panel, so the panel is named only here.
+        /// </summary>
+        private void AddTouchScreenPage()
+        {
+            AddNewPage(new TabPanels.GMTouchScreenPanel(), "TouchScreen", LANTEBEX.GManager.Lang.Strings.Tab_TouchScreen);
         }
 
         /// <summary>

@@ -756,22 +756,25 @@ namespace LANTEBEX.Service
         }
 
         /// <summary>
-        /// Puts the radios on the external antennas chosen in GManager\ExternalAntenna.
+        /// Puts the radios on the external antennas chosen in GManager\ExternalAntenna. The
+        /// antenna pages 1 to 3 switch the external antennas on and off (Enabled); page 4 has no
+        /// such switch outside pass-through, there the chosen radios alone are the setup.
         /// </summary>
         string Handle_APPANTCONF_Command()
         {
             MessageMgr.MessageStruct ret = new MessageMgr.MessageStruct();
             ret.flag = MessageMgr.GetCommandFlag(MessageMgr.CommandSet.APPANTCONF);
 
-            _antennaLogic.Apply(true);
+            _antennaLogic.Apply(LantebexReg.GManager.PageConfig.AntennaFuncType > 3 || LantebexReg.GManager.ExternalAntenna.Enabled);
 
             return MessageMgr.GenReturnStr(ret);
         }
 
         /// <summary>
         /// Pass-through antenna: ON puts the radios on the chosen external antennas, OFF back on
-        /// the internal ones, no argument switches over; called by the service (tokens null), it
-        /// applies the state saved in GManager\ExternalAntenna\Enabled. ds1 answers the state.
+        /// the internal ones, no argument switches over; called by the service (tokens null) or
+        /// with NONE (GManager, after storing the chosen radios), it applies the state saved in
+        /// GManager\ExternalAntenna\Enabled. ds1 answers the state.
         /// </summary>
         string Handle_APPANTCONFPT_Command(string[] tokens)
         {
@@ -779,7 +782,7 @@ namespace LANTEBEX.Service
             ret.flag = MessageMgr.GetCommandFlag(MessageMgr.CommandSet.APPANTCONFPT);
 
             bool tExternal;
-            if (tokens == null)
+            if (tokens == null || (tokens.Length >= 2 && MessageMgr.GetDevicState(tokens[1]) == MessageMgr.DeviceState.NONE))
             {
                 tExternal = LantebexReg.GManager.ExternalAntenna.Enabled;
             }

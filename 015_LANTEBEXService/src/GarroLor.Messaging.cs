@@ -184,6 +184,25 @@ namespace LANTEBEX.Service
                         return Handle_APPMICCONF_Command();
                     case MessageMgr.CommandSet.APPIGNCONF:
                         return Handle_APPIGNCONF_Command();
+                    // Commands GManager's pages and forms send.
+                    case MessageMgr.CommandSet.GBATTLSUPP:
+                        return Handle_GBATTLSUPP_Command();
+                    case MessageMgr.CommandSet.STARTBATTLEARN:
+                        return Handle_STARTBATTLEARN_Command();
+                    case MessageMgr.CommandSet.GBATTLEARNSTATE:
+                        return Handle_GBATTLEARNSTATE_Command();
+                    case MessageMgr.CommandSet.STOPBATTLEARN:
+                        return Handle_STOPBATTLEARN_Command();
+                    case MessageMgr.CommandSet.GAUTOKEYBLIT:
+                        return Handle_GAUTOKEYBLIT_Command();
+                    case MessageMgr.CommandSet.SAUTOKEYBLIT:
+                        return Handle_SAUTOKEYBLIT_Command(tokens);
+                    case MessageMgr.CommandSet.GETUCCFG:
+                        return Handle_GETUCCFG_Command();
+                    case MessageMgr.CommandSet.SETUCCFG:
+                        return Handle_SETUCCFG_Command(tokens);
+                    case MessageMgr.CommandSet.EECOUPDATE:
+                        return Handle_EECOUPDATE_Command();
                     default:
                         break;
                 }

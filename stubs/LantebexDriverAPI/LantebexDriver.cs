@@ -6,11 +6,16 @@
 // Starting state: backlight 10 steps at level 7, single panel mode; light sensor present and
 // off, config 0x0A (enabled, normal); sunlight-readable mode present and off; WLAN, Bluetooth
 // and GPS present and on, no WWAN, no NFC; RF switch present and on; ECO off; device power
-// 0x00010001 (LAN may be switched, LAN on, no camera or scanner); touch screen present, no
-// digitizer; notebook mode, not docked.
+// 0x02010001 (scan module present and off, LAN may be switched, LAN on); touch screen present, no
+// digitizer; notebook mode, not docked; automatic keyboard backlight off; USB power-off charging
+// supported and off (config 0x80); battery life support (the machine runs on while the main
+// battery is swapped); no battery learn cycle running.
 // Plain values: main battery only, smart, design 4400 mAh, full 4200 mAh, remaining 3150 mAh,
 // current -850 mA (discharging), 11100 mV, 31 C; CPU 52 C, GPU 47 C, GMCH 45/43 C; fan duty 35 %
 // at 2400 rpm; CPU 1.125 V; light sensor 120 lux.
+// Battery learn cycle (gauge reset): the stage is held as the device reports it, 3 first
+// discharge, 7 charge, 9 second discharge, 0 none or finished; here it moves only when it is
+// started, stopped or set (BattLearnState), not with time.
 // Events: DeviceEventHandler answers true with 0 while none is queued. RaiseEvent queues one;
 // the environment variable LANTEBEX_DEVICE_EVENTS (MTCEVENT names, comma separated) queues
 // events for a run when the first driver object is made.
@@ -81,7 +86,7 @@ namespace LANTEBEX.LantebexDriverAPI
         internal static int RfSwitch = 1;
         internal static int RfBoosterMode = 0;
         internal static int EcoState = 0;
-        internal static int SysDevicePower = 0x00010001;
+        internal static int SysDevicePower = 0x02010001;
         internal static int ExtraPowerConfig = 0;
         internal static int OddPower = 0;
         internal static int DioConfig = 0x000E0000;
@@ -89,6 +94,9 @@ namespace LANTEBEX.LantebexDriverAPI
         internal static int ApplicationHandled = 0;
         internal static byte LightSensorConfig = 0x0A;
         internal static int ChargeMode = 0;
+        internal static int AutoKeyBacklit = 0;
+        internal static int UsbChargeConfig = 0x80;
+        internal static int BattLearnState = 0;
         internal static uint Usb20XhciRoute = 0;
 
         private static bool _eventsFromEnvironment;
@@ -467,6 +475,16 @@ namespace LANTEBEX.LantebexDriverAPI
         {
             return false;
         }
+
+        public bool IsAutoKeyBacklitOn()
+        {
+            return LantebexDriver.AutoKeyBacklit != 0;
+        }
+
+        public void SetAutoKeyBacklit(int state)
+        {
+            LantebexDriver.AutoKeyBacklit = state;
+        }
     }
 
     public class LantebexEc
@@ -477,7 +495,7 @@ namespace LANTEBEX.LantebexDriverAPI
 
         public bool IsBatteryLifeSupport()
         {
-            return false;
+            return true;
         }
 
         public int GetEcBaseAddress()
@@ -583,6 +601,38 @@ namespace LANTEBEX.LantebexDriverAPI
 
         public void ReInitCharger()
         {
+        }
+
+        /// <summary>
+        /// The battery learn cycle starts with the first discharge.
+        /// </summary>
+        public void StartBatteryLearn()
+        {
+            LantebexDriver.BattLearnState = 3;
+        }
+
+        public void StopBatteryLearn()
+        {
+            LantebexDriver.BattLearnState = 0;
+        }
+
+        public int GetBatteryLearnState()
+        {
+            return LantebexDriver.BattLearnState;
+        }
+
+        /// <summary>
+        /// Bit 0x80: power-off charging supported (fixed by the device); bit 0x40: power-off
+        /// charging on.
+        /// </summary>
+        public int GetUsbChargeConfig()
+        {
+            return LantebexDriver.UsbChargeConfig;
+        }
+
+        public void SetUsbChargeConfig(int config)
+        {
+            LantebexDriver.UsbChargeConfig = (LantebexDriver.UsbChargeConfig & 0x80) | (config & 0x7F);
         }
 
         public int GetCPU_Temp()

@@ -1,7 +1,12 @@
 // Stand-in for the Windows sensor platform wrapper (SAL) that 011 GuGps and GuSeneor sit on:
-// a machine with no sensors. SensorManager finds none and no sensor ever arrives, so no Sensor
-// object is made; the sensor classes only give the members the callers use.
+// a machine with no sensors, except a GPS receiver when the environment variable
+// LANTEBEX_GPS_NMEA names a file of NMEA sentences (one a line). That receiver reads the file from
+// its start while someone listens for its data, then waits for more lines as a receiver waits for
+// the next fix, and reports each line as one data report. No sensor ever arrives later; the sensor
+// classes only give the members the callers use.
 using System;
+using System.IO;
+using SAL.Sensors.Location;
 
 namespace SAL.Sensors
 {
@@ -43,10 +48,16 @@ namespace SAL.Sensors
 #pragma warning restore 67
 
         /// <summary>
-        /// The attached sensors of the type: none on this machine.
+        /// The attached sensors of the type: the GPS receiver fed from LANTEBEX_GPS_NMEA, if that
+        /// file is there, else none.
         /// </summary>
         public static Sensor[] GetSensorsByType(Guid sensorType)
         {
+            string tNmeaFile = Environment.GetEnvironmentVariable("LANTEBEX_GPS_NMEA");
+            if (sensorType == SensorTypes.LocationGps && !string.IsNullOrEmpty(tNmeaFile) && File.Exists(tNmeaFile))
+            {
+                return new Sensor[] { new GpsSensor(tNmeaFile) };
+            }
             return new Sensor[0];
         }
     }
@@ -57,11 +68,54 @@ namespace SAL.Sensors
         public Guid SensorID { get; protected set; }
         public SensorState State { get; protected set; }
 
+        private SensorDataUpdatedEventHandler _dataUpdated;
+
 #pragma warning disable 67
         public event SensorStateChangedEventHandler StateChanged;
-        public event SensorDataUpdatedEventHandler DataUpdated;
         public event SensorLeaveEventHandler SensorLeave;
 #pragma warning restore 67
+
+        /// <summary>
+        /// The device delivers data while someone listens: from the first handler added until
+        /// the last is removed.
+        /// </summary>
+        public event SensorDataUpdatedEventHandler DataUpdated
+        {
+            add
+            {
+                bool tFirst = _dataUpdated == null;
+                _dataUpdated += value;
+                if (tFirst)
+                {
+                    StartReports();
+                }
+            }
+            remove
+            {
+                _dataUpdated -= value;
+                if (_dataUpdated == null)
+                {
+                    StopReports();
+                }
+            }
+        }
+
+        protected virtual void StartReports()
+        {
+        }
+
+        protected virtual void StopReports()
+        {
+        }
+
+        protected void OnDataUpdated(SensorDataReport dataReport)
+        {
+            SensorDataUpdatedEventHandler tHandler = _dataUpdated;
+            if (tHandler != null)
+            {
+                tHandler(this, dataReport);
+            }
+        }
 
         /// <summary>
         /// The latest data report: none, no device delivers data here.

@@ -4,8 +4,8 @@ using LANTEBEX.Util;
 namespace LANTEBEX.GManager.Bm
 {
     /// <summary>
-    /// Layout of the hardware buttons. The layout in force is kept in the registry, value
-    /// "BtnCfg" under HKLM\SOFTWARE\LANTEBEX\GManager\Buttons, where the button handling reads it.
+    /// Layout of the hardware buttons. The layout chosen is kept in the registry, value "BtnCfg"
+    /// under HKLM\SOFTWARE\LANTEBEX\GManager\Buttons.
     /// </summary>
     public class BmConfig
     {
@@ -33,7 +33,7 @@ namespace LANTEBEX.GManager.Bm
         }
 
         /// <summary>
-        /// The layout in force; Unknown when none can be read.
+        /// The layout stored; Unknown when none can be read.
         /// </summary>
         public BTN_CFG QueryConfiguration()
         {
@@ -50,7 +50,7 @@ namespace LANTEBEX.GManager.Bm
         }
 
         /// <summary>
-        /// Puts the layout in force. Throws Win32Exception if the key cannot be written.
+        /// Stores the layout. Throws Win32Exception if the key cannot be written.
         /// </summary>
         public void ProceedConfiguration(BTN_CFG type)
         {
