@@ -192,6 +192,11 @@ namespace LANTEBEX.Util.Mtclwcp
                 // off for the life of this object.
                 _autoReconnect = false;
                 _connectionTimer.Change(_timerStopPeriod, _timerStopPeriod);
+                // The connection to the service is given up with the registration.
+                if (null != _pipeFactory)
+                {
+                    _pipeFactory.Abort();
+                }
             }
         }
 
@@ -380,6 +385,10 @@ namespace LANTEBEX.Util.Mtclwcp
         {
             if (false == _disposed)
             {
+                if (disposing && null != _proxy)
+                {
+                    _proxy.Dispose();
+                }
                 _disposed = true;
             }
         }
