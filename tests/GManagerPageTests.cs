@@ -114,13 +114,20 @@ namespace LANTEBEX.Tests
         #endregion
 
         [Fact]
-        public void SystemShowsTheDeviceValuesAndLiveNodes()
+        public void WindowOpensWithTheConfiguredPagesAndSystemShowsTheDeviceValues()
         {
             GMMainForm form = Open();
             try
             {
+                // The tray icon with its menu, the System page, then the pages PageConf turns on
+                // (the shipped defaults; Barcode with the scan module, LifeSupport as the device
+                // reports) in their order.
+                Assert.True(Field<NotifyIcon>(form, "NotifyIcon_GM").Visible);
+                Assert.Same(Field<ContextMenuStrip>(form, "MenuStripMain"), Field<NotifyIcon>(form, "NotifyIcon_GM").ContextMenuStrip);
                 TabControl tabs = Tabs(form);
-                Assert.Equal("TabPage_System", tabs.TabPages[0].Name);
+                Assert.Equal(new[] { "System", "Battery", "Eco", "EEco", "Backlit", "LightSensor", "UsbCharge", "Docking", "Antenna",
+                    "Ignition", "Mic", "Buttons", "Barcode", "Monitor", "GPS", "LifeSupport" },
+                    tabs.TabPages.Cast<TabPage>().Select(p => p.Name.Substring("TabPage_".Length)));
                 var panel = (LANTEBEX.GManager.TabPanels.GMSystemPanel)tabs.TabPages[0].Controls[0];
                 Assert.True(Pump(() => Field<Label>(panel, "Label_Batt").Text == "75%"));
                 Assert.Equal("F110", Field<Label>(panel, "Label_Model").Text);

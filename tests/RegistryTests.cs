@@ -24,7 +24,8 @@ namespace LANTEBEX.Tests
         public void SettingsReadTheShippedDefaultsAndReadBackWhatWasWritten()
         {
             Assert.Equal("F110", LantebexReg.Osd.ModelName);
-            Assert.Equal("Off", LantebexReg.Eco.UsedMode.DisplayName);
+            // The stored name: DisplayName is an in-memory copy that GManager's Eco page renames.
+            Assert.Equal("Off", LantebexReg.Eco.UsedMode.RegistryKeyName);
             Assert.Equal(3, LantebexReg.GManager.Monitor.Interval);
 
             LantebexReg.GManager.Ignition.DelayTime = 45;

@@ -33,7 +33,7 @@ namespace LANTEBEX.Tests
     {
         private readonly TestService _service;
         private readonly string _store;
-        private readonly List<LantebexMsgProxy> _clients = new List<LantebexMsgProxy>();
+        private readonly Dictionary<string, LantebexMsgProxy> _clients = new Dictionary<string, LantebexMsgProxy>();
 
         public ServiceFixture()
         {
@@ -73,18 +73,24 @@ namespace LANTEBEX.Tests
 
         /// <summary>
         /// A client registered with the service under the given name; it is unregistered when the
-        /// service stops.
+        /// next client of that name connects (Mono's service host serves only 10 sessions at a
+        /// time) or when the service stops.
         /// </summary>
         public LantebexMsgProxy Connect(string name)
         {
-            LantebexMsgProxy tClient = new LantebexMsgProxy(name);
-            tClient.Connect();
-            Assert.True(tClient.IsReady, name + " did not reach the service");
             lock (_clients)
             {
-                _clients.Add(tClient);
+                LantebexMsgProxy tOld;
+                if (_clients.TryGetValue(name, out tOld))
+                {
+                    tOld.Close();
+                }
+                LantebexMsgProxy tClient = new LantebexMsgProxy(name);
+                tClient.Connect();
+                Assert.True(tClient.IsReady, name + " did not reach the service");
+                _clients[name] = tClient;
+                return tClient;
             }
-            return tClient;
         }
 
         /// <summary>
@@ -99,7 +105,7 @@ namespace LANTEBEX.Tests
 
         public void Dispose()
         {
-            foreach (LantebexMsgProxy tClient in _clients)
+            foreach (LantebexMsgProxy tClient in _clients.Values)
             {
                 tClient.Close();
             }
