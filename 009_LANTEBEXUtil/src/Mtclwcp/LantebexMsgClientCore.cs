@@ -375,7 +375,8 @@ namespace LANTEBEX.Util.Mtclwcp
         #region IDisposable
         ~LantebexMsgProxy()
         {
-            Dispose();
+            // As the client core's: only Dispose() releases the client.
+            Dispose(false);
         }
         public void Dispose()
         {
