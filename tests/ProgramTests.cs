@@ -59,7 +59,7 @@ namespace LANTEBEX.Tests
             LantebexReg.QuickButton.P2.Default = "/usr/bin/touch";
             LantebexReg.QuickButton.P2.args = tMark;
 
-            RunMain("CmdProxy", "CmdProxy.CmdProxy", "/P2");
+            RunCmdProxy("/P2");
 
             Assert.True(WaitFor(() => File.Exists(tMark)), "P2 did not start its target");
             File.Delete(tMark);
@@ -75,9 +75,10 @@ namespace LANTEBEX.Tests
         }
 
         /// <summary>
-        /// CmdProxy loads GueGeM.dll by a path ending in "\GueGeM.dll", and Mono then finds the
-        /// controller's library on LD_LIBRARY_PATH only, which a process reads when it starts: so
-        /// here CmdProxy runs as its own process (README), on the fixture's registry store.
+        /// CmdProxy as its own process (README), on the fixture's registry store: its window ends
+        /// Mono's message loop of the process it runs in, and it loads GueGeM.dll by a path ending
+        /// in "\GueGeM.dll", after which Mono finds the controller's library on LD_LIBRARY_PATH
+        /// only, which a process reads when it starts.
         /// </summary>
         private static void RunCmdProxy(string option)
         {

@@ -155,9 +155,14 @@ namespace LANTEBEX.Util.Mtclwch
                 ReceiveTimeout = TimeSpan.MaxValue
             };
             _svchost.AddServiceEndpoint(typeof(ILantebexMsgService), tcpendp, "TcpLantebexMsMgmt/v1");
-            // Every client keeps its session for its life. Mono's default admits only 10 sessions;
-            // this is the .NET Framework 4 default, 100 per processor.
-            _svchost.Description.Behaviors.Add(new System.ServiceModel.Description.ServiceThrottlingBehavior() { MaxConcurrentSessions = 100 * Environment.ProcessorCount });
+            // Every client keeps its session for its life. Mono's defaults admit only 10 sessions
+            // (and 16 calls); these are the .NET Framework 4 defaults.
+            _svchost.Description.Behaviors.Add(new System.ServiceModel.Description.ServiceThrottlingBehavior()
+            {
+                MaxConcurrentCalls = 16 * Environment.ProcessorCount,
+                MaxConcurrentSessions = 100 * Environment.ProcessorCount,
+                MaxConcurrentInstances = 116 * Environment.ProcessorCount
+            });
             _periodMonitor = new System.Threading.Timer(TimerClientsCheck, this, _periodStop, _periodStop);
         }
 

@@ -756,14 +756,16 @@ namespace LANTEBEX.Service
         }
 
         /// <summary>
-        /// Puts the radios on the external antennas chosen in GManager\ExternalAntenna.
+        /// Puts the radios on the external antennas chosen in GManager\ExternalAntenna. The
+        /// antenna pages 1 to 3 switch the external antennas on and off (Enabled); page 4 has no
+        /// such switch outside pass-through, there the chosen radios alone are the setup.
         /// </summary>
         string Handle_APPANTCONF_Command()
         {
             MessageMgr.MessageStruct ret = new MessageMgr.MessageStruct();
             ret.flag = MessageMgr.GetCommandFlag(MessageMgr.CommandSet.APPANTCONF);
 
-            _antennaLogic.Apply(true);
+            _antennaLogic.Apply(LantebexReg.GManager.PageConfig.AntennaFuncType > 3 || LantebexReg.GManager.ExternalAntenna.Enabled);
 
             return MessageMgr.GenReturnStr(ret);
         }
@@ -781,7 +783,7 @@ namespace LANTEBEX.Service
             ret.flag = MessageMgr.GetCommandFlag(MessageMgr.CommandSet.APPANTCONFPT);
 
             bool tExternal;
-            if (tokens == null)
+            if (tokens == null || (tokens.Length >= 2 && MessageMgr.GetDevicState(tokens[1]) == MessageMgr.DeviceState.NONE))
             {
                 tExternal = LantebexReg.GManager.ExternalAntenna.Enabled;
             }
@@ -798,9 +800,6 @@ namespace LANTEBEX.Service
                         break;
                     case MessageMgr.DeviceState.OFF:
                         tExternal = true;
-                        break;
-                    case MessageMgr.DeviceState.NONE:
-                        tExternal = LantebexReg.GManager.ExternalAntenna.Enabled;
                         break;
                     default:
                         ret.flag = 0x0000;
