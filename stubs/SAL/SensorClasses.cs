@@ -35,6 +35,9 @@ namespace SAL.Sensors.Location
 
         private void ReadSentences()
         {
+            // A receiver sends its first sentences about a second after it starts, as real ones do;
+            // the listener that started it subscribes its own handlers in that time.
+            Thread.Sleep(1000);
             using (StreamReader tReader = new StreamReader(new FileStream(_nmeaFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
             {
                 while (_reporting)
