@@ -245,9 +245,10 @@ namespace LANTEBEX.Tests
         }
 
         [Fact]
-        public void BacklitAcDimmingIsStoredAndDefaultRestoresIt()
+        public void BacklitDimmingIsStoredAndDefaultRestoresIt()
         {
             LantebexReg.GManager.Backlit.AcDimSettingUser = 0;
+            LantebexReg.GManager.Backlit.DcDimSettingUser = 0;
             GMMainForm form = Open();
             try
             {
@@ -256,8 +257,10 @@ namespace LANTEBEX.Tests
                 Assert.Equal(0, ac.SelectedIndex);
 
                 ac.SelectedIndex = 2;
+                Field<EcoItemComboBox>(panel, "bckltItem_autoDimDc").SelectedIndex = 1;
                 Click(form, "Button_Apply");
                 Assert.Equal(2, LantebexReg.GManager.Backlit.AcDimSettingUser);
+                Assert.Equal(1, LantebexReg.GManager.Backlit.DcDimSettingUser);
 
                 Field<Button>(panel, "Button_Default").PerformClick();
                 Click(form, "Button_Apply");

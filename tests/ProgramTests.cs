@@ -80,7 +80,7 @@ namespace LANTEBEX.Tests
         /// in "\GueGeM.dll", after which Mono finds the controller's library on LD_LIBRARY_PATH
         /// only, which a process reads when it starts.
         /// </summary>
-        private static void RunCmdProxy(string option)
+        private static int RunCmdProxy(string option)
         {
             string tDir = Path.GetDirectoryName(typeof(CmdProxy.CmdProxyForm).Assembly.Location);
             ProcessStartInfo tStart = new ProcessStartInfo("mono", "\"" + Path.Combine(tDir, "CmdProxy.exe") + "\" " + option);
@@ -89,6 +89,7 @@ namespace LANTEBEX.Tests
             using (Process tProcess = Process.Start(tStart))
             {
                 Assert.True(tProcess.WaitForExit(30000));
+                return tProcess.ExitCode;
             }
         }
 
@@ -105,10 +106,10 @@ namespace LANTEBEX.Tests
         [Fact]
         public void CmdProxyUnknownSwitchExitsWithoutItsWindow()
         {
-            // The helper window stays 3 s; an unknown switch returns before opening it.
+            // The helper window stays 3 s; an unknown switch ends by itself before opening it.
             Stopwatch tWatch = Stopwatch.StartNew();
-            RunMain("CmdProxy", "CmdProxy.CmdProxy", "/NOSUCH");
-            Assert.True(tWatch.Elapsed < TimeSpan.FromSeconds(2));
+            Assert.Equal(0, RunCmdProxy("/NOSUCH"));
+            Assert.True(tWatch.Elapsed < TimeSpan.FromSeconds(3));
         }
 
         [Fact]

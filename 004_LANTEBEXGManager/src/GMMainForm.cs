@@ -468,6 +468,9 @@ namespace LANTEBEX.GManager
                 return;
             }
 
+            // The tray icon is taken down while the window system is still there.
+            NotifyIcon_GM.Visible = false;
+
             for (Int32 i = 0; i < TabControl_Main.TabPages.Count; i++)
             {
                 (TabControl_Main.TabPages[i].Controls[0] as LANTEBEX.GManager.Components.GMTabPanel).Process_FormClosing(e);

@@ -274,6 +274,7 @@ namespace LANTEBEX.GManager.TabPanels
         {
             // save values to registry
             LantebexReg.GManager.Backlit.AcDimSettingUser = _autoDimCurrentIndexAc;
+            LantebexReg.GManager.Backlit.DcDimSettingUser = _autoDimCurrentIndexDc;
 
             base.Process_ApplyButton(sender, e);
         }
