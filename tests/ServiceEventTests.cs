@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.IO;
 using System.Reflection;
 using System.ServiceModel;
 using LANTEBEX.LantebexDriverAPI;
@@ -58,6 +59,42 @@ namespace LANTEBEX.Tests
         {
             LantebexDriver.RaiseEvent(MTCEVENT.DA_PROG2_BUTTON);
             Assert.Equal(2, Next(MsgMgrEvent.EventID.ProgButton).int1);
+        }
+
+        [Fact]
+        public void EEcoTurnsTheChosenRadioOffAtTheBatteryLevel()
+        {
+            string saved = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EEco.xml");
+            // The device stand-in's battery is at 75 %; only WLAN is chosen.
+            EEcoSettings settings = EEcoLogic.LoadSettings(true);
+            settings.BatteryLevel = 80;
+            settings.Devices.ForEach(dev => dev.Enable = dev.Tag == "WLAN" ? 1 : 0);
+            try
+            {
+                ServiceFixture.Request(_client, "SWLANSTATE,ON");
+                EEcoLogic.SaveSettings(settings);
+                ServiceFixture.Request(_client, "EECOUPDATE");
+                Assert.Equal(MessageMgr.DeviceState.ON, ServiceFixture.Request(_client, "GWLANSTATE").ds1);
+
+                settings.Enable = 1;
+                EEcoLogic.SaveSettings(settings);
+                ServiceFixture.Request(_client, "EECOUPDATE");
+                Assert.Equal(MessageMgr.DeviceState.OFF, ServiceFixture.Request(_client, "GWLANSTATE").ds1);
+                Assert.Equal(MessageMgr.DeviceState.ON, ServiceFixture.Request(_client, "GBTSTATE").ds1);
+                Assert.Equal(MessageMgr.DeviceState.ON, Next(MsgMgrEvent.EventID.EEcoActived).ds1);
+
+                File.WriteAllText(saved, "no settings");
+                Assert.Equal(0, _client.SendCommand2("EECOUPDATE").flag);
+                File.Delete(saved);
+                ServiceFixture.Request(_client, "EECOUPDATE");
+                Assert.Equal(MessageMgr.DeviceState.OFF, Next(MsgMgrEvent.EventID.EEcoActived).ds1);
+            }
+            finally
+            {
+                File.Delete(saved);
+                ServiceFixture.Request(_client, "EECOUPDATE");
+                ServiceFixture.Request(_client, "SWLANSTATE,ON");
+            }
         }
 
         [Fact]

@@ -145,21 +145,111 @@ namespace LANTEBEX.Service
         #endregion //#region GETUCCFG/SETUCCFG service command
 
 
-        #region EECOUPDATE service command
+        #region E-Eco settings and EECOUPDATE service command
         /// <summary>
-        /// GManager saved new E-Eco settings (EEco.xml beside it). Nothing in the service acts on
-        /// E-Eco settings, so the notice is only acknowledged.
+        /// The E-Eco settings in use (off until they are loaded) and whether E-Eco is on.
+        /// </summary>
+        private EEcoSettings _eecoSettings = new EEcoSettings();
+        private bool _isEEcoActive;
+        private event EEcoTriggerEventHandler EEcoTrigger;
+
+        /// <summary>
+        /// GManager saved new E-Eco settings (EEco.xml beside the programs): they are loaded and
+        /// applied before the answer; a file that cannot be read answers an error.
         /// </summary>
         string Handle_EECOUPDATE_Command()
         {
             MessageMgr.MessageStruct ret = new MessageMgr.MessageStruct();
             ret.flag = MessageMgr.GetCommandFlag(MessageMgr.CommandSet.EECOUPDATE);
 
+            if (LoadEEcoSettings() == false)
+            {
+                ret.flag = 0x0000;
+                ret.msg = "E-Eco settings unreadable";
+                return MessageMgr.GenReturnStr(ret);
+            }
+
             ret.msg = "E-Eco settings updated";
             LogInfo("EECOUPDATE: " + ret.msg);
 
             return MessageMgr.GenReturnStr(ret);
         }
-        #endregion //#region EECOUPDATE service command
+
+        private bool LoadEEcoSettings()
+        {
+            EEcoSettings tSettings = EEcoLogic.LoadSettings(false);
+            if (tSettings == null)
+            {
+                return false;
+            }
+
+            _eecoSettings = tSettings;
+            CheckEEco();
+            return true;
+        }
+
+        /// <summary>
+        /// E-Eco is on while it is enabled and the battery percentage (as GBATTPER answers it) is
+        /// at or below its battery level; a change raises EEcoTrigger.
+        /// </summary>
+        private void CheckEEco()
+        {
+            MessageMgr.MessageStruct tBattery = MessageMgr.ReturnStringParser(Handle_GBATTPER_Command());
+            bool tActive = _eecoSettings.Enable == 1 && tBattery.flag != 0 && tBattery.int1 <= _eecoSettings.BatteryLevel;
+            if (tActive != _isEEcoActive)
+            {
+                _isEEcoActive = tActive;
+                LogInfo("E-Eco: " + (tActive ? "on" : "off"));
+                EEcoTrigger(this, new EEcoTriggerEventArgs(tActive));
+            }
+        }
+
+        /// <summary>
+        /// E-Eco on turns off each device the settings choose (V and E 1) that the machine has;
+        /// clients are told that E-Eco is on or off.
+        /// </summary>
+        private void GarroLor_EEcoTrigger(object sender, EEcoTriggerEventArgs e)
+        {
+            if (e.State)
+            {
+                foreach (EEDev tDev in _eecoSettings.Devices)
+                {
+                    if (tDev.Valid != 1 || tDev.Enable != 1)
+                    {
+                        continue;
+                    }
+
+                    switch (tDev.Tag)
+                    {
+                        case "WLAN":
+                            if (hasWLAN) _radioLogic.SwitchWlanState(false);
+                            break;
+                        case "WWAN":
+                            if (hasWWAN) _radioLogic.SwitchWwanState(false);
+                            break;
+                        case "BT__":
+                            if (hasBT) _radioLogic.SwitchBtState(false);
+                            break;
+                        case "GPS_":
+                            if (hasGPS) LantebexDriver.Bios.SetGpsState(false);
+                            break;
+                        case "NFC_":
+                            if (hasNfc) LantebexDriver.Bios.SetNfcState(false);
+                            break;
+                        case "BCRD":
+                            // Bit 9 of the device power word is the scanner power bit.
+                            int tSysDevPowerStatus = 0;
+                            if (hasBarCodeScanner && LantebexDriver.Bios.GetSysDevicePowerState(ref tSysDevPowerStatus))
+                            {
+                                LantebexDriver.Bios.SetSysDevicePowerState(tSysDevPowerStatus & ~0x0200);
+                            }
+                            break;
+                    }
+                }
+            }
+
+            PostMessageToClients(MsgMgrEvent.EventID.EEcoActived, e.State ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF, null);
+        }
+        #endregion //#region E-Eco settings and EECOUPDATE service command
     }
 }

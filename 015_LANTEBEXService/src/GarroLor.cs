@@ -142,6 +142,7 @@ namespace LANTEBEX.Service
             MainThreadStopEvent = new ManualResetEvent(false);
             MainThreadSuspendEvent = new ManualResetEvent(false);
             MainThreadPostMsgEvent = new ManualResetEvent(false);
+            EEcoTrigger += new EEcoTriggerEventHandler(GarroLor_EEcoTrigger);
         }
 
         public void DebugDataInit()
@@ -165,6 +166,7 @@ namespace LANTEBEX.Service
                 WcfNamedPipeInitial();
                 OnStart_Control();
                 OnStart_Lantebex0303();
+                LoadEEcoSettings();
                 OnStart_SignalStrength();
                 OnStart_NamedPipe();
 
@@ -522,6 +524,7 @@ namespace LANTEBEX.Service
                     {
                         Handle_Lantebex_SunlightChange_Event(false);
                     }
+                    CheckEEco();
                 }
 
                 // ACLineStatus 1 means running on AC power. ECO mode is turned off there, and

@@ -1,13 +1,13 @@
 using System;
 using System.IO;
 using System.Xml.Serialization;
-using LANTEBEX.Util;
 
-namespace LANTEBEX.GManager
+namespace LANTEBEX.Util
 {
     /// <summary>
-    /// Keeps the E-Eco settings as XML files in the program's folder: EEcoDefault.xml holds the
-    /// defaults that ship with the program, EEco.xml the user's settings once they are saved.
+    /// Keeps the E-Eco settings as XML files in the programs' folder, where GManager saves them and
+    /// the service reads them: EEcoDefault.xml holds the defaults that ship with the programs,
+    /// EEco.xml the user's settings once they are saved.
     /// </summary>
     public static class EEcoLogic
     {
