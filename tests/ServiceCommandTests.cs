@@ -126,9 +126,33 @@ namespace LANTEBEX.Tests
             MessageStruct fan = Request("GFANINFO");
             Assert.True(fan.int1 > 0 && fan.int2 > 0);
             Assert.True(Request("GCPUVOL").int1 > 0);
-            Request("GCPULOAD");
             // No S.M.A.R.T. data on this machine: an error reply.
             Assert.Equal(0, _client.SendCommand2("GHDTEMP").flag);
+        }
+
+        [Fact]
+        public void CpuLoadRisesUnderLoad()
+        {
+            // The service samples its counters at most once a second, the first time only to set
+            // the baseline; the loop runs until a sample is read.
+            CancellationTokenSource busy = new CancellationTokenSource();
+            Thread loop = new Thread(() => { while (!busy.IsCancellationRequested) { } });
+            loop.Start();
+            try
+            {
+                double load = 0;
+                for (int i = 0; i < 20 && load <= 0; i++)
+                {
+                    Thread.Sleep(500);
+                    load = Request("GCPULOAD").double1;
+                }
+                Assert.True(load > 0);
+            }
+            finally
+            {
+                busy.Cancel();
+                loop.Join();
+            }
         }
 
         [Fact]

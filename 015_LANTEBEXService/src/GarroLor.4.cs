@@ -86,7 +86,10 @@ namespace LANTEBEX.Service
 
             try
             {
-                const string CATEG_PROCESSOR = @"Processor Information";
+                // "Processor Information" came with Windows 7; where it is missing (Vista, Mono)
+                // the "Processor" category counts the same, its instances named "N".
+                bool tIsProcInfo = PerformanceCounterCategory.Exists(@"Processor Information");
+                string CATEG_PROCESSOR = tIsProcInfo ? @"Processor Information" : @"Processor";
                 const string CNTR_UTLIZE = @"% Processor Time";
                 // Each counter is created in order and none is checked for null afterwards. If
                 // creation throws partway, the later slots stay null and GetCurrentCpuUsage will
@@ -101,8 +104,8 @@ namespace LANTEBEX.Service
                             // Counter instances are named "0,N" (processor group 0, logical
                             // processor N). Array slot i maps to processor i-1 because slot 0
                             // holds "_Total". Example: with 4 logical processors, slots 1..4 use
-                            // "0,0".."0,3".
-                            string counterInstName = string.Format("0,{0}", i - 1);
+                            // "0,0".."0,3"; in "Processor" they are "0".."3".
+                            string counterInstName = string.Format(tIsProcInfo ? "0,{0}" : "{0}", i - 1);
                             CPUCounter[i] = new PerformanceCounter(CATEG_PROCESSOR, CNTR_UTLIZE, counterInstName, true);
                             // The first NextValue() on a rate counter only sets the baseline and
                             // returns 0, so each per-processor counter is primed here. Slot 0 is
