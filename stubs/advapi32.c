@@ -880,10 +880,10 @@ EXPORT BOOL CreateProcessAsUserA(HANDLE hToken, const char *lpApplicationName, c
 		}
 		free(argv[0]);
 		exe = argv[0] = strdup(found);
-	} else { /* a bare name is looked for first in the programs' folder, as Windows does */
+	} else { /* a bare name is looked for in the programs' folder, then on PATH, as Windows does */
 		DIR *d = opendir(lib_dir());
 		struct dirent *e;
-		char found[PATH_MAX];
+		char found[PATH_MAX], *path = strdup(getenv("PATH") ? getenv("PATH") : ""), *dir, *save = NULL;
 		int ok = 0;
 
 		while (d && !ok && (e = readdir(d)))
@@ -891,10 +891,18 @@ EXPORT BOOL CreateProcessAsUserA(HANDLE hToken, const char *lpApplicationName, c
 				ok = snprintf(found, sizeof found, "%s/%s", lib_dir(), e->d_name) > 0;
 		if (d)
 			closedir(d);
-		if (ok) {
-			free(argv[0]);
-			exe = argv[0] = strdup(found);
+		for (dir = strtok_r(path, ":", &save); !ok && dir; dir = strtok_r(NULL, ":", &save))
+			ok = snprintf(found, sizeof found, "%s/%s", dir, exe) > 0 && access(found, X_OK) == 0;
+		free(path);
+		if (!ok) {
+			for (i = 0; i < argc; i++)
+				free(argv[i]);
+			free(argv);
+			set_last_error(ERROR_FILE_NOT_FOUND);
+			return FALSE;
 		}
+		free(argv[0]);
+		exe = argv[0] = strdup(found);
 	}
 	len = strlen(exe);
 	args = calloc(argc + 2, sizeof *args);

@@ -131,6 +131,7 @@ namespace LANTEBEX.Tests
                 var panel = (LANTEBEX.GManager.TabPanels.GMSystemPanel)tabs.TabPages[0].Controls[0];
                 Assert.True(Pump(() => Field<Label>(panel, "Label_Batt").Text == "75%"));
                 Assert.Equal("F110", Field<Label>(panel, "Label_Model").Text);
+                Assert.StartsWith("Microsoft Windows 10", Field<Label>(panel, "Label_OSName").Text);
 
                 TreeView tree = Field<TreeView>(panel, "TreeView_SysInfo");
                 ListView list = Field<ListView>(panel, "ListView_SysInfo");
@@ -138,6 +139,9 @@ namespace LANTEBEX.Tests
                 Assert.True(Pump(() => list.Items.Count > 0 && list.Items[0].SubItems[1].Text.StartsWith(" 52 ")));
                 tree.SelectedNode = tree.Nodes.Find("Node_FANSpeed", true)[0];
                 Assert.True(Pump(() => list.Items.Count > 1 && list.Items[1].SubItems[1].Text == "2400 rpm"));
+                // A WMI class this machine has: its processor.
+                tree.SelectedNode = tree.Nodes.Find("Node_CPU", true)[0];
+                Assert.Contains(list.Items.Cast<ListViewItem>(), i => i.Text == "NumberOfLogicalProcessors" && i.SubItems[1].Text == Environment.ProcessorCount.ToString());
             }
             finally
             {

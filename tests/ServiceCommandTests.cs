@@ -62,12 +62,15 @@ namespace LANTEBEX.Tests
             int steps = Request("GBLSTEPS").int1;
             Assert.True(steps > 3);
 
-            Request("SBLLEVEL,2");
+            Assert.Equal(2, Request("SBLLEVEL,2").int1);
+            Assert.Equal(2, Request("GBLLEVEL").int1);
+            // The panel's brightness (WMI) moves one step and is answered; the device follows.
+            Assert.Equal(3, Request("SBLUP").int1);
+            Assert.Equal(3, Request("GBLLEVEL").int1);
+            Assert.Equal(2, Request("SBLDN").int1);
             Assert.Equal(2, Request("GBLLEVEL").int1);
             Request("SBLLEVEL," + steps);
             Assert.Equal(steps - 1, Request("GBLLEVEL").int1);
-            Request("SBLUP");
-            Request("SBLDN");
         }
 
         [Fact]

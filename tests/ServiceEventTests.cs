@@ -61,6 +61,14 @@ namespace LANTEBEX.Tests
         }
 
         [Fact]
+        public void BrightnessKeyEventCarriesThePanelLevel()
+        {
+            ServiceFixture.Request(_client, "SBLLEVEL,4");
+            LantebexDriver.RaiseEvent(MTCEVENT.BRIGHTNESS_UP);
+            Assert.Equal(4, Next(MsgMgrEvent.EventID.BrightnessUP).int1);
+        }
+
+        [Fact]
         public void ClientGoneWithoutUnregisteringDoesNotStopEventsToTheOthers()
         {
             LantebexMsgProxy gone = _service.Connect("Gone");
