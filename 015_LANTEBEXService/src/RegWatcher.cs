@@ -43,7 +43,7 @@ namespace LANTEBEX.Service
             {
                 if (_watcher == null)
                 {
-                    _watcher = new ManagementEventWatcher(new WqlEventQuery(_query));
+                    _watcher = new ManagementEventWatcher(@"root\default", _query);
                     _watcher.EventArrived += new EventArrivedEventHandler(Watcher_EventArrived);
                 }
                 _watcher.Start();

@@ -15,10 +15,10 @@
 // set (WmiMonitorBrightness; WmiMonitorBrightnessMethods.WmiSetBrightness sets it and raises
 // WmiMonitorBrightnessEvent to the watchers in this process), the WLAN adapter's received signal
 // strength, the portable battery.
-// Events: RegistryTreeChangeEvent and RegistryKeyChangeEvent are raised when the key (for a tree,
-// anything under it) changes in the native stand-in's registry store (LANTEBEX_REGISTRY, else
-// "registry" beside the programs; its files are read twice a second), so a change that another
-// program makes is seen. Win32_DeviceChangeEvent is accepted and never raised.
+// Events: RegistryTreeChangeEvent and RegistryKeyChangeEvent (root\default) are raised when the
+// key (for a tree, anything under it) changes in the native stand-in's registry store
+// (LANTEBEX_REGISTRY, else "registry" beside the programs; its files are read twice a second), so
+// a change that another program makes is seen. Win32_DeviceChangeEvent is accepted and never raised.
 // Win32_Process.GetOwnerSid answers the SID that the native stand-in's token calls give the
 // process's owner, S-1-22-1-<uid>.
 using System;
@@ -158,7 +158,7 @@ namespace System.Management
                     }
                 });
             }
-            if (Is(tClass, @"root\cimv2:RegistryTreeChangeEvent") || Is(tClass, @"root\cimv2:RegistryKeyChangeEvent"))
+            if (Is(tClass, @"root\default:RegistryTreeChangeEvent") || Is(tClass, @"root\default:RegistryKeyChangeEvent"))
             {
                 return WatchRegistry(query, Is(query.ClassName, "RegistryTreeChangeEvent"), deliver);
             }
