@@ -821,6 +821,21 @@ static char **split_command_line(const char *cmd, int *argc)
 	return argv;
 }
 
+/* Finds the file of dir named name, ignoring case, as its path in found (PATH_MAX). */
+static int find_file(const char *dir, const char *name, char *found)
+{
+	DIR *d = opendir(*dir ? dir : "/");
+	struct dirent *e;
+	int ok = 0;
+
+	while (d && !ok && (e = readdir(d)))
+		if (strcasecmp(e->d_name, name) == 0)
+			ok = snprintf(found, PATH_MAX, "%s/%s", dir, e->d_name) > 0;
+	if (d)
+		closedir(d);
+	return ok;
+}
+
 struct startupinfoa { DWORD cb; char *lpReserved, *lpDesktop, *lpTitle; /* the rest is not read */ };
 struct process_information { HANDLE hProcess, hThread; DWORD dwProcessId, dwThreadId; };
 
@@ -829,8 +844,8 @@ EXPORT BOOL CreateProcessAsUserA(HANDLE hToken, const char *lpApplicationName, c
 				 DWORD dwCreationFlags, void *lpEnvironment, const char *lpCurrentDirectory,
 				 struct startupinfoa *lpStartupInfo, struct process_information *lpProcessInformation)
 {
-	char **argv, **envp = NULL, *exe, **args;
-	int argc, i, n = 0;
+	char **argv, **envp = NULL, *exe, **args, found[PATH_MAX];
+	int argc, i, n = 0, ok;
 	size_t len;
 	pid_t pid;
 	pthread_t reaper;
@@ -860,50 +875,27 @@ EXPORT BOOL CreateProcessAsUserA(HANDLE hToken, const char *lpApplicationName, c
 			*exe = '/';
 	exe = argv[0];
 	if (strchr(exe, '/')) { /* Windows file names are case-insensitive */
-		char *slash = strrchr(exe, '/'), *dir = strndup(exe, slash - exe), found[PATH_MAX];
-		DIR *d = opendir(*dir ? dir : "/");
-		struct dirent *e;
-		int ok = 0;
+		char *slash = strrchr(exe, '/'), *dir = strndup(exe, slash - exe);
 
-		while (d && !ok && (e = readdir(d)))
-			if (strcasecmp(e->d_name, slash + 1) == 0)
-				ok = snprintf(found, sizeof found, "%s/%s", dir, e->d_name) > 0;
-		if (d)
-			closedir(d);
+		ok = find_file(dir, slash + 1, found);
 		free(dir);
-		if (!ok) {
-			for (i = 0; i < argc; i++)
-				free(argv[i]);
-			free(argv);
-			set_last_error(ERROR_FILE_NOT_FOUND);
-			return FALSE;
-		}
-		free(argv[0]);
-		exe = argv[0] = strdup(found);
 	} else { /* a bare name is looked for in the programs' folder, then on PATH, as Windows does */
-		DIR *d = opendir(lib_dir());
-		struct dirent *e;
-		char found[PATH_MAX], *path = strdup(getenv("PATH") ? getenv("PATH") : ""), *dir, *save = NULL;
-		int ok = 0;
+		char *path = strdup(getenv("PATH") ? getenv("PATH") : ""), *dir, *save = NULL;
 
-		while (d && !ok && (e = readdir(d)))
-			if (strcasecmp(e->d_name, exe) == 0)
-				ok = snprintf(found, sizeof found, "%s/%s", lib_dir(), e->d_name) > 0;
-		if (d)
-			closedir(d);
+		ok = find_file(lib_dir(), exe, found);
 		for (dir = strtok_r(path, ":", &save); !ok && dir; dir = strtok_r(NULL, ":", &save))
 			ok = snprintf(found, sizeof found, "%s/%s", dir, exe) > 0 && access(found, X_OK) == 0;
 		free(path);
-		if (!ok) {
-			for (i = 0; i < argc; i++)
-				free(argv[i]);
-			free(argv);
-			set_last_error(ERROR_FILE_NOT_FOUND);
-			return FALSE;
-		}
-		free(argv[0]);
-		exe = argv[0] = strdup(found);
 	}
+	if (!ok) {
+		for (i = 0; i < argc; i++)
+			free(argv[i]);
+		free(argv);
+		set_last_error(ERROR_FILE_NOT_FOUND);
+		return FALSE;
+	}
+	free(argv[0]);
+	exe = argv[0] = strdup(found);
 	len = strlen(exe);
 	args = calloc(argc + 2, sizeof *args);
 	n = 0;
