@@ -110,10 +110,10 @@ namespace ExtAnt
 					}
 				} while (iRetryCnt <= RETRY_COUNT);
 			}
-			catch {}
+			catch { iFunLevel = ERRORLEVEL_1; }
 			finally {
-				// Runs even after an exception, which the empty catch hides so the current error
-				// level is returned.
+				// Runs even after an exception, which the catch reports as a general error
+				// level.
 				if (g_msgSender != null)
 					g_msgSender.Dispose();
 			}
