@@ -69,8 +69,7 @@ namespace LANTEBEX.GManager.Components
             SatelliteMsgSNR.Clear();
             SatelliteMsgSType.Clear();
             SatelliteMsgLength = 0;
-            // OnPaint writes these slots by index instead of adding, so all 48 must exist before
-            // the first paint.
+            // OnPaint writes these slots by index and adds more when over 48 columns are drawn.
             for (int i = 0; i < 48; i++)
             {
                 SatelliteMsgX.Add(0);//位置
@@ -89,7 +88,7 @@ namespace LANTEBEX.GManager.Components
             for (int i = 0; i < SatelliteMsgLength; i++)
             {
                 // The hit box is one column wide (24 px) and WordHeight * 3 - 1 = 53 px tall,
-                // measured down from the clip top stored in OnPaint.
+                // measured down from the client top stored in OnPaint.
                 if (e.X > SatelliteMsgX[i] && e.X < SatelliteMsgX[i] + ColumnWidth && e.Y > SatelliteMsgY[i] && e.Y < SatelliteMsgY[i] + (WordHeight * 3 - 1))
                 {
                     // The SNR shown is the raw value from drawingAcSNR, not the scaled bar height.
@@ -143,8 +142,8 @@ namespace LANTEBEX.GManager.Components
         protected override void OnPaint(PaintEventArgs pe)
         {
             int col, j;
-            System.Drawing.Rectangle rectchannel = pe.ClipRectangle;
-            // Column count comes from the clip width. For example, 300 px gives 12 columns, and
+            System.Drawing.Rectangle rectchannel = this.ClientRectangle;
+            // Column count comes from the client width. For example, 300 px gives 12 columns, and
             // satellites past that column are neither drawn nor hit-testable.
             col = rectchannel.Width / ColumnWidth;
             // Resetting the count here keeps entries from an earlier paint from being matched.
@@ -153,7 +152,7 @@ namespace LANTEBEX.GManager.Components
             {
                 if (j < drawingPRN.Count)
                 {
-                    pe.Graphics.DrawString(drawingPRN[j].ToString(), Font, Brushes.Black, new Rectangle(j * ColumnWidth, pe.ClipRectangle.Bottom - WordHeight, ColumnWidth, WordHeight), strformat);
+                    pe.Graphics.DrawString(drawingPRN[j].ToString(), Font, Brushes.Black, new Rectangle(j * ColumnWidth, rectchannel.Bottom - WordHeight, ColumnWidth, WordHeight), strformat);
 
                     // A value of -1 means the raw SNR was zero or less, so no bar is drawn.
                     if (drawingSNR[j] >= 0)
@@ -161,18 +160,28 @@ namespace LANTEBEX.GManager.Components
                         // The bar fills the area above the WordHeight label row in proportion to
                         // the 0-100 value. For example, a height of 118 and a value of 50 give a
                         // 100 px area, top 49 and height 51.
-                        pe.Graphics.FillRectangle(Brushes.LimeGreen, j * (ColumnWidth) + 4, ((pe.ClipRectangle.Height - WordHeight) * (100 - drawingSNR[j]) / 100 - 1), 16, ((pe.ClipRectangle.Height - WordHeight) * drawingSNR[j] / 100 + 1));
+                        pe.Graphics.FillRectangle(Brushes.LimeGreen, j * (ColumnWidth) + 4, ((rectchannel.Height - WordHeight) * (100 - drawingSNR[j]) / 100 - 1), 16, ((rectchannel.Height - WordHeight) * drawingSNR[j] / 100 + 1));
                     }
                     // A raw SNR above 40 goes in white in a fixed row; otherwise it is drawn in
                     // lime at the bar top. With -1 it sits just above the PRN row.
                     if (drawingAcSNR[j] > 40)
-                        pe.Graphics.DrawString(drawingAcSNR[j].ToString(), Font, Brushes.White, new Rectangle(j * ColumnWidth, pe.ClipRectangle.Top + WordHeight, ColumnWidth, WordHeight), strformat);
+                        pe.Graphics.DrawString(drawingAcSNR[j].ToString(), Font, Brushes.White, new Rectangle(j * ColumnWidth, rectchannel.Top + WordHeight, ColumnWidth, WordHeight), strformat);
                     else
-                        pe.Graphics.DrawString(drawingAcSNR[j].ToString(), Font, Brushes.LimeGreen, j * ColumnWidth + 12, (pe.ClipRectangle.Height - WordHeight) * (100 - drawingSNR[j]) / 100 - 1, strformat);
+                        pe.Graphics.DrawString(drawingAcSNR[j].ToString(), Font, Brushes.LimeGreen, j * ColumnWidth + 12, (rectchannel.Height - WordHeight) * (100 - drawingSNR[j]) / 100 - 1, strformat);
 
                     // Record this column so OnMouseMove can find it.
+                    if (SatelliteMsgLength >= SatelliteMsgX.Count)
+                    {
+                        SatelliteMsgX.Add(0);
+                        SatelliteMsgY.Add(0);
+                        SatelliteMsgPRN.Add(0);
+                        SatelliteMsgAzimuth.Add(0);
+                        SatelliteMsgElevation.Add(0);
+                        SatelliteMsgSNR.Add(0);
+                        SatelliteMsgSType.Add(0);
+                    }
                     SatelliteMsgX[SatelliteMsgLength] = j * ColumnWidth;
-                    SatelliteMsgY[SatelliteMsgLength] = pe.ClipRectangle.Top;
+                    SatelliteMsgY[SatelliteMsgLength] = rectchannel.Top;
                     SatelliteMsgPRN[SatelliteMsgLength] = drawingPRN[j];
                     SatelliteMsgElevation[SatelliteMsgLength] = drawingElevation[j];
                     SatelliteMsgAzimuth[SatelliteMsgLength] = drawingAzimuth[j];
@@ -183,7 +192,7 @@ namespace LANTEBEX.GManager.Components
                 else
                 {
                     // Columns with no satellite show a placeholder.
-                    pe.Graphics.DrawString("--", Font, Brushes.Black, new Rectangle(j * ColumnWidth, pe.ClipRectangle.Bottom - WordHeight, ColumnWidth, WordHeight), strformat);
+                    pe.Graphics.DrawString("--", Font, Brushes.Black, new Rectangle(j * ColumnWidth, rectchannel.Bottom - WordHeight, ColumnWidth, WordHeight), strformat);
                 }
             }
             base.OnPaint(pe);
