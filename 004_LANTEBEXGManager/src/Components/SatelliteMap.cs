@@ -61,7 +61,7 @@ namespace LANTEBEX.GManager.Components
             SatelliteMsgSNR.Clear();
             SatelliteMsgSType.Clear();
             SatelliteMsgLength = 0;
-            // OnPaint assigns these slots by index, so all 48 must exist before the first paint.
+            // OnPaint assigns these slots by index and adds more when over 48 satellites are drawn.
             for (int i = 0; i < 48; i++)
             {
                 SatelliteMsgX.Add(0);
@@ -132,14 +132,24 @@ namespace LANTEBEX.GManager.Components
             base.OnPaint(pe);
             int radius, i, j, ybegin, ellipsex, ellipsey;
             int fixedellipsex, fixedellipsey;
-            System.Drawing.Rectangle rectchannel = pe.ClipRectangle;
+            System.Drawing.Rectangle rectchannel = this.ClientRectangle;
             // Radius is taken from the width and the vertical centre from the height. On a
             // non-square control, the elevation scale follows the width.
             radius = rectchannel.Width / 2;
-            rectchannel = pe.ClipRectangle;
+            rectchannel = this.ClientRectangle;
             ybegin = rectchannel.Height / 2;
             // The hit-test table is refilled on every paint, so stale positions are never matched.
             SatelliteMsgLength = 0;
+            while (SatelliteMsgX.Count < drawingPRN.Count)
+            {
+                SatelliteMsgX.Add(0);
+                SatelliteMsgY.Add(0);
+                SatelliteMsgPRN.Add(0);
+                SatelliteMsgAzimuth.Add(0);
+                SatelliteMsgElevation.Add(0);
+                SatelliteMsgSNR.Add(0);
+                SatelliteMsgSType.Add(0);
+            }
             for (j = 0; j < drawingPRN.Count; j++)
             {
                 if (fixedPRN.IndexOf(drawingPRN[j]) < 0)
