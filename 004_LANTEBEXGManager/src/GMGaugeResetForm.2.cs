@@ -28,6 +28,7 @@ namespace LANTEBEX.GManager
         /// </summary>
         int OriginalBattCriticalActIndex;
         int OriginalBattLowActIndex;
+        bool OriginalBattActIndexesSaved = false;
         MessageMgr GarroLorMgr;
         MessageMgr.MessageStruct cRet1;
         MessageMgr.MessageStruct cRet2;
@@ -86,6 +87,7 @@ namespace LANTEBEX.GManager
             {
                 OriginalBattCriticalActIndex = VistaPowerScheme.SetCriticalBatteryAction(0);
                 OriginalBattLowActIndex = VistaPowerScheme.SetLowBatteryAction(0);
+                OriginalBattActIndexesSaved = true;
             }
             else
             {
@@ -112,6 +114,8 @@ namespace LANTEBEX.GManager
         {
             if (Environment.OSVersion.Version.Major > 5)
             {
+                if (!OriginalBattActIndexesSaved)
+                    return;
                 VistaPowerScheme.SetCriticalBatteryAction(OriginalBattCriticalActIndex);
                 VistaPowerScheme.SetLowBatteryAction(OriginalBattLowActIndex);
             }
