@@ -317,7 +317,7 @@ namespace LANTEBEX.GManager.TabPanels
 
         private void UpdateOptions()
         {
-            if (_settings != null)
+            if (_settings != null && _settings.StringOptions != null && _settings.ValueOptions != null)
             {
                 _settings.UpdateLanguage(new string[] { _min, _mins, _sec, _secs, _hr, _hrs, _never });
 
