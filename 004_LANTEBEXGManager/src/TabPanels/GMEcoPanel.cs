@@ -536,7 +536,8 @@ namespace LANTEBEX.GManager.TabPanels
                     // Newer systems store the scheme GUID, and older ones store the list index.
                     if (System.Environment.OSVersion.Version.Major > 5)
                     {
-                        ECOMode.PowerScheme.SettingGuid = ((VistaPS)this.Panel_PwrScheme.SelectedItem).guid.ToString();
+                        if (this.Panel_PwrScheme.SelectedItem != null)
+                            ECOMode.PowerScheme.SettingGuid = ((VistaPS)this.Panel_PwrScheme.SelectedItem).guid.ToString();
                     }
                     else
                     {
