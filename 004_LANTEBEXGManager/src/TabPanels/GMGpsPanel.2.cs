@@ -301,6 +301,10 @@ namespace LANTEBEX.GManager.TabPanels
 						nmeaString = nmeaString.Remove(nmeaString.Length - 1);
                                         }
 
+					this.BeginInvoke((MethodInvoker)delegate
+					{
+					try
+					{
 					interpreter.Parse(nmeaString);
 
 					try
@@ -323,6 +327,9 @@ namespace LANTEBEX.GManager.TabPanels
 					// entry at index 99 is removed, leaving 99.
 					if (ListBox_MsgLog.Items.Count == 100)
 						ListBox_MsgLog.Items.RemoveAt(99);
+					}
+					catch {}
+					});
 				}
 			}
 			catch	{}
