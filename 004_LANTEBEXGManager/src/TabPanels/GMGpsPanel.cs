@@ -438,8 +438,8 @@ namespace LANTEBEX.GManager.TabPanels
                 //Close GPS
             else
             {
-                ComPort.Close();
                 ComPort.DataReceived -= ComPort_DataReceived;
+                Task.Factory.StartNew(() => ComPort.Close());
                 Button_GPS.Text = Strings.Gps_Btn_Open;
                 Label_Status.Text = Strings.Gps_Status_Inactive;
             }
@@ -459,8 +459,8 @@ namespace LANTEBEX.GManager.TabPanels
 
             if (ComPort.IsOpen)
             {
-                ComPort.Close();
                 ComPort.DataReceived -= ComPort_DataReceived;
+                Task.Factory.StartNew(() => ComPort.Close());
             }
             Button_GPS.Text = Strings.Gps_Btn_Open;
             Label_Status.Text = Strings.Gps_Status_Inactive;
