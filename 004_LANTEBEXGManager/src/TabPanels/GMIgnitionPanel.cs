@@ -111,9 +111,10 @@ namespace LANTEBEX.GManager.TabPanels
             try
             {
                 Util.LantebexReg.GManager.Ignition.Enabled = ComboBox_Delay.Enabled = CheckBox_Control.Checked;
-                // Stored in seconds, so 2 min becomes 120. If no item is selected, the cast
-                // throws; the catch absorbs it, so the command is not sent.
-                Util.LantebexReg.GManager.Ignition.DelayTime = ((MyTimeSpan)ComboBox_Delay.SelectedItem).TotalSeconds;
+                // Stored in seconds, so 2 min becomes 120. If no item is selected, the stored
+                // delay is kept as it is.
+                if (ComboBox_Delay.SelectedItem != null)
+                    Util.LantebexReg.GManager.Ignition.DelayTime = ((MyTimeSpan)ComboBox_Delay.SelectedItem).TotalSeconds;
 
                 GarroLorMgr.SendCommandEX(Util.MessageMgr.CommandSet.CMD_SET_IGNITION);
             }
