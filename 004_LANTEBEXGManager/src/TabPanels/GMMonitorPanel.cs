@@ -205,7 +205,10 @@ namespace LANTEBEX.GManager.TabPanels
             LantebexReg.GManager.Monitor.TopMost = this.CheckBox_TopMost.Checked;
 
             // Stored as whole seconds, for example "30 sec" gives 30 and "5 min" gives 300.
-            LantebexReg.GManager.Monitor.Interval = ((MyTimeSpan)this.ComboBox_Interval.SelectedItem).TotalSeconds;
+            if (this.ComboBox_Interval.SelectedItem != null)
+            {
+                LantebexReg.GManager.Monitor.Interval = ((MyTimeSpan)this.ComboBox_Interval.SelectedItem).TotalSeconds;
+            }
             // Recomputed after saving so the button follows the newly applied items.
             this.Button_Monitor.Enabled = this.AdjustMonitorButtonEnable();
             if (this.FormMonitor != null)
