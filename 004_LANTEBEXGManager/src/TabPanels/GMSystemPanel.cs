@@ -95,7 +95,7 @@ namespace LANTEBEX.GManager.TabPanels
                 TreeView_SysInfo.Nodes.Find("Node_NIC", true)[0].Text = LANTEBEX.GManager.Lang.Strings.Sys_TN_NIC;
                 TreeView_SysInfo.Nodes.Find("Node_System", true)[0].Text = LANTEBEX.GManager.Lang.Strings.Sys_TN_System;
                 TreeView_SysInfo.Nodes.Find("Node_Temperature", true)[0].Text = LANTEBEX.GManager.Lang.Strings.Sys_TN_Temp;
-                TreeView_SysInfo.Nodes.Find("Node_FANSpeed", true)[0].Text = LANTEBEX.GManager.Lang.Strings.Sys_TN_FanSpeed;
+                foreach (TreeNode fanNode in TreeView_SysInfo.Nodes.Find("Node_FANSpeed", true)) fanNode.Text = LANTEBEX.GManager.Lang.Strings.Sys_TN_FanSpeed;
                 TreeView_SysInfo.Nodes.Find("Node_Voltage", true)[0].Text = LANTEBEX.GManager.Lang.Strings.Sys_TN_Vol;
                 TreeView_SysInfo.Nodes.Find("Node_Sensor", true)[0].Text = LANTEBEX.GManager.Lang.Strings.Sys_TN_Sensors;
                 TreeView_SysInfo.Nodes.Find("Node_Logical", true)[0].Text = LANTEBEX.GManager.Lang.Strings.Sys_TN_Logical;
