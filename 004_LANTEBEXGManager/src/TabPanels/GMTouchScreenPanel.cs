@@ -25,6 +25,7 @@ namespace LANTEBEX.GManager.TabPanels
         private int _touchScreenCfgUIType = 1; // 0: Win UI, 1: WPF UI
         private EetiTs _TsSens;
         private bool _TsSensReady = false;
+        private readonly object _tsSensLock = new object();
 
         private int fgModeNew;
 
@@ -288,6 +289,18 @@ namespace LANTEBEX.GManager.TabPanels
             base.Process_ApplyButton(sender, e);
         }
 
+        private bool TryReadTsMode(out int mode)
+        {
+            lock (_tsSensLock)
+            {
+                mode = 0;
+                if (!_TsSensReady)
+                    return false;
+                mode = _TsSens.FingerGloveMode;
+                return true;
+            }
+        }
+
         private delegate void DelegateUpdateTsOptionsUI(Object sender);
 
         private void UpdateTsOptionsUI(Object sender)
@@ -309,7 +322,8 @@ namespace LANTEBEX.GManager.TabPanels
                 // The buttons stay disabled until the controller is open, which needs a selected
                 // page and a detected EETI controller, so no mode can be chosen or written before
                 // then.
-                if (!cThis._TsSensReady)
+                int tsMode;
+                if (!cThis.TryReadTsMode(out tsMode))
                 {
                     cThis.RadioBtn_TsMode1.Enabled = false;
                     cThis.RadioBtn_TsMode2.Enabled = false;
@@ -318,7 +332,7 @@ namespace LANTEBEX.GManager.TabPanels
                 }
 
                 // update the setting from the hardware to UI
-                cThis._TsMode = _TsSens.FingerGloveMode;
+                cThis._TsMode = tsMode;
                 // Only modes 0 to 2 map to a button. Any other value leaves the current checks as
                 // they are, but the buttons are still enabled below.
                 switch (cThis._TsMode)
@@ -348,14 +362,15 @@ namespace LANTEBEX.GManager.TabPanels
             // WPF UI
             if (cThis._uiMode == 1 || cThis._uiMode == 2)
             {
-                if (!cThis._TsSensReady)
+                int tsMode;
+                if (!cThis.TryReadTsMode(out tsMode))
                 {
                     cThis.uiTouchModeCfg1.IsEnabled = false;
                     return;
                 }
 
                 // update the setting from the hardware to UI
-                cThis._TsMode = _TsSens.FingerGloveMode;
+                cThis._TsMode = tsMode;
                 cThis.uiTouchModeCfg1.IsEnabled = true;
                 cThis.uiTouchModeCfg1.OptionID = cThis._TsMode;
             }
@@ -367,6 +382,7 @@ namespace LANTEBEX.GManager.TabPanels
             var cThis = (GMTouchScreenPanel)context;
 
             // initial control
+            lock (cThis._tsSensLock)
             if (cThis._TsSens == null)
             {
                 cThis._TsSens = new EetiTs();
@@ -384,6 +400,7 @@ namespace LANTEBEX.GManager.TabPanels
             var cThis = (GMTouchScreenPanel)context;
 
             // dispose control
+            lock (cThis._tsSensLock)
             if (cThis._TsSens != null)
             {
                 // The flag is cleared before Dispose, so code that checks _TsSensReady skips the
@@ -400,6 +417,7 @@ namespace LANTEBEX.GManager.TabPanels
 
             // If the controller is no longer open when this work item runs, for example after a
             // page deselect, the requested mode is neither written nor stored.
+            lock (cThis._tsSensLock)
             if (cThis._TsSensReady)
             {
                 cThis._TsMode = cThis.fgModeNew;
