@@ -104,7 +104,7 @@ namespace Welmevan
             {
                 if (RadioSender.Id == targetUI)
                 {
-                    RadioSender.Visibility = enable ? Visibility.Hidden : Visibility.Collapsed;
+                    RadioSender.Visibility = enable ? Visibility.Visible : Visibility.Collapsed;
                 }
             }
         }
