@@ -163,6 +163,7 @@ namespace LANTEBEX.Util
             if (deviceName != null && deviceName.Length > 0)
             {
                 Byte[] bIp = Encoding.ASCII.GetBytes(deviceName);
+                Array.Clear(hidInfo.deviceName, 0, hidInfo.deviceName.Length);
                 bIp.CopyTo(hidInfo.deviceName, 0);
 
                 // The text after "vid_" is parsed as four hex digits. For example "vid_1a2b&"
