@@ -128,8 +128,9 @@ namespace LANTEBEX.Util
         public static int RotateScreenBypassMonitor(uint direction, bool bypassMultiMonitor)
         {
             DisplayLogic displayLogic = new DisplayLogic();
-            // With more than one monitor the call returns -1 and the display is not rotated.
-            if (displayLogic.IsMultiMonitor)
+            // Unless bypassMultiMonitor is set, with more than one monitor the call returns -1 and
+            // the display is not rotated.
+            if (!bypassMultiMonitor && displayLogic.IsMultiMonitor)
             {
                 return -1;
             }
@@ -201,7 +202,7 @@ namespace LANTEBEX.Util
                     IntPtr detailBuffer = Marshal.AllocHGlobal(requiredSize);
                     // cbSize has to hold the size of the fixed header, not the buffer length, or
                     // the detail call rejects the buffer.
-                    Marshal.WriteInt32(detailBuffer, 4 + Marshal.SystemDefaultCharSize);
+                    Marshal.WriteInt32(detailBuffer, IntPtr.Size == 8 ? 8 : 4 + Marshal.SystemDefaultCharSize);
                     if (WinAPIs.SetupDiGetDeviceInterfaceDetail(deviceInfoSet, interfaceData, detailBuffer, requiredSize, ref requiredSize, devInfoData))
                     {
                         int bufferSize = 1024;
@@ -527,7 +528,7 @@ namespace LANTEBEX.Util
                     {
                         break;
                     }
-                    Marshal.WriteInt32(detailBuffer, 4 + Marshal.SystemDefaultCharSize);
+                    Marshal.WriteInt32(detailBuffer, IntPtr.Size == 8 ? 8 : 4 + Marshal.SystemDefaultCharSize);
                     if (WinAPIs.SetupDiGetDeviceInterfaceDetail(deviceInfoSet, interfaceData, detailBuffer, requiredSize, ref requiredSize, devInfoData))
                     {
                         int bufferSize = 2048;
@@ -963,7 +964,7 @@ namespace LANTEBEX.Util
             int status = WinAPIs.CM_Locate_DevNode(out pdnDevInst, IntPtr.Zero, 0u);
             if (status == 0 && pdnDevInst != IntPtr.Zero)
             {
-                uint dnDevInst = (uint)Marshal.ReadInt32(pdnDevInst);
+                uint dnDevInst = (uint)pdnDevInst.ToInt64();
                 status = WinAPIs.CM_Reenumerate_DevNode(dnDevInst, 0u);
                 result = status == 0;
             }
