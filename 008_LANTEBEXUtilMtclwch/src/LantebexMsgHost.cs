@@ -200,6 +200,21 @@ namespace LANTEBEX.Util.Mtclwch
         {
             if (!_disposed)
             {
+                if (disposing)
+                {
+                    StopMessageHost();
+                    if (_host != null)
+                    {
+                        _host.OnCommandRequested -= new LantebexMsgServiceCore.RequestEventHandler<DataEventArgs<string[]>>(_host_OnCommandRequested);
+                        _host.OnClientRegister -= new EventHandler<DataEventArgs<string>>(_host_OnClientRegister);
+                        _host.OnClientUnregister -= new EventHandler<DataEventArgs<string>>(_host_OnClientUnregister);
+                        _host.OnErrorLog -= new EventHandler<DataEventArgs<string>>(_host_OnErrorLog);
+                    }
+                    if (_hostUwp != null)
+                    {
+                        _hostUwp.OnCommandRequested -= new LantebexMsgServiceCoreUwp.RequestEventHandler<DataEventArgs<string[]>>(_host_OnCommandRequestedUwp);
+                    }
+                }
                 _disposed = true;
             }
         }
