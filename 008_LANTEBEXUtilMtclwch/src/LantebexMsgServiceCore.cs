@@ -371,6 +371,11 @@ namespace LANTEBEX.Util.Mtclwch
         {
             if (!_disposed)
             {
+                if (disposing)
+                {
+                    Stop();
+                    _periodMonitor.Dispose();
+                }
                 _disposed = true;
             }
         }
