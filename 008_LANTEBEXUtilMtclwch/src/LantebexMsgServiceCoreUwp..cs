@@ -166,6 +166,10 @@ namespace LANTEBEX.Util.Mtclwch
         {
             if (!_disposed)
             {
+                if (disposing)
+                {
+                    Stop();
+                }
                 _disposed = true;
             }
         }
