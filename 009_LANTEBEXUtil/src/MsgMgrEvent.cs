@@ -116,7 +116,7 @@ namespace LANTEBEX.Util
                 case EventID.DetachPad:
                     return (8 /*1 << 3*/);  //EVENT:DetachPad 
                 case EventID.ReqDbgEvent:
-                    return (2 /*1 << 1*/);  // ReqDbgEvent:state
+                    return (8 /*1 << 3*/);  // ReqDbgEvent:state
                 default:
                     return 0;
             }
