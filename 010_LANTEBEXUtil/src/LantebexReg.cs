@@ -845,7 +845,7 @@ namespace LANTEBEX.Util
 			{
 				get
 				{
-					return LantebexReg.GetBoolValue(key, @"\QuickBar\Visible");
+					return LantebexReg.GetBoolValue(key + @"\QuickBar", "Visible");
 				}
 			}
 
@@ -1606,8 +1606,9 @@ namespace LANTEBEX.Util
 							Object val = defConfKey.GetValue("BacklitDimOpt");
 							if (val == null)
 							{
-								defConfKey.SetValue("BacklitDimOpt", AutoDimOptions, RegistryValueKind.Binary);
 								val = AutoDimOptions;
+								if (val != null)
+									defConfKey.SetValue("BacklitDimOpt", val, RegistryValueKind.Binary);
 							}
 
 							defConfKey.Close();
