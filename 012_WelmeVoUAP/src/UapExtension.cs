@@ -96,7 +96,7 @@ namespace WelmeVo.UAP
                 uint processId;
 
                 // AppID = combination of application package family name and application unique ID
-                if (appActiveManager.ActivateApplication(GCameraUAP_PFN + "!App", GCameraSnapShotArg, ActivateOptions.None, out processId).ToInt32() == 0)
+                if (appActiveManager.ActivateApplication(GCameraUAP_PFN + "!App", takeShoot ? GCameraSnapShotArg : string.Empty, ActivateOptions.None, out processId).ToInt32() == 0)
                 {
                     retProcessId = (int)processId;
                 }
