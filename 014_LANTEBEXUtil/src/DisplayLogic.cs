@@ -153,7 +153,7 @@ namespace LANTEBEX.Util
                     {
                         // Extend needs at least two adapters whose first listed monitor has flags
                         // exactly 3.
-                        if (_devices[i].SubDevices != null && _devices[i].SubDevices[0].Device.StateFlags == (uint)0x00000001 + (uint)0x00000002)
+                        if (_devices[i].SubDevices != null && _devices[i].SubDevices.Count > 0 && _devices[i].SubDevices[0].Device.StateFlags == (uint)0x00000001 + (uint)0x00000002)
                         {
                             iStatVal++;
                         }
@@ -186,7 +186,7 @@ namespace LANTEBEX.Util
                 {
                     // True when an adapter has bit 0x4 set but its first listed monitor lacks bit
                     // 0x1.
-                    if ((_devices[i].Device.StateFlags & (uint)0x00000004) != 0 && _devices[i].SubDevices != null && ((_devices[i].SubDevices[0].Device.StateFlags & (uint)0x00000001) == 0))
+                    if ((_devices[i].Device.StateFlags & (uint)0x00000004) != 0 && _devices[i].SubDevices != null && _devices[i].SubDevices.Count > 0 && ((_devices[i].SubDevices[0].Device.StateFlags & (uint)0x00000001) == 0))
                         return true;
                 }
                 return false;
