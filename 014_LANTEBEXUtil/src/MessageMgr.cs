@@ -431,6 +431,7 @@ namespace LANTEBEX.Util
         /// </summary>
         public void Dispose()
         {
+            HeartBeatTimer.Dispose();
             try
             {
                 SendCommandEX(CommandSet.UNREGAP, ClientName);
