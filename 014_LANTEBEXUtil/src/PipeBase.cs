@@ -75,6 +75,7 @@ namespace LANTEBEX.Util
         private IntPtr readBuff = IntPtr.Zero;
         private string reply;
         private Object _PipeLock;
+        private bool _PipeRetried;
 
         public PipeClient(string PipeName)
             : base()
@@ -121,11 +122,19 @@ namespace LANTEBEX.Util
                 {
                     // The first comma-separated field of the reply is its status. The retry
                     // re-enters this method under the same lock, which the same thread may do.
-                    if (reply.Split(',')[0] == "PIPERR")
+                    if (reply.Split(',')[0] == "PIPERR" && !_PipeRetried)
                         // oops, we got pipe error, maybe pipe is half broken, maybe we'r lucky ;>
                         // try again
                     {
-                        return WriteMessage(message);
+                        _PipeRetried = true;
+                        try
+                        {
+                            return WriteMessage(message);
+                        }
+                        finally
+                        {
+                            _PipeRetried = false;
+                        }
                     }
                 }
                 catch
@@ -148,9 +157,15 @@ namespace LANTEBEX.Util
         public override void Dispose()
         {
             if (sendBuff != IntPtr.Zero)
+            {
                 Marshal.FreeHGlobal(sendBuff);
+                sendBuff = IntPtr.Zero;
+            }
             if (readBuff != IntPtr.Zero)
+            {
                 Marshal.FreeHGlobal(readBuff);
+                readBuff = IntPtr.Zero;
+            }
             base.Dispose();
         }
     }
@@ -175,6 +190,8 @@ namespace LANTEBEX.Util
         private IntPtr readBuff;
 
         private NativeOverlapped Overlapped = new NativeOverlapped();
+        private NativeOverlapped[] _OverlappedSlot = new NativeOverlapped[1];
+        private GCHandle _OverlappedPin;
 
         private IntPtr[] _PipeEvents;
         private PipeState pState = PipeState.DISCONNECTED;
@@ -193,6 +210,8 @@ namespace LANTEBEX.Util
             _PipeEvents[1] = WinAPIs.CreateEvent(IntPtr.Zero, true, false, IntPtr.Zero);
 
             Overlapped.EventHandle = _PipeEvents[0];
+            _OverlappedSlot[0].EventHandle = _PipeEvents[0];
+            _OverlappedPin = GCHandle.Alloc(_OverlappedSlot, GCHandleType.Pinned);
 
 
             _PipeName = PipeName;
@@ -285,7 +304,21 @@ namespace LANTEBEX.Util
             {
                 byte[] zeroBuf = new byte[_PipeBufferSize];
                 Marshal.Copy(zeroBuf, 0, readBuff, (int)_PipeBufferSize);
-                fSuccess = WinAPIs.ReadFile(hPipe, readBuff, (int)_PipeBufferSize, ref bytesRead, ref Overlapped);
+                fSuccess = WinAPIs.ReadFile(hPipe, readBuff, (int)_PipeBufferSize, ref bytesRead, ref _OverlappedSlot[0]);
+                if (!fSuccess)
+                {
+                    err = Marshal.GetLastWin32Error();
+                    if (err != 997) // ERROR_IO_PENDING
+                    {
+                        WriteLog(PipeBase.LogLevel.DEBUG, "PipeThreadFunc() : Pipe dead");
+                        if (MsgReceived != null)
+                            MsgReceived(0, "#ERR,Pipe dead#");
+                        WinAPIs.CloseHandle(hPipe);
+                        hPipe = IntPtr.Zero;
+                        pState = PipeState.PIPE_ERROR;
+                        return;
+                    }
+                }
                 retEvent = WinAPIs.WaitForMultipleObjects(2, _PipeEvents, false, uint.MaxValue);
 
                 // Any result other than 0, whether the stop event or a failed wait, leaves the
@@ -293,7 +326,7 @@ namespace LANTEBEX.Util
                 if (retEvent != 0)
                     break;
 
-                fSuccess = WinAPIs.GetOverlappedResult(hPipe, ref Overlapped, ref bytesRead, false);
+                fSuccess = WinAPIs.GetOverlappedResult(hPipe, ref _OverlappedSlot[0], ref bytesRead, false);
                 if (!fSuccess)
                 {
                     err = Marshal.GetLastWin32Error();
@@ -336,10 +369,12 @@ namespace LANTEBEX.Util
         {
             // The thread is signalled and joined, up to 10 seconds, before readBuff and the events
             // are released, since it reads into the one and waits on the others.
-            if ((_PipeThread != null) && (WinAPIs.SetEvent(_PipeEvents[1])))
+            if ((_PipeThread != null) && (_PipeThread.ThreadState != ThreadState.Unstarted) && (WinAPIs.SetEvent(_PipeEvents[1])))
                 _PipeThread.Join(10000);
 
             Marshal.FreeHGlobal(readBuff);
+            if (_OverlappedPin.IsAllocated)
+                _OverlappedPin.Free();
             
             WinAPIs.CloseHandle(_PipeEvents[0]);
             WinAPIs.CloseHandle(_PipeEvents[1]);
