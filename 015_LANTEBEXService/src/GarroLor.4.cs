@@ -462,7 +462,7 @@ namespace LANTEBEX.Service
                 else
                 {
                     LogInfo("EnableECO() -- start to apply XP power plan.");
-                    string[] args = new string[3] { MessageMgr.CommandSet.RUNEXE.ToString(), "CmdProxy.exe", "/PP" };
+                    string[] args = new string[3] { MessageMgr.CommandSet.RUNEXE.ToString(), OsdDir + "CmdProxy.exe", "/PP" };
                     Handle_RUNEXE_Command(args);
                     LogInfo("EnableECO() -- complete to apply XP power plan.");
                 }
