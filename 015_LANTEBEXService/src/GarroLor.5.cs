@@ -558,10 +558,13 @@ namespace LANTEBEX.Service
             // wait on a closed handle.
             LantebexDriverPollingStopFlag = true;
             LantebexDrvPollingEvents[0].Set();
-            // The thread is started only when SkipDriverEventMonitor is false; Join on a thread
-            // that was never started throws ThreadStateException. The events and thread are
-            // created only when the driver connected at start.
-            LantebexDriverPollingThread.Join();
+            // The thread is started only when SkipDriverEventMonitor is false, so it is joined
+            // only while it runs. The events and thread are created only when the driver
+            // connected at start.
+            if (LantebexDriverPollingThread.IsAlive)
+            {
+                LantebexDriverPollingThread.Join();
+            }
             LantebexDrvPollingEvents[0].Close();
             LantebexDrvPollingEvents[1].Close();
             if (touchScreenLibControlExist == true)
