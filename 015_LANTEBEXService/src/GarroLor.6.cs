@@ -136,8 +136,9 @@ namespace LANTEBEX.Service
             }
             set
             {
-                // Only stores the target that DockSyncProc compares against.
+                // Stores the target that DockSyncProc compares against, then starts the sync.
                 _DockMode = value;
+                SetDockingState(_DockMode);
             }
         }
 
