@@ -32,6 +32,10 @@ namespace LANTEBEX.Service
 
             if ((_target == null) || (_target.Equals(String.Empty)))
             {
+                if (e != null)
+                {
+                    e.Set();
+                }
                 return;
             }
 
@@ -78,6 +82,10 @@ namespace LANTEBEX.Service
 
             if ((_target == null) || (_target.Equals(String.Empty)))
             {
+                if (e != null)
+                {
+                    e.Set();
+                }
                 return;
             }
 
