@@ -192,10 +192,11 @@ namespace LANTEBEX.GManager.TabPanels
         {
             try
             {
-                // Enabled is saved before the delay. If nothing is selected, the cast below throws
-                // and the empty catch skips both the delay and the service command.
+                // Enabled is saved before the delay. If nothing is selected, the stored delay is
+                // kept as it is.
                 LantebexReg.GManager.Ignition.Enabled = ComboBox_Delay.Enabled = CheckBox_Control.Checked;
-                LantebexReg.GManager.Ignition.DelayTime = ((MyTimeSpan)ComboBox_Delay.SelectedItem).TotalSeconds;
+                if (ComboBox_Delay.SelectedItem != null)
+                    LantebexReg.GManager.Ignition.DelayTime = ((MyTimeSpan)ComboBox_Delay.SelectedItem).TotalSeconds;
                 GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.APPIGNCONF);
             }
             catch { }
