@@ -308,13 +308,13 @@ namespace LANTEBEX.GManager
             // integer division, a width of 640 puts them at 213 and 426.
             for (int i = 1; i <= 2; i++)
             {
-                e.Graphics.DrawImage(Properties.Resources.line1, (e.ClipRectangle.Width / 3 * i), ((e.ClipRectangle.Height - Properties.Resources.line1.Height) / 2), Properties.Resources.line1.Width, Properties.Resources.line1.Height);
+                e.Graphics.DrawImage(Properties.Resources.line1, (this.ClientRectangle.Width / 3 * i), ((this.ClientRectangle.Height - Properties.Resources.line1.Height) / 2), Properties.Resources.line1.Width, Properties.Resources.line1.Height);
             }
 
             // Three copies of line2 sit at 1/4, 2/4 and 3/4 of the height, centred horizontally.
             for (int i = 1; i <= 3; i++)
             {
-                e.Graphics.DrawImage(Properties.Resources.line2, ((e.ClipRectangle.Width - Properties.Resources.line2.Width) / 2), (e.ClipRectangle.Height / 4 * i), Properties.Resources.line2.Width, Properties.Resources.line2.Height);
+                e.Graphics.DrawImage(Properties.Resources.line2, ((this.ClientRectangle.Width - Properties.Resources.line2.Width) / 2), (this.ClientRectangle.Height / 4 * i), Properties.Resources.line2.Width, Properties.Resources.line2.Height);
             }
         }
 

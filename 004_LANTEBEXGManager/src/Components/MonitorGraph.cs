@@ -186,7 +186,7 @@ namespace LANTEBEX.GManager.Components
 
             pe.Graphics.DrawString(this.Text,
                     this.Font, Brushes.Black, 0,
-                    pe.ClipRectangle.Bottom - this.strheight);
+                    this.ClientRectangle.Bottom - this.strheight);
             base.OnPaint(pe);
         }
         #endregion
