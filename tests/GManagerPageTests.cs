@@ -277,6 +277,25 @@ namespace LANTEBEX.Tests
         }
 
         [Fact]
+        public void BacklitPageShowsWithStoredOptionsTooShortToList()
+        {
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\LANTEBEX\GManager\Backlit"))
+                key.SetValue("BacklitDimOpt", new byte[4], Microsoft.Win32.RegistryValueKind.Binary);
+            GMMainForm form = Open();
+            try
+            {
+                var panel = Page<LANTEBEX.GManager.TabPanels.GMBacklitPanel>(form, "Backlit");
+                Assert.Empty(Field<EcoItemComboBox>(panel, "bckltItem_autoDimAc").Items);
+            }
+            finally
+            {
+                Close(form);
+                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\LANTEBEX\GManager\Backlit"))
+                    key.DeleteValue("BacklitDimOpt");
+            }
+        }
+
+        [Fact]
         public void LightSensorShowsTheLuxWhileOnAndApplySetsModeAndKeyboardLight()
         {
             LantebexDriver.LightSensor = 1;
@@ -457,6 +476,37 @@ namespace LANTEBEX.Tests
                 Click(form, "Button_Apply");
                 Assert.Equal(0, LantebexDriver.ExtraPowerConfig);
                 Assert.Equal(20, LantebexReg.GManager.Ignition.DelayTime);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        /// <summary>
+        /// A stored delay or interval that no list entry has leaves the list without a selection;
+        /// Apply keeps the stored value and still applies the rest.
+        /// </summary>
+        [Fact]
+        public void ApplyKeepsAStoredDelayOrIntervalThatNoListEntryHas()
+        {
+            LantebexReg.GManager.Ignition.Enabled = false;
+            LantebexReg.GManager.Ignition.DelayTime = 50;
+            LantebexReg.GManager.Monitor.Interval = 7;
+            LantebexDriver.ExtraPowerConfig = 0;
+            GMMainForm form = Open();
+            try
+            {
+                var ignition = Page<LANTEBEX.GManager.TabPanels.GMIgnitionPanel>(form, "Ignition");
+                Field<CheckBox>(ignition, "CheckBox_Control").Checked = true;
+                Click(form, "Button_Apply");
+                Assert.Equal(1, LantebexDriver.ExtraPowerConfig);
+                Assert.Equal(50, LantebexReg.GManager.Ignition.DelayTime);
+
+                var monitor = Page<LANTEBEX.GManager.TabPanels.GMMonitorPanel>(form, "Monitor");
+                Field<CheckBox>(monitor, "CheckBox_CPUT").Checked = !LantebexReg.GManager.Monitor.CPUTemp;
+                Click(form, "Button_Apply");
+                Assert.Equal(7, LantebexReg.GManager.Monitor.Interval);
             }
             finally
             {

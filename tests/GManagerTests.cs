@@ -1,7 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using LANTEBEX.GManager;
+using LANTEBEX.GManager.Components;
 using LANTEBEX.GManager.Util;
 using LANTEBEX.Util;
 using Xunit;
@@ -74,6 +78,45 @@ namespace LANTEBEX.Tests
             Assert.False(nmea.IsValid("GPRMC,123519,A,4807.038,N,01131.000,E,022.4,084.4,230394,003.1,W"));
             Assert.False(nmea.IsValid("$PSRFTXT,Version"));
             Assert.Equal(0, events);
+        }
+    }
+
+    public class SatelliteDrawingTests
+    {
+        private static List<int> Field(Control c, string name)
+        {
+            return (List<int>)c.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c);
+        }
+
+        /// <summary>
+        /// Painted with only a corner of the control to redraw, the sky map and the signal graph
+        /// still lay out over the whole control, and both take more than 48 satellites.
+        /// </summary>
+        [Fact]
+        public void SkyMapAndSignalGraphLayOutOnTheWholeControlWithOver48Satellites()
+        {
+            SatelliteMap map = new SatelliteMap { Size = new Size(300, 300) };
+            SatelliteGraph graph = new SatelliteGraph { Size = new Size(60 * 24, 120) };
+            for (int prn = 1; prn <= 60; prn++)
+            {
+                map.AddOneSatellite(prn, 0, 90, 40, 0);
+                graph.AddOneSatellite(prn, 0, 90, 40, 0);
+            }
+            map.RefreshSatelliteDrawing();
+            graph.RefreshSatelliteDrawing();
+
+            using (Bitmap bitmap = new Bitmap(60 * 24, 300))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                MethodInfo onPaint = typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance);
+                onPaint.Invoke(map, new object[] { new PaintEventArgs(g, new Rectangle(0, 0, 40, 40)) });
+                onPaint.Invoke(graph, new object[] { new PaintEventArgs(g, new Rectangle(0, 0, 100, 40)) });
+            }
+
+            // At the zenith a satellite's circle is centred on the control: (150, 150) less 9.
+            Assert.Equal(141, Field(map, "SatelliteMsgX")[59]);
+            Assert.Equal(141, Field(map, "SatelliteMsgY")[59]);
+            Assert.Equal(60 * 24 - 24, Field(graph, "SatelliteMsgX")[59]);
         }
     }
 

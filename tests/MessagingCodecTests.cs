@@ -65,6 +65,10 @@ namespace LANTEBEX.Tests
             Assert.Equal(DeviceState.ON, data.ds1);
             Assert.Equal(OptSet.DARK, data.opt);
             Assert.Equal(MsgMgrEvent.EventID.UNKNOWN, MsgMgrEvent.EventPaser(new[] { "EVENT", "99", "1" }, ref data));
+
+            data = new MessageStruct();
+            MsgMgrEvent.EventPaser(MsgMgrEvent.GenEventString(MsgMgrEvent.EventID.ReqDbgEvent, DeviceState.ON, null).Split(','), ref data);
+            Assert.Equal(DeviceState.ON, data.ds1);
         }
     }
 }

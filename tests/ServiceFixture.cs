@@ -17,6 +17,29 @@ namespace LANTEBEX.Tests
     /// shares one service for all of them; test collections run one at a time
     /// (xunit.runner.json), since the service's ports and the process environment are shared.
     /// </summary>
+    /// <summary>
+    /// A service set to skip the driver's event monitor (its polling thread is made, never
+    /// started) still runs its whole stop: the driver is released last. Its own service, so not
+    /// in the "Service" collection.
+    /// </summary>
+    public class ServiceStopTests
+    {
+        private class SkipEventMonitorService : ServiceFixture
+        {
+            public SkipEventMonitorService() : base(() => LantebexReg.SetIntValue(@"SOFTWARE\LANTEBEX\OSD", "SkipSvcEvtMon", 1))
+            {
+            }
+        }
+
+        [Fact]
+        public void StopsInFullWithTheDriverEventMonitorSkipped()
+        {
+            SkipEventMonitorService fixture = new SkipEventMonitorService();
+            fixture.Dispose();
+            Assert.Null(typeof(GarroLor).GetField("LantebexDriver", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fixture.Service));
+        }
+    }
+
     [CollectionDefinition("Service")]
     public class ServiceCollection : ICollectionFixture<ServiceFixture>
     {
@@ -35,11 +58,22 @@ namespace LANTEBEX.Tests
         private readonly string _store;
         private readonly Dictionary<string, LantebexMsgProxy> _clients = new Dictionary<string, LantebexMsgProxy>();
 
-        public ServiceFixture()
+        public ServiceFixture() : this(null)
+        {
+        }
+
+        /// <summary>
+        /// beforeStart writes to the new registry store before the service starts.
+        /// </summary>
+        protected ServiceFixture(Action beforeStart)
         {
             _store = Path.Combine(Path.GetTempPath(), "lantebex-registry-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("LANTEBEX_REGISTRY", _store);
             Environment.SetEnvironmentVariable("LANTEBEX_PROXYTYPE", "Tcp");
+            if (beforeStart != null)
+            {
+                beforeStart();
+            }
 
             _service = new TestService();
             _service.Start();
