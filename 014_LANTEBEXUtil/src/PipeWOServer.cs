@@ -14,6 +14,8 @@ namespace LANTEBEX.Util
         private Thread _PipeThread;
         private IntPtr _SecurityDesc;
         private SWOPipeInstance[] _PipeClients;
+        private NativeOverlapped[] _Overlapped;
+        private GCHandle _OverlappedPin;
         private IntPtr[] _PipeEvents;
 
         private string MsgToSend = null;
@@ -26,6 +28,8 @@ namespace LANTEBEX.Util
             _NumOfInstance = noi;
             _SecurityDesc = securitydesc;
             _PipeClients = new SWOPipeInstance[_NumOfInstance];
+            _Overlapped = new NativeOverlapped[_NumOfInstance];
+            _OverlappedPin = GCHandle.Alloc(_Overlapped, GCHandleType.Pinned);
             _PipeEvents = new IntPtr[_NumOfInstance + 2];
             _PipeThread = new Thread(PipeThreadFunc);
         }
@@ -53,7 +57,7 @@ namespace LANTEBEX.Util
 
         private bool ConnectToNewClient(uint idx)
         {
-            if (WinAPIs.ConnectNamedPipe(_PipeClients[idx].Pipe, ref _PipeClients[idx].Overlapped) == true)
+            if (WinAPIs.ConnectNamedPipe(_PipeClients[idx].Pipe, ref _Overlapped[idx]) == true)
                 return false;
 
             int err = Marshal.GetLastWin32Error();
@@ -102,7 +106,7 @@ namespace LANTEBEX.Util
                         true,
                         true,
                         IntPtr.Zero);
-                    _PipeClients[i].Overlapped.EventHandle = _PipeEvents[i];
+                    _Overlapped[i].EventHandle = _PipeEvents[i];
 
                     _PipeClients[i].Pipe = WinAPIs.CreateNamedPipe(
                         _PipeName, //The unique pipe name.
@@ -147,7 +151,7 @@ namespace LANTEBEX.Util
                         {
                             success = WinAPIs.GetOverlappedResult(
                             _PipeClients[wait].Pipe,
-                            ref _PipeClients[wait].Overlapped,
+                            ref _Overlapped[wait],
                             ref cbret,
                             true);
 
@@ -175,7 +179,7 @@ namespace LANTEBEX.Util
                                     sendBuffer,
                                     _SendBufferSize,
                                     ref err,
-                                    ref _PipeClients[i].Overlapped);
+                                    ref _Overlapped[i]);
 
 
                                 if (!success)
@@ -227,8 +231,14 @@ namespace LANTEBEX.Util
         {
             WinAPIs.SetEvent(_PipeEvents[_NumOfInstance + 1]);
             if(_SecurityDesc.ToInt32()>0)
+            {
                 Marshal.FreeHGlobal(_SecurityDesc);
-            _PipeThread.Join();
+                _SecurityDesc = IntPtr.Zero;
+            }
+            if (_PipeThread.ThreadState != ThreadState.Unstarted)
+                _PipeThread.Join();
+            if (_OverlappedPin.IsAllocated)
+                _OverlappedPin.Free();
             base.Dispose();
         }
 
@@ -237,7 +247,6 @@ namespace LANTEBEX.Util
         {
             public IntPtr Pipe;
             public bool PendingIO;
-            public NativeOverlapped Overlapped;
         }
         #endregion
     }
