@@ -263,11 +263,11 @@ namespace LANTEBEX.Util
                 // the thread.
                 hPipe = WinAPIs.CreateFile(
                     _PipeName,
-                    0x80000000,     // GENERIC_READ
+                    WinAPIs.GENERIC_READ,
                     0,
                     IntPtr.Zero,
-                    3,              // OPEN_EXISTING
-                    0x40000000,     // FILE_FLAG_OVERLAPPED
+                    WinAPIs.OPEN_EXISTING,
+                    WinAPIs.FILE_FLAG_OVERLAPPED,
                     IntPtr.Zero
                 );
 
@@ -308,7 +308,7 @@ namespace LANTEBEX.Util
                 if (!fSuccess)
                 {
                     err = Marshal.GetLastWin32Error();
-                    if (err != 997) // ERROR_IO_PENDING
+                    if (err != WinAPIs.ERROR_IO_PENDING)
                     {
                         WriteLog(PipeBase.LogLevel.DEBUG, "PipeThreadFunc() : Pipe dead");
                         if (MsgReceived != null)
@@ -331,7 +331,7 @@ namespace LANTEBEX.Util
                 {
                     err = Marshal.GetLastWin32Error();
                     // Still pending: the loop zeroes the buffer and issues a new read.
-                    if (err == 997) // ERROR_IO_PENDING
+                    if (err == WinAPIs.ERROR_IO_PENDING)
                         continue;
                     else
                     {
