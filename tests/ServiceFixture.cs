@@ -49,8 +49,8 @@ namespace LANTEBEX.Tests
     /// One LANTEBEXService in this process, started as the service control manager starts it
     /// (OnStart: DataInit, then the main thread: message host, control, device, signal strength,
     /// event pipe, main loop) on a registry store of its own, and stopped through OnStop at the
-    /// end. Clients reach it over net.tcp on localhost, as LANTEBEX_PROXYTYPE=Tcp makes 009's
-    /// client do.
+    /// end. Clients reach it over net.tcp on localhost, as LANTEBEX_PROXYTYPE=Tcp makes
+    /// LANTEBEX.Util's client do.
     /// </summary>
     public class ServiceFixture : IDisposable
     {

@@ -1,4 +1,4 @@
-// Stand-in for the Windows sensor platform wrapper (SAL) that 011 GuGps and GuSeneor sit on.
+// Stand-in for the Windows sensor platform wrapper (SAL) that GuGps and GuSeneor sit on.
 // The wrapper and the sensor devices behind it are not here; this gives only the members
 // those files use. OS checks on the version alone.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the Windows sensor platform wrapper (SAL): the sensor classes 011 GuGps and
+// Stand-in for the Windows sensor platform wrapper (SAL): the sensor classes GuGps and
 // GuSeneor cast to, with only the members they read. Only the GPS receiver is ever made here,
 // fed from a file of NMEA sentences (see SensorManager).
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the Windows sensor platform wrapper (SAL) that 011 GuGps and GuSeneor sit on:
+// Stand-in for the Windows sensor platform wrapper (SAL) that GuGps and GuSeneor sit on:
 // a machine with no sensors, except a GPS receiver when the environment variable
 // LANTEBEX_GPS_NMEA names a file of NMEA sentences (one a line). That receiver reads the file from
 // its start while someone listens for its data, then waits for more lines as a receiver waits for

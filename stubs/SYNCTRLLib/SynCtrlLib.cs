@@ -1,11 +1,11 @@
 // Stand-in for the touchpad maker's COM control (the rest of the interop assembly that
-// 003_LANTEBEXSYNCTRLLib/src/Interop.SynCtrlLib4.cs belongs to). The control drives a device, so
+// LANTEBEX.SYNCTRLLib/src/Interop.SynCtrlLib4.cs belongs to). The control drives a device, so
 // it is not rebuilt: SynAPICtrlClass and SynDeviceCtrlClass are plain managed classes for one
 // touchpad whose properties are kept in memory, so a value set reads back. Only the members the
-// built code calls (014's SynTPCtrl) do work; the other interface members throw
+// built code calls (LANTEBEX.Util's SynTPCtrl) do work; the other interface members throw
 // NotSupportedException. The enum values are plain numbers chosen here, not the type library's
 // (they cannot be derived from this repository); enums that the built code only passes through
-// 003's signatures have no members.
+// LANTEBEX.SYNCTRLLib's signatures have no members.
 using System;
 using System.Collections.Generic;
 
