@@ -121,5 +121,30 @@ namespace LANTEBEX.Tests
             Assert.True(liveEvents.TryTake(out tEvent, TimeSpan.FromSeconds(20)));
             Assert.Equal("EVENT,8,2,4", string.Join(",", tEvent));
         }
+
+        [Fact]
+        public void TheServiceTakesClientsOnThisMachineAlone()
+        {
+            System.Net.IPEndPoint[] tcp = Array.FindAll(System.Net.NetworkInformation.IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners(), ep => ep.Port == 30051);
+            Assert.NotEmpty(tcp);
+            Assert.All(tcp, ep => Assert.True(System.Net.IPAddress.IsLoopback(ep.Address)));
+        }
+
+        [Fact]
+        public void AClientWhoseConnectionDropsRegistersAgain()
+        {
+            object core = typeof(LantebexMsgProxy).GetField("_proxy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_client);
+            ((ICommunicationObject)core.GetType().GetField("_pipeFactory", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(core)).Abort();
+            Assert.Equal(0, _client.SendCommand2("HELLO").flag);
+            Assert.False(_client.IsReady);
+
+            // The retry timer registers the client again 3 s later.
+            for (int i = 0; i < 100 && _client.SendCommand2("HELLO").flag == 0; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            ServiceFixture.Request(_client, "SIMULATE,P3");
+            Assert.Equal(3, Next(MsgMgrEvent.EventID.ProgButton).int1);
+        }
     }
 }

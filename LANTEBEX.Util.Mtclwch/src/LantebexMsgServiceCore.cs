@@ -143,15 +143,18 @@ namespace LANTEBEX.Util.Mtclwch
 
         public LantebexMsgServiceCore()
         {
-            _svchost = new ServiceHost(this, new Uri[] { new Uri("net.tcp://localhost:30051/Privobex"), new Uri("net.pipe://localhost/Privobex") });
+            _svchost = new ServiceHost(this, new Uri[] { new Uri("net.tcp://127.0.0.1:30051/Privobex"), new Uri("net.pipe://localhost/Privobex") });
             var pipeendp = new NetNamedPipeBinding()
             {
                 ReceiveTimeout = TimeSpan.MaxValue
             };
             _svchost.AddServiceEndpoint(typeof(ILantebexMsgService), pipeendp, "PipeLantebexMsgMgmt/v1");
+            // The TCP endpoint carries no security, so it listens on the loopback address named in
+            // its base address alone, as the named pipe takes only local clients.
             var tcpendp = new NetTcpBinding()
             {
                 Security = { Mode = SecurityMode.None },
+                HostNameComparisonMode = HostNameComparisonMode.Exact,
                 ReceiveTimeout = TimeSpan.MaxValue
             };
             _svchost.AddServiceEndpoint(typeof(ILantebexMsgService), tcpendp, "TcpLantebexMsMgmt/v1");

@@ -106,7 +106,7 @@ namespace LANTEBEX.Util.Mtclwcp
             {
                 NetTcpBinding _TcpBinding = new NetTcpBinding(SecurityMode.None);
                 _TcpBinding.Name = _instanceName;
-                _pipeFactory = new DuplexChannelFactory<ILantebexMsgService>(new InstanceContext(this), _TcpBinding, new EndpointAddress("net.tcp://localhost:30051/Privobex/TcpLantebexMsMgmt/v1"));
+                _pipeFactory = new DuplexChannelFactory<ILantebexMsgService>(new InstanceContext(this), _TcpBinding, new EndpointAddress("net.tcp://127.0.0.1:30051/Privobex/TcpLantebexMsMgmt/v1"));
             }
             else
             {
@@ -194,6 +194,10 @@ namespace LANTEBEX.Util.Mtclwcp
                 // off for the life of this object.
                 _autoReconnect = false;
                 _connectionTimer.Change(_timerStopPeriod, _timerStopPeriod);
+                if (null != _pipeFactory)
+                {
+                    _pipeFactory.Abort();
+                }
             }
         }
 
@@ -231,7 +235,14 @@ namespace LANTEBEX.Util.Mtclwcp
             }
 
             // A transport error gives the same reply as never having connected; the details go
-            // only to OnErrorLog.
+            // only to OnErrorLog. The broken channel is dropped, so IsReady turns false until a
+            // Connect, or the retry timer where auto reconnect is on, registers again.
+            _connected = false;
+            _pipeFactory.Abort();
+            if (true == _autoReconnect)
+            {
+                _connectionTimer.Change(_timerStratPeriod, _timerStratPeriod);
+            }
             return "Service disconnected";
         }
 
