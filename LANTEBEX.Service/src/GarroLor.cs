@@ -208,9 +208,12 @@ namespace LANTEBEX.Service
                 if (tIndex == 1)
                 {
                     // Suspend
-                    if (MessagePool.Count != 0)
+                    lock (MessagePool)
                     {
-                        MessagePool.Clear();
+                        if (MessagePool.Count != 0)
+                        {
+                            MessagePool.Clear();
+                        }
                     }
                     Thread.Sleep(100);
                 }
@@ -220,14 +223,23 @@ namespace LANTEBEX.Service
                     // empty, so a backlog drains at about one message per 15 ms pass.
                     if (tIndex == 2)
                     {
-                        // Post message
-                        if (MessagePool.Count > 0)
+                        // Post message. The pool is filled from other threads, so it is read
+                        // under its lock; the message is sent after the lock is let go.
+                        string tMsg = null;
+                        lock (MessagePool)
                         {
-                            BroadcastMessage(MessagePool.Dequeue());
+                            if (MessagePool.Count > 0)
+                            {
+                                tMsg = MessagePool.Dequeue();
+                            }
+                            if (MessagePool.Count == 0)
+                            {
+                                MainThreadPostMsgEvent.Reset();
+                            }
                         }
-                        if (MessagePool.Count == 0)
+                        if (tMsg != null)
                         {
-                            MainThreadPostMsgEvent.Reset();
+                            BroadcastMessage(tMsg);
                         }
                     }
                     Thread.Sleep(15);
@@ -688,13 +700,19 @@ namespace LANTEBEX.Service
         {
             // Only queues the message. Sending happens on the main thread, which drains one
             // message per pass.
-            MessagePool.Enqueue(msg);
+            lock (MessagePool)
+            {
+                MessagePool.Enqueue(msg);
+            }
             MainThreadPostMsgEvent.Set();
         }
 
         private void PostMessageToClients(MsgMgrEvent.EventID id, object arg1, object arg2, object arg3)
         {
-            MessagePool.Enqueue(MsgMgrEvent.GenEventString(id, arg1, arg2, arg3));
+            lock (MessagePool)
+            {
+                MessagePool.Enqueue(MsgMgrEvent.GenEventString(id, arg1, arg2, arg3));
+            }
             MainThreadPostMsgEvent.Set();
         }
 
