@@ -41,7 +41,7 @@ namespace LANTEBEX.Tests
 
             // This model's RF switch is the radio logic's airplane mode, set with SRFSTATE.
             MessageStruct set = Request("SRFSTATE,ON,ON,OFF,ON");
-            Assert.Equal(new[] { DeviceState.ON, DeviceState.OFF, DeviceState.NONE }, new[] { set.ds2, set.ds3, set.ds4 });
+            Assert.Equal(new[] { DeviceState.ON, DeviceState.ON, DeviceState.OFF, DeviceState.NONE }, new[] { set.ds1, set.ds2, set.ds3, set.ds4 });
             MessageStruct state = Request("GRFSTATE");
             Assert.Equal(new[] { DeviceState.ON, DeviceState.ON, DeviceState.OFF, DeviceState.NONE },
                 new[] { state.ds1, state.ds2, state.ds3, state.ds4 });

@@ -557,8 +557,8 @@ namespace LANTEBEX.Service
                     LogInfo("SRFSTATE: Set RFSwitch off.");
                     flipRFSwitch = ToggleRFSwitch(false);
                 }
-                // Get customized radio's state
-                msgStruct.ds1 = _radioLogic.IsAirplaneOn == true ? MessageMgr.DeviceState.ON : MessageMgr.DeviceState.OFF;
+                // Get customized radio's state: airplane on is the RF switch off, as GRFSTATE reports it.
+                msgStruct.ds1 = _radioLogic.IsAirplaneOn == true ? MessageMgr.DeviceState.OFF : MessageMgr.DeviceState.ON;
             }
             else
             {
