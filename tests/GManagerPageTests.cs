@@ -308,11 +308,12 @@ namespace LANTEBEX.Tests
                 // 120 lux from the sensor is level 470 on this model's readable scale (GLSRLUX).
                 Assert.Equal("470", Field<Label>(panel, "Label_Lux").Text);
 
-                // The simple page offers no mode or keyboard choice: Apply puts back Normal and off.
+                // The simple page offers no mode or keyboard choice: Apply puts back Normal and
+                // leaves the keyboard light it did not show as it is.
                 Field<Button>(form, "Button_Apply").Enabled = true;
                 Click(form, "Button_Apply");
                 Assert.Equal(0x0A, LantebexDriver.LightSensorConfig);
-                Assert.Equal(0, LantebexDriver.AutoKeyBacklit);
+                Assert.Equal(1, LantebexDriver.AutoKeyBacklit);
 
                 LantebexDriver.LightSensor = 0;
                 Call(panel, "UpdateTimer_Tick", null, EventArgs.Empty);

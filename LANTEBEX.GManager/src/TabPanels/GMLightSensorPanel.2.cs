@@ -476,22 +476,25 @@ namespace LANTEBEX.GManager.TabPanels
 
             #region ReverseLight
 
-            // CheckBox_AKB
-            if (CheckBox_AKB.Checked)
+            // CheckBox_AKB, only where it is shown and was read
+            if (!_noAutoKeyboaredBacklit)
             {
-                // ENABLE
-                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SETALS, "ON");
-            }
-            else
-            {
-                // DISABLE
-                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SETALS, "OFF");
+                if (CheckBox_AKB.Checked)
+                {
+                    // ENABLE
+                    GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SETALS, "ON");
+                }
+                else
+                {
+                    // DISABLE
+                    GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SETALS, "OFF");
+                }
             }
 
             #endregion
 
-            // Both the mode and the backlight commands are sent on every Apply, whether or not
-            // they changed. With the checkbox hidden, this sends OFF.
+            // The mode is sent on every Apply, whether or not it changed; the backlight command
+            // too where its checkbox is shown.
             base.Process_ApplyButton(sender, e);
         }
         /// <summary>

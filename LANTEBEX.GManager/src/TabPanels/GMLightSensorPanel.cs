@@ -221,7 +221,7 @@ namespace LANTEBEX.GManager.TabPanels
                         case MessageMgr.OptSet.DARK:
                             // Setting Checked from code fires RButton_Mode_CheckedChanged, so a
                             // refresh also redraws the graph and raises InvokeSettingChanged.
-                            RButton_Mode1.Checked = true;
+                            RButton_Mode3.Checked = true;
                             break;
 
                         case MessageMgr.OptSet.BRIGHT:
@@ -229,7 +229,7 @@ namespace LANTEBEX.GManager.TabPanels
                             break;
 
                         case MessageMgr.OptSet.NORMAL:
-                            RButton_Mode3.Checked = true;
+                            RButton_Mode1.Checked = true;
                             break;
 
                         default:
@@ -365,14 +365,17 @@ namespace LANTEBEX.GManager.TabPanels
             {
                 GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SLSRMODE, "DARK");
             }
-            // Set AKB auto
-            if (CheckBox_AKB.Checked)
+            // Set AKB auto, only where the box is shown and was read.
+            if (!_noAutoKeyboaredBacklit)
             {
-                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SAUTOKEYBLIT, "ON");
-            }
-            else
-            {
-                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SAUTOKEYBLIT, "OFF");
+                if (CheckBox_AKB.Checked)
+                {
+                    GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SAUTOKEYBLIT, "ON");
+                }
+                else
+                {
+                    GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SAUTOKEYBLIT, "OFF");
+                }
             }
 
             // Call base process.
