@@ -365,6 +365,18 @@ namespace LANTEBEX.Tests
                 charge.Checked = true;
                 Click(form, "Button_Apply");
                 Assert.Equal(0xC0, LantebexDriver.UsbChargeConfig);
+
+                // Turned off elsewhere; a page select whose query is not answered sends nothing.
+                LantebexDriver.UsbChargeConfig = 0x80;
+                FieldInfo mgr = typeof(GMTabPanel).GetField("_garroLorMgr", BindingFlags.NonPublic | BindingFlags.Instance);
+                object connected = mgr.GetValue(panel);
+                mgr.SetValue(panel, new LANTEBEX.Util.Mtclwcp.LantebexMsgProxy("NotConnected"));
+                panel.Process_PageSelected(null, EventArgs.Empty);
+                mgr.SetValue(panel, connected);
+                Assert.False(charge.Enabled);
+                Field<Button>(form, "Button_Apply").Enabled = true;
+                Click(form, "Button_Apply");
+                Assert.Equal(0x80, LantebexDriver.UsbChargeConfig);
             }
             finally
             {

@@ -113,8 +113,8 @@ namespace LANTEBEX.GManager.TabPanels
             }
             else // fail to get the USB charging information
             {
-                // On failure _ucSettings keeps its previous value (0 before any success), and
-                // Apply still sends it.
+                // On failure _ucSettings keeps its previous value (0 before any success); with
+                // the box disabled, Apply does not send it.
                 CheckBox_Control_PwrOffCharge.Enabled = false;
             }
 
@@ -130,12 +130,14 @@ namespace LANTEBEX.GManager.TabPanels
         /// <param name="e"></param>
         public override void Process_ApplyButton(object sender, EventArgs e)
         {
-            // save the power-off-charge
+            // save the power-off-charge. The box is enabled only when the last query answered
+            // and the feature is supported, so a mask that was not read is never sent.
             try
             {
                 // The whole mask goes as a decimal string, not just the bit, so the other bits go
                 // back as queried. 0xC0 is sent as "192".
-                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SETUCCFG, _ucSettings.ToString());
+                if (CheckBox_Control_PwrOffCharge.Enabled)
+                    GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.SETUCCFG, _ucSettings.ToString());
             }
             catch
             { }
