@@ -214,9 +214,16 @@ namespace LANTEBEX.GManager
             try
             {
                 // Runs on every close that is not cancelled, finished or not. Exceptions are
-                // swallowed so closing is never blocked.
-                GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.CmdExitProcess);
-                EnableBattCriticalAction();
+                // swallowed so closing is never blocked; the power actions are restored even if
+                // the service call throws.
+                try
+                {
+                    GarroLorMgr.SendCommandEX(MessageMgr.CommandSet.CmdExitProcess);
+                }
+                finally
+                {
+                    EnableBattCriticalAction();
+                }
             }
             catch (Exception) { }
         }

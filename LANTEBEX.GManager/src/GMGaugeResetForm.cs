@@ -18,6 +18,7 @@ namespace LANTEBEX.GManager
         #region -- General Variables --
         private int OriginalBattCriticalActIndex;    // From Power Scheme Setting
         private int OriginalBattLowActIndex;         // From Power Scheme Setting
+        private bool OriginalBattActIndexesSaved;    // Set once the two above are read
         private LantebexMsgProxy GarroLorMgr;           // Service Agent
         private MessageStruct cRet1;                 // Send_GetBattPercentage
         private MessageStruct cRet2;                 // Send_GetGaugeResetMode
@@ -143,6 +144,7 @@ namespace LANTEBEX.GManager
                 // the dialog closes.
                 OriginalBattCriticalActIndex = VistaPowerScheme.SetCriticalBatteryAction(0);
                 OriginalBattLowActIndex = VistaPowerScheme.SetLowBatteryAction(0);
+                OriginalBattActIndexesSaved = true;
             }
             else
             {
@@ -168,6 +170,9 @@ namespace LANTEBEX.GManager
         {
             if (Environment.OSVersion.Version.Major > 5)
             {// from Windows Vista
+                // Nothing to hand back if they were never switched off.
+                if (!OriginalBattActIndexesSaved)
+                    return;
                 VistaPowerScheme.SetCriticalBatteryAction(OriginalBattCriticalActIndex);
                 VistaPowerScheme.SetLowBatteryAction(OriginalBattLowActIndex);
             }
@@ -265,9 +270,15 @@ namespace LANTEBEX.GManager
             try
             {  // Clear previous gauge reset mode
                 // Reached on every close that is not cancelled, including after a finished run.
-                // The power actions are restored only if the clear command does not throw.
-                GarroLorMgr.SendCommandEX(CommandSet.STOPBATTLEARN);
-                EnableBattCriticalAction();
+                // The power actions are restored even if the clear command throws.
+                try
+                {
+                    GarroLorMgr.SendCommandEX(CommandSet.STOPBATTLEARN);
+                }
+                finally
+                {
+                    EnableBattCriticalAction();
+                }
             }
             catch (Exception) { }
         }
