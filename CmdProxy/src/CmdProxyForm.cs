@@ -230,6 +230,8 @@ namespace CmdProxy
                         LANTEBEX.Util.MessageMgr.MessageStruct ret = mmp.SendCommand2(LANTEBEX.Util.MessageMgr.CommandSet.HELLO.ToString());
                         while ((ret == null) || (ret.flag == 0))
                         {
+                            // The controller keeps the status it first read until Refresh.
+                            sc.Refresh();
                             if ((sc.Status == ServiceControllerStatus.Running)
                             || (sc.Status == ServiceControllerStatus.StartPending))
                             {
