@@ -45,6 +45,15 @@ namespace LANTEBEX.Tests
             throw new TimeoutException("No " + id + " event");
         }
 
+        /// <summary>
+        /// The client's connection drops, as when the process at either end ends.
+        /// </summary>
+        private static void Drop(LantebexMsgProxy client)
+        {
+            object core = typeof(LantebexMsgProxy).GetField("_proxy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client);
+            ((ICommunicationObject)core.GetType().GetField("_pipeFactory", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(core)).Abort();
+        }
+
         [Fact]
         public void SimulatedEventReachesTheClient()
         {
@@ -113,8 +122,7 @@ namespace LANTEBEX.Tests
             BlockingCollection<string[]> liveEvents = new BlockingCollection<string[]>();
             live.ReceivedMessage += (sender, e) => liveEvents.Add((string[])sender);
             // The connection of a process that ended drops, as here.
-            object core = typeof(LantebexMsgProxy).GetField("_proxy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gone);
-            ((ICommunicationObject)core.GetType().GetField("_pipeFactory", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(core)).Abort();
+            Drop(gone);
 
             ServiceFixture.Request(live, "SIMULATE,P4");
             string[] tEvent;
@@ -133,8 +141,7 @@ namespace LANTEBEX.Tests
         [Fact]
         public void AClientWhoseConnectionDropsRegistersAgain()
         {
-            object core = typeof(LantebexMsgProxy).GetField("_proxy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_client);
-            ((ICommunicationObject)core.GetType().GetField("_pipeFactory", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(core)).Abort();
+            Drop(_client);
             Assert.Equal(0, _client.SendCommand2("HELLO").flag);
             Assert.False(_client.IsReady);
 
